@@ -1,0 +1,9 @@
+namespace WinLauncher
+{
+	public enum ReportMiseAJour:int
+	{
+		prochaineOuverture,
+		xJours,
+		jamais
+	}
+}

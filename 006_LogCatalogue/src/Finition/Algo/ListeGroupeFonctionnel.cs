@@ -1,0 +1,11 @@
+using System.Collections;
+
+namespace LogCatalogue
+{
+    public class ListeGroupeFonctionnel : ArrayList
+    {
+        public ListeGroupeFonctionnel()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LogCatalogue
+{
+	// -- TypeFonctionCombinaison -------------------------------------------------
+	public enum TypeFonctionCombinaison
+	{
+		PourCombinaison	= (1 << 0)
+		, PourPosteSimple	= (1 << 1)
+	}
+}

@@ -1,0 +1,8 @@
+namespace LogCatalogue
+{
+	public enum TypeFonctionTree
+	{
+		AppareillageMural	= 0
+		, Wellavio				= 1
+	}
+}

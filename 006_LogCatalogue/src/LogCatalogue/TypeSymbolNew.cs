@@ -1,0 +1,9 @@
+namespace LogCatalogue
+{
+	//	-- TypeSymbolNew -----------------------------------------------------------
+	public enum TypeSymbolNew
+	{
+		Type1,
+		Type2
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+
+namespace LogCatalogue
+{
+	/// <summary>
+	/// Liste des lien fonction / couleur pour les accessoires
+	/// </summary>
+	public class ListeLienFonctionCouleurAccessoire : ArrayList
+	{
+		public ListeLienFonctionCouleurAccessoire()
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+
+namespace LogCatalogue
+{
+	/// <summary>
+	/// Description résumée de ListeTypeAppareilUT.
+	/// </summary>
+	public class ListeTypeAppareilUT : ArrayList
+	{
+		public ListeTypeAppareilUT()
+		{
+		}
+	}
+}
