@@ -19,6 +19,10 @@ namespace LogBase
   public class ObjetEnregistrable
   {
     //
+    // Identifiant non defini (les couches d'acces aux donnees testent les ids contre -1)
+    //
+    public const short IdNonDefini = -1;
+    //
     // Donnees membres protegees :
     //
     protected TypeEtatMemoire etatMemoire;
