@@ -6,6 +6,14 @@ namespace WinLauncher.Version.AccesDonnees
 	public class ADTexteLibre
 	{
 		/// <summary>
+		/// Table des textes libres : celle de la base de données de version logiciel
+		/// </summary>
+		protected virtual DSTexteLibre.TexteLibreDataTable TableTexteLibre
+		{
+			get { return ADVersion.dsVersion.TexteLibre; }
+		}
+
+		/// <summary>
 		/// Remplit l'objet metier avec le test souhaité
 		/// </summary>
 		/// <param name="parTexteLibre">bloc metier a remplir</param>
@@ -50,12 +58,12 @@ namespace WinLauncher.Version.AccesDonnees
 			}
 			else if (parTexteLibre.IsValide())
 			{
-				leTexteLibre = ADVersion.dsVersion.TexteLibre.NewTexteLibreRow();
+				leTexteLibre = this.TableTexteLibre.NewTexteLibreRow();
 
 				parTexteLibre.DonneesTexteLibre.ID = leTexteLibre.IDTexteLibre;
 				leTexteLibre.Nom = parTexteLibre.DonneesTexteLibre.Nom;
 				leTexteLibre.Libelle = parTexteLibre.DonneesTexteLibre.Valeur;
-				ADVersion.dsVersion.TexteLibre.AddTexteLibreRow(leTexteLibre);
+				this.TableTexteLibre.AddTexteLibreRow(leTexteLibre);
 
 				parTexteLibre.EtatSauvegarde();
 			}
@@ -70,7 +78,7 @@ namespace WinLauncher.Version.AccesDonnees
 		private DSVersion.TexteLibreRow Rechercher(string parTexte)
 		{
 			string phrase = "Nom = '" + (parTexte ?? "").Replace("'", "''") + "'";
-			System.Data.DataRow[] lesLignes = ADVersion.dsVersion.TexteLibre.Select(phrase);
+			System.Data.DataRow[] lesLignes = this.TableTexteLibre.Select(phrase);
 
 			if((lesLignes!=null)&&(lesLignes.GetLength(0)>0))
 			{
