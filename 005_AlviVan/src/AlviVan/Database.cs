@@ -124,6 +124,11 @@ namespace LogASA
 				NonQueryExecute
 			}
 		
+		public object ExecuteQuery(string query)
+		{
+			return ExecuteQuery(query, returnType.DataReader);
+		}
+
 		public object ExecuteQuery(string query, returnType retType)
 		{
 			AsaCommand objDBCmd = null;
