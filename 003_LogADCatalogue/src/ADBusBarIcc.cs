@@ -45,7 +45,7 @@ namespace LogADCatalogue
                 "WHERE idBusbarIcc = " + parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc;
 
             // Lecture dans la base
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.DataReader);
             if (reader.Read())
             {
                 // On remplit l'objet
@@ -106,7 +106,7 @@ namespace LogADCatalogue
             strSQL.Append(" AND busBarIccLabel = '" + parBusBarIcc.DonneesBusBarIcc.BusBarIccLabel.Replace("'", "''") + "'");
 
             // Lecture dans la base
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSQL.ToString(), Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSQL.ToString(), Database.returnType.DataReader);
 
             // si pas de résultat, alors parBusBarIcc n'est pas dans la base de données
             if (reader.Read())
@@ -131,7 +131,7 @@ namespace LogADCatalogue
 
             // objet de boucle sur les lignes de résultats
             string strRequete = "SELECT Count(*) FROM BusBarIcc";
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strRequete, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strRequete, Database.returnType.DataReader);
 
             if (reader.Read())
             {
@@ -150,7 +150,7 @@ namespace LogADCatalogue
             short shortNouvelID = -1;
 
             strRequete = "SELECT MAX(idBusBarIcc) FROM BusBarIcc";
-            reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strRequete, Database.returnType.noFilter);
+            reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strRequete, Database.returnType.DataReader);
             if (reader.Read())
             {
                 shortNouvelID = (short)reader.GetValue(0);

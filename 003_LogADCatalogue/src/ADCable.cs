@@ -36,7 +36,7 @@ namespace LogADCatalogue
                 "ORDER BY WireSection";
 
             // Lecture dans la base
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.DataReader);
 
             while (reader.Read())
             {

@@ -55,7 +55,7 @@ namespace LogADCatalogue
             }
 
             // objet de boucle sur les lignes de résultats
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strsql, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strsql, Database.returnType.DataReader);
 
             while (reader.Read())
             {
@@ -129,7 +129,7 @@ namespace LogADCatalogue
                 " GROUP BY szOther";
 
             // objet de boucle sur les lignes de résultats
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strsql, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strsql, Database.returnType.DataReader);
 
             while (reader.Read())
             {

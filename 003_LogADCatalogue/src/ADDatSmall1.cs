@@ -56,7 +56,7 @@ namespace LogADCatalogue
             }
 
             AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(laRequete,
-                Database.returnType.toReader);
+                Database.returnType.DataReader);
 
             while (dr.Read())
             {
@@ -122,7 +122,7 @@ namespace LogADCatalogue
 				+ parModel.DonneesModel.ID.ToString() + " GROUP BY nValue";
 
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(laRequete,
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 			while(dr.Read())
 			{
 				// On créé un nouveau DatSmall1, pour chaque nouvelle valeur
@@ -159,7 +159,7 @@ namespace LogADCatalogue
                 + parModel.DonneesModel.ID.ToString();
 
             AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(laRequete,
-                Database.returnType.toReader);
+                Database.returnType.DataReader);
             while (dr.Read())
             {
                 // On créé un nouveau DatSmall1, pour chaque nouvelle valeur

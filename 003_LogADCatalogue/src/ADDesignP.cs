@@ -89,7 +89,7 @@ namespace LogADCatalogue
         private void ExecuterRequete(String parRequete, Database parBaseCatalogue, CultureInfo parCultureInfo)
         {
             AsaDataReader dr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete,
-                Database.returnType.toReader);
+                Database.returnType.DataReader);
 
             while (dr.Read())
             {
@@ -141,7 +141,7 @@ namespace LogADCatalogue
 			ADCouleur adCouleur = new ADCouleur(m_baseCatalogue, m_cultureInfo);
 
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, 
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 			while(dr.Read())
 			{
 				DesignP laDesignP = new DesignP();
@@ -189,7 +189,7 @@ namespace LogADCatalogue
 		public DesignP Lire(string parRequete, bool parLectureEtendue)
 		{
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete,
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 
 			if (dr.Read())
 			{
@@ -243,7 +243,7 @@ namespace LogADCatalogue
 				parDesignP.DonneesDesignP.Type.ToString();
 			
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(laRequete, 
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 
 			if (dr.Read())
 			{

@@ -37,7 +37,7 @@ namespace LogADCatalogue
 				parFamille.DonneesFamille.IDFamily.ToString();
 			AsaDataReader resultats =
 				(AsaDataReader) m_baseCatalogue.ExecuteQuery( requete, 
-				LogASA.Database.returnType.TYPE_DATAREADER );
+				LogASA.Database.returnType.DataReader );
 			if ( resultats.Read() )
 			{
 				parFamille.DonneesFamille.IDFamily = (short) resultats.GetValue( 0 );
@@ -57,7 +57,7 @@ namespace LogADCatalogue
 				+ "'";
 			AsaDataReader resultats =
 				(AsaDataReader) m_baseCatalogue.ExecuteQuery( requete,
-				LogASA.Database.returnType.TYPE_DATAREADER );
+				LogASA.Database.returnType.DataReader );
 			if ( resultats.Read() )
 			{
 				parFamille.DonneesFamille.IDFamily =  (short) resultats.GetValue( 0 );

@@ -50,7 +50,7 @@ namespace LogADCatalogue
                 " AND nIdFonctionPlaque = " + parFonctionPlaque.DonneesFonction.ID.ToString();
 
             // Lecture dans la base
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.DataReader);
             if (reader.Read())
             {
                 // Objet de retour
@@ -94,7 +94,7 @@ namespace LogADCatalogue
                 "WHERE nIdFonction1Plus1UT = " + shortIdFonction;
 
             // Lecture dans la base
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.noFilter);
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(strSql, Database.returnType.DataReader);
             if (reader.Read())
             {
                 ADFonction adFonction = new ADFonction(m_baseCatalogue, m_cultureInfo);

@@ -111,7 +111,7 @@ namespace LogADCatalogue
         private void ExecuterRequete(String parRequete, Database parBaseCatalogue, CultureInfo parCultureInfo)
         {
             AsaDataReader dr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete,
-                Database.returnType.toReader);
+                Database.returnType.DataReader);
 
             while (dr.Read())
             {
@@ -183,7 +183,7 @@ namespace LogADCatalogue
 			ADFonction adFonction = new ADFonction(m_baseCatalogue, m_cultureInfo);
 
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete,
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 			while (dr.Read())
 			{
 				Gamme laGamme = new Gamme();
@@ -235,7 +235,7 @@ namespace LogADCatalogue
 		public Gamme Lire(string parRequete, bool parLectureEtendue)
 		{
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete,
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 
 			if (dr.Read())
 			{
@@ -326,7 +326,7 @@ namespace LogADCatalogue
 				 + parGamme.DonneesGamme.IDTypeMontage.ToString();
 
 			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(laRequete, 
-				Database.returnType.toReader);
+				Database.returnType.DataReader);
 
 			if (dr.Read())
 			{

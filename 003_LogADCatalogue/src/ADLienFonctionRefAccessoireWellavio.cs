@@ -33,7 +33,7 @@ namespace LogADCatalogue
 
 			AsaDataReader resultats =
 				(AsaDataReader) m_baseCatalogue.ExecuteQuery( requete, 
-				LogASA.Database.returnType.TYPE_DATAREADER );
+				LogASA.Database.returnType.DataReader );
 			
 			while ( resultats.Read() )
 			{

@@ -157,7 +157,7 @@ namespace LogADCatalogue
 
 			AsaDataReader resultats =
 				(AsaDataReader) parBaseCatalogue.ExecuteQuery( parRequete, 
-				LogASA.Database.returnType.TYPE_DATAREADER );
+				LogASA.Database.returnType.DataReader );
 
 			
 			
@@ -303,7 +303,7 @@ namespace LogADCatalogue
 		{
 			AsaDataReader resultats =
 				(AsaDataReader) m_baseCatalogue.ExecuteQuery( parRequete, 
-															LogASA.Database.returnType.TYPE_DATAREADER );
+															LogASA.Database.returnType.DataReader );
 
 
 
@@ -361,7 +361,7 @@ namespace LogADCatalogue
 		{
 			AsaDataReader resultats =
 				(AsaDataReader) m_baseCatalogue.ExecuteQuery( parRequete, 
-															LogASA.Database.returnType.TYPE_DATAREADER );
+															LogASA.Database.returnType.DataReader );
 
 			while( resultats.Read() )
 			{

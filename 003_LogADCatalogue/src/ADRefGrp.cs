@@ -37,7 +37,7 @@ namespace LogADCatalogue
 					parRefGrp.DonneesRefGrp.ID.ToString();
 				AsaDataReader resultats =
 					(AsaDataReader) m_baseCatalogue.ExecuteQuery( requete, 
-															LogASA.Database.returnType.TYPE_DATAREADER );
+															LogASA.Database.returnType.DataReader );
 				if ( resultats.Read() )
 				{
 					parRefGrp.DonneesRefGrp.Nom = (string) resultats.GetValue( 0 );

@@ -46,7 +46,7 @@ namespace LogADCatalogue
 			string requete = "SELECT nIdBehFam" + " FROM BehFamAccess" + " WHERE nIdRef = " + parReference.DonneesReference.IDReference.ToString();
 
 			// Préparation de l'appel
-			AsaDataReader readerBehFamAcess = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerBehFamAcess = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			BehFamAccess behFamAccess = null;
 
@@ -95,7 +95,7 @@ namespace LogADCatalogue
 			string requete = "SELECT nIdRef" + " FROM BehFamAccess" + " WHERE nIdBehFam = " + parBehFam.DonneesBehFam.ID.ToString();
 
 			// Préparation de l'appel
-			AsaDataReader readerBehFamAcess = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerBehFamAcess = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			BehFamAccess behFamAccess = null;
 

@@ -34,7 +34,7 @@ namespace LogADCatalogue
 				+ parBehFamRule.DonneesBehFamRule.IDBehFamRule.ToString();
 
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			if (asaReader.Read())
 			{
@@ -104,7 +104,7 @@ namespace LogADCatalogue
 				+ parBehFam.DonneesBehFam.ID.ToString();
 
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			while (asaReader.Read())
 			{
@@ -194,7 +194,7 @@ namespace LogADCatalogue
 		{
 			string requete = "SELECT nIdBehav FROM Behav WHERE szBehavName = '" + (parBehav.DonneesBehav.Nom ?? "").Replace("'", "''") + "'";
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			if (asaReader.Read())
 			{
 				parBehav.DonneesBehav.ID = (short)asaReader.GetValue(0);
@@ -229,7 +229,7 @@ namespace LogADCatalogue
 			requete.Append(parBehav.DonneesBehav.ID);
 
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete.ToString(), Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete.ToString(), Database.returnType.DataReader);
 			if (asaReader.Read())
 			{
 				if (((int)asaReader.GetValue(0)) > 0)

@@ -46,7 +46,7 @@ namespace LogADCatalogue
 							 " WHERE nIdBehGrp = " + parBehGrp.DonneesBehGrp.ID.ToString();
 
 			// Execution sans controle des erreurs de la procedure
-			AsaDataReader adoReaderCompo = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader adoReaderCompo = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.DataReader);
 
 			BehTerm behTerm = null;
 
@@ -216,7 +216,7 @@ namespace LogADCatalogue
 			string requete = "SELECT Count(*) FROM BehTerm WHERE nIdBehav = "+parBehav.DonneesBehav.ID.ToString();
 
 			// Execution de la procedure
-			AsaDataReader readerBehterm = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerBehterm = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			if (readerBehterm.Read())
 			{
@@ -244,7 +244,7 @@ namespace LogADCatalogue
 							 + " AND nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp.ToString();
 
 			// Execution de la procedure
-			AsaDataReader readerBehterm = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerBehterm = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			if (readerBehterm.Read())
 			{

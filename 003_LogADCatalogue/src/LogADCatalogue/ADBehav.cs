@@ -32,7 +32,7 @@ namespace LogADCatalogue
 			string requete = "SELECT szBehavName, szBehavLabel, nNature, nType FROM Behav WHERE nIdBehav = " + parBehav.DonneesBehav.ID.ToString();
 
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			if (asaReader.Read())
 			{
@@ -53,7 +53,7 @@ namespace LogADCatalogue
 			string requete = "SELECT nIdBehav FROM Behav";
 
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			while (asaReader.Read())
 			{
@@ -138,7 +138,7 @@ namespace LogADCatalogue
 		{
 			string requete = "SELECT nIdBehav FROM Behav WHERE szBehavName = '" + (parBehav.DonneesBehav.Nom ?? "").Replace("'", "''") + "'";
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			if (asaReader.Read())
 			{
 				parBehav.DonneesBehav.ID = (short)asaReader.GetValue(0);
@@ -155,7 +155,7 @@ namespace LogADCatalogue
 		{
 			string requete = "SELECT Count(*) FROM Behav";
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			int nbr;
 			if (asaReader.Read())
 			{
@@ -170,7 +170,7 @@ namespace LogADCatalogue
 			short idMax = -1;
 			requete = "SELECT MAX(nIdBehav) FROM Behav";
 			asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			if (asaReader.Read())
 			{
 				idMax = (short)asaReader.GetValue(0);

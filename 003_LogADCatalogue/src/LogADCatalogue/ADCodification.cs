@@ -40,7 +40,7 @@ namespace LogADCatalogue
 							 " WHERE nCode = " + parCode.ToString();
 
 			// Execution sans controle des erreurs de la procedure
-			AsaDataReader adoReaderCodification = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader adoReaderCodification = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			// Lecture Refgroupe en entrée
 			if (adoReaderCodification.Read())

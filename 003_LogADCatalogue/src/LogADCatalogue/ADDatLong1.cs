@@ -61,7 +61,7 @@ namespace LogADCatalogue
             }
 
             // Execution sans controle des erreurs de la procedure
-            AsaDataReader readerDatLong1 = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+            AsaDataReader readerDatLong1 = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
             // Datalong 1
             DatLong1 datLong1 = null;
@@ -112,7 +112,7 @@ namespace LogADCatalogue
                              " WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY lValue";
 
             // Execution sans controle des erreurs de la procedure
-            AsaDataReader readerDatLong1 = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.SQL_FORWARD_READER_TYPE);
+            AsaDataReader readerDatLong1 = (AsaDataReader)this.m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
             // Datalong 1
             DatLong1 datLong1 = null;
 

@@ -45,7 +45,7 @@ namespace LogADCatalogue
                 requete += unModel.DonneesModel.ID.ToString() + ")";
             }
 
-            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			while (dataReader.Read())
 			{
 				DatLstString1 unDatLstString1 = new DatLstString1();
@@ -78,7 +78,7 @@ namespace LogADCatalogue
 				throw new IDNonDefiniException("parModel.DonneesModel.ID = -1");
 
 			string requete = "SELECT szOther FROM DatLstString_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY szOther";
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			while (dataReader.Read())
 			{
 				DatLstString1 unDatLstString1 = new DatLstString1();

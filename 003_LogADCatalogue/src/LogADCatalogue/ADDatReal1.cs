@@ -43,7 +43,7 @@ namespace LogADCatalogue
                 requete += unModel.DonneesModel.ID.ToString() + ")";
             }
 
-            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			while (dataReader.Read())
 			{
 				DatReal1 unDatReal1 = new DatReal1();
@@ -85,7 +85,7 @@ namespace LogADCatalogue
 				throw new IDNonDefiniException("parModel.DonneesModel.ID = -1");
 
 			string requete = "SELECT fValue FROM DatReal_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY fValue";
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			while (dataReader.Read())
 			{
 				DatReal1 unDatReal1 = new DatReal1();

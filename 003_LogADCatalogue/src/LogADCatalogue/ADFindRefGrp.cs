@@ -50,7 +50,7 @@ namespace LogADCatalogue
 				" WHERE nIdRefGrp = " + parRefGrp.DonneesRefGrp.ID.ToString();
 
 			// Execution sans controle des erreurs de la procedure
-			AsaDataReader readerFindRefGrq = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerFindRefGrq = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.DataReader);
 
 			if(readerFindRefGrq.Read())
 			{
@@ -100,7 +100,7 @@ namespace LogADCatalogue
 				" WHERE nIdSisterRef = " + parSisterRef.DonneesSisterRef.ID.ToString();
 
 			// Execution sans controle des erreurs de la procedure
-			AsaDataReader readerFindRefGrq = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerFindRefGrq = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.DataReader);
 
 			if(readerFindRefGrq.Read())
 			{

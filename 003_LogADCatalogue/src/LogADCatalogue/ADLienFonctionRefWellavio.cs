@@ -24,7 +24,7 @@ namespace LogADCatalogue
                 + " AND nIdFonction = "
                 + idFc.ToString();
             iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-                        m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+                        m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
             while (asaReader.Read())
             {
                 resu=((short)asaReader.GetValue(0));
@@ -43,7 +43,7 @@ namespace LogADCatalogue
             requete = "SELECT nId, nIdRefPrincipale, nNbMaxfonctionRef, nType FROM LienFonctionRefWellavio WHERE nIdFonction = "
                 + parFonction.DonneesFonction.ID.ToString();
             iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-                m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+                m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
             while (asaReader.Read())
             {

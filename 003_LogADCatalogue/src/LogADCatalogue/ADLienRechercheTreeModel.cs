@@ -38,7 +38,7 @@ namespace LogADCatalogue
 						+ " AND LienRechercheTreeModel.nIdRechercheTree = RechercheTree.nIdRechercheTree ORDER BY LienRechercheTreeModel.nOrder";
 
 				iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
-					m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_MULTI_ROW);
+					m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 				while (asaReader.Read())
 				{

@@ -68,7 +68,7 @@ namespace LogADCatalogue
 		}
 		private void ExecuterRequete(string parRequete, LogASA.Database parBaseCatalogue, CultureInfo parCultureInfo)
 		{
-            AsaDataReader reader = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.RETURN_READER);
+            AsaDataReader reader = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			while (reader.Read())
 			{
 				DPictoStructure unDPictoStructure;
@@ -102,7 +102,7 @@ namespace LogADCatalogue
 		public PictoStructure Lire(short parID)
 		{
             string requete = "SELECT szPictoName, szPictolabel, szPictoFileName, nType, nOrder FROM PictoStructureUT WHERE nIdPicto = " + parID.ToString();
-            AsaDataReader reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+            AsaDataReader reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			if (reader.Read())
 			{
 				PictoStructure unPictoStructure = new PictoStructure();
@@ -122,7 +122,7 @@ namespace LogADCatalogue
 		public void Lire(ref ListePictoStructure parListe, TypePictoStructure parTypePictoStructure)
 		{
 			string requete = "SELECT nIdPicto FROM PictoStructureUT ORDER BY nOrder ";
-			AsaDataReader reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+			AsaDataReader reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			while (reader.Read())
 			{
 				PictoStructure unPictoStructure = Lire((short)reader.GetValue(0));

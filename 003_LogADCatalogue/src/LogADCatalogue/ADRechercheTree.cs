@@ -290,7 +290,7 @@ namespace LogADCatalogue
 
 			if(szRequete != "")
 			{
-				iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(szRequete, LogASA.Database.returnType.asaReader);
+				iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)m_baseCatalogue.ExecuteQuery(szRequete, LogASA.Database.returnType.DataReader);
 				while(reader.Read())
 				{
 					LogCatalogue.RechercheTree nouveau = new LogCatalogue.RechercheTree();

@@ -47,7 +47,7 @@ namespace LogADCatalogue
 							 " WHERE nIdRefGrp = " + parRefGrp.DonneesRefGrp.ID.ToString();
 
 			// Execution sans controle des erreurs de la procedure
-			AsaDataReader readerRefGrpPanels = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.SQL_FORWARD_READER_TYPE);
+			AsaDataReader readerRefGrpPanels = (AsaDataReader) this.m_baseCatalogue.ExecuteQuery(requete,Database.returnType.DataReader);
 
 			RefGrpPanels refGrpPanels;
 

@@ -52,7 +52,7 @@ namespace LogADCatalogue
 
 		protected RegleCombinaisonUT Lire( string parRequete, bool parLectureEtendue )
 		{
-			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.SQL_DR_CURSOR );
+			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 
 			// S'il n'y a pas de résultat
 			if( !Reader.Read() )
@@ -148,7 +148,7 @@ namespace LogADCatalogue
 		{
 			ADLienTypeAppMontageGammeUT ADLienTypeAppMontageGammeUT = new ADLienTypeAppMontageGammeUT( m_baseCatalogue, m_cultureInfo );
 
-			AsaDataReader DataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.SQL_DR_CURSOR );
+			AsaDataReader DataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 			while( DataReader.Read() )
 			{
 				RegleCombinaisonUT MonRegleCombinaisonUT = new RegleCombinaisonUT();
@@ -243,7 +243,7 @@ namespace LogADCatalogue
 
 			string RequeteString = @"SELECT MAX( nIdRegleCombinaison ) FROM RegleCombinaisonUT";
 
-			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( RequeteString, Database.returnType.SQL_DR_CURSOR );
+			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( RequeteString, Database.returnType.DataReader );
 			if( Reader.Read() )
 			{
 				if( Reader.GetValue( 0 ) != System.DBNull.Value )
@@ -281,7 +281,7 @@ namespace LogADCatalogue
 			RequeteString.Append( " nValueL4C3 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C3 + "' AND" );
 			RequeteString.Append( " nValueL4C4 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C4 + "'" );
 
-			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( RequeteString.ToString(), Database.returnType.SQL_DR_CURSOR );
+			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( RequeteString.ToString(), Database.returnType.DataReader );
 
 			// S'il y a un résultat
 			if( Reader.Read() )

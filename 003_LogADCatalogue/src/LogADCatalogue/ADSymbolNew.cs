@@ -57,7 +57,7 @@ namespace LogADCatalogue
 
         private void ExecuterRequete(string parRequete, LogASA.Database parBaseCatalogue, CultureInfo parCultureInfo)
         {
-            AsaDataReader reader = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.RETURN_READER);
+            AsaDataReader reader = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             while (reader.Read())
             {
                 DSymbolNew unDSymbolNew = _ListeDSymbolNew.Find((string)reader.GetValue(1));
@@ -92,7 +92,7 @@ namespace LogADCatalogue
 
         protected SymbolNew Lire(string parRequete, bool parLectureEtendue)
         {
-            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.RETURN_READER);
+            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 		    if (dataReader.Read())
 		    {
                 SymbolNew unSymbolNew = new SymbolNew();
@@ -117,7 +117,7 @@ namespace LogADCatalogue
 
         protected void Lire(ListeSymbolNew parListe, string parRequete, bool parLectureEtendue)
         {
-            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.RETURN_READER);
+            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             if (dataReader.Read())
             {
                 SymbolNew unSymbolNew = new SymbolNew();
@@ -144,7 +144,7 @@ namespace LogADCatalogue
 			short unNouvelId = -1;
 
 			string requete = "SELECT MAX( nIdSymbolNew ) FROM SymbolNew";
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			if (dataReader.Read())
 			{
 				unNouvelId = (short)dataReader.GetValue(0);

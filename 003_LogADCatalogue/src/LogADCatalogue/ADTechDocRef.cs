@@ -28,7 +28,7 @@ namespace LogADCatalogue
 			ADTechDoc adTechDoc = new ADTechDoc(m_baseCatalogue, m_cultureInfo);
 
 			string requete = "SELECT nIdTechDoc FROM TechDocRef WHERE nIdRef = " + parReference.DonneesReference.IDReference.ToString();
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.RETURN_READER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			while (dataReader.Read())
 			{
 				// Les techDocs ajoutés sans passer par la base ont un idTechDoc à -1 : on les ignore

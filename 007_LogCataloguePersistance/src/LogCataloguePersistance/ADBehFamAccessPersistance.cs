@@ -42,7 +42,7 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException("parReference.DonneesReference.IDReference = -1");
 			}
 			string lSQLStatement = "SELECT nIdBehFam FROM BehFamAccess WHERE nIdRef = " + parReference.DonneesReference.IDReference.ToString();
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			while(AsaDataReader.Read())
 			{
 				BehFamAccess behFamAccess = GetBehavFamAccess((short)AsaDataReader.GetValue(0), parReference.DonneesReference.IDReference);
@@ -67,7 +67,7 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException("parBehFam.DonneesBehFam.ID = -1");
 			}
 			string lSQLStatement = "SELECT nIdRef FROM BehFamAccess WHERE nIdBehFam = " + parBehFam.DonneesBehFam.ID.ToString();
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			while(AsaDataReader.Read())
 			{
 				BehFamAccess behFamAccess = GetBehavFamAccess(parBehFam.DonneesBehFam.ID, (short)AsaDataReader.GetValue(0));

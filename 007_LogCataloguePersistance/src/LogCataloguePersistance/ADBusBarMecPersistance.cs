@@ -47,7 +47,7 @@ namespace LogCataloguePersistance
 				return;
 			}
 			string lSQLStatement = "SELECT busBarMounting, nPosition, mounting, idRefmecanique, idRefSupportInt, longueurBar, largeurEnv, profEnv FROM BusBarMec WHERE idMecanique = " + parbusBarMec.DonneesBusBarMec.IDMecanique.ToString();
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement, Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement, Database.returnType.DataReader);
 			if(AsaDataReader.Read())
 			{
 				parbusBarMec.DonneesBusBarMec.BusBarMounting = (short) AsaDataReader.GetValue(0);
@@ -119,7 +119,7 @@ namespace LogCataloguePersistance
 			lSQLStatement.Append((parBusBarMec.DonneesBusBarMec.ProfEnv ?? string.Empty).Replace("'", "''"));
 			lSQLStatement.Append("'");
 
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement.ToString(), Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement.ToString(), Database.returnType.DataReader);
 			if(AsaDataReader.Read())
 			{
 				parBusBarMec.DonneesBusBarMec.IDMecanique = (short)AsaDataReader.GetValue(0);
@@ -134,7 +134,7 @@ namespace LogCataloguePersistance
 		internal static void ObtenirNouvelID(BusBarMec parbusbarMec, Database baseCatalogue)
 		{
 			string lSQLStatement  = "SELECT Count(*) FROM BusBarMec";
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement, Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement, Database.returnType.DataReader);
 
 			if(AsaDataReader.Read())
 			{
@@ -149,7 +149,7 @@ namespace LogCataloguePersistance
 			AsaDataReader.Close();
 			short id = -1;
 			lSQLStatement  = "SELECT MAX(idMecanique) FROM BusBarMec";
-			AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement, Database.returnType.returnAsaDataReader);
+			AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement, Database.returnType.DataReader);
 			if(AsaDataReader.Read())
 			{
 				id = (short)AsaDataReader.GetValue(0);

@@ -81,7 +81,7 @@ namespace LogCataloguePersistance
 				stringSQL += " AND BarType = " + parBusBar.DonneesBusBar.Type.ToString();
 			}
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{
@@ -108,7 +108,7 @@ namespace LogCataloguePersistance
 			string	stringSQL = "SELECT DISTINCT HeightBar, WidthBar, BarByPole, Intensity "
 								+ "FROM BusBar ORDER BY HeightBar, WidthBar, BarByPole";
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 			while (reader.Read())
 			{
 				SectionBusBar sectionBusBar = new SectionBusBar();
@@ -151,7 +151,7 @@ namespace LogCataloguePersistance
 			string	stringSQL = "SELECT sysType, barMounting, heightBar, widthBar, poleNumber, entraxe, barByPole, intensity, panel, encloseUsed, barType, idBusBar "
 							   + "FROM BusBar";
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			while (reader.Read())
 			{
@@ -217,7 +217,7 @@ namespace LogCataloguePersistance
 			string			stringSQL = "SELECT sysType, barMounting, heightBar, widthBar, poleNumber, entraxe, barByPole, intensity, panel, encloseUsed, barType "
 								+ "FROM BusBar WHERE idBusBar = " + parBusBar.DonneesBusBar.ID.ToString();
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{
@@ -292,7 +292,7 @@ namespace LogCataloguePersistance
 			sb.Append("AND barType = ");
 			sb.Append(parBusBar.DonneesBusBar.Type);
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(sb.ToString(), Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(sb.ToString(), Database.returnType.DataReader);
 
 			if (reader.Read())
 			{
@@ -323,7 +323,7 @@ namespace LogCataloguePersistance
 			Int16 nouvelID = -1;
 
 			string			stringSQL = "SELECT MAX(idBusBar) FROM BusBar";
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 			if (reader.Read())
 			{
 				// Récupérer le plus grand ID présent dans la base
@@ -547,7 +547,7 @@ namespace LogCataloguePersistance
 
 			string	stringSQL = "SELECT Count(*) FROM BusBar";
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{

@@ -32,7 +32,7 @@ namespace LogCataloguePersistance
 			string	lSQLSelectBaseCatalogue = "SELECT CableMaterial, WireSection, IBCable, szCableName FROM Cable WHERE CableStyle = 3 ORDER BY WireSection";
 
 			AsaDataReader AsaDataReaderBaseCatalogue = (AsaDataReader)
-				baseCatalogue.ExecuteQuery(lSQLSelectBaseCatalogue,Database.returnType.returnAsaDataReader);
+				baseCatalogue.ExecuteQuery(lSQLSelectBaseCatalogue,Database.returnType.DataReader);
 
 			while(AsaDataReaderBaseCatalogue.Read())
 			{

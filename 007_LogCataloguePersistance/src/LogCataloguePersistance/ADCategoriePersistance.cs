@@ -55,7 +55,7 @@ namespace LogCataloguePersistance
 								"WHERE nIdCateg = " +
 								parCategorie.DonneesCategorie.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{
@@ -79,7 +79,7 @@ namespace LogCataloguePersistance
 								"WHERE szCategName = '" +
 								categorieNom + "'";
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{

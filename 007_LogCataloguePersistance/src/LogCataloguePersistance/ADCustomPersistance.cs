@@ -22,7 +22,7 @@ namespace LogCataloguePersistance
 				return;
 			}
 			string lSQLStatement = "SELECT Cle, Valeur FROM Custom WHERE Cle = '" + (parCustom.DCustom.Cle ?? string.Empty).Replace("'", "''") + "'";
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			if(AsaDataReader.Read())
 			{
 				parCustom.DCustom.Cle = (string)AsaDataReader.GetValue(0);

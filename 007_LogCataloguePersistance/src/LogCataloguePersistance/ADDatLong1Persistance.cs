@@ -57,7 +57,7 @@ namespace LogCataloguePersistance
 				model = parListeModel[parListeModel.Count - 1] as Model;
 				lSQLStatement += model.DonneesModel.ID.ToString() + ")";
 			}
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			while(AsaDataReader.Read())
 			{
 				DatLong1 datLong1 = GetDatLong1(parReference.DonneesReference.IDReference, (short)AsaDataReader.GetValue(0));
@@ -85,7 +85,7 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException("parModel.DonneesModel.ID = -1");
 			}
 			string lSQLStatement = "SELECT lValue, nIdRef FROM DatLong_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY lValue, nIdRef ORDER BY lValue";
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			while(AsaDataReader.Read())
 			{
 				DatLong1 datLong1 = GetDatLong1((short)AsaDataReader.GetValue(1), parModel.DonneesModel.ID);

@@ -57,7 +57,7 @@ namespace LogCataloguePersistance
 				model = parListeModel[parListeModel.Count - 1] as Model;
 				lSQLStatement += model.DonneesModel.ID.ToString() + ")";
 			}
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			while(AsaDataReader.Read())
 			{
 				DatLstString1 datLstString1 = GetDatLstString1(parReference.DonneesReference.IDReference, (short)AsaDataReader.GetValue(0));
@@ -97,7 +97,7 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException("parModel.DonneesModel.ID = -1");
 			}
 			string lSQLStatement = "SELECT szOther, nIdRef FROM DatLstString_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY szOther, nIdRef ORDER BY szOther";
-			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.returnAsaDataReader);
+			AsaDataReader AsaDataReader =(AsaDataReader)baseCatalogue.ExecuteQuery(lSQLStatement,Database.returnType.DataReader);
 			while(AsaDataReader.Read())
 			{
 				DatLstString1 datLstString1 = GetDatLstString1((short)AsaDataReader.GetValue(1), parModel.DonneesModel.ID);

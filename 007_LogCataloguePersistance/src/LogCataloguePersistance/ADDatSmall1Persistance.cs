@@ -72,7 +72,7 @@ namespace LogCataloguePersistance
 
 
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			while(dataReader.Read())
 			{
@@ -144,7 +144,7 @@ namespace LogCataloguePersistance
 				parModel.DonneesModel.ID.ToString() + 
 				" GROUP BY nValue, nIdRef ORDER BY nValue";
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			while(dataReader.Read())
 			{
@@ -180,7 +180,7 @@ namespace LogCataloguePersistance
 				"WHERE nIdModel = " +
 				parModel.DonneesModel.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			while(dataReader.Read())
 			{

@@ -34,7 +34,7 @@ namespace LogCataloguePersistance
 				"WHERE nIdRefGrp = " +
 				parRefGrp.DonneesRefGrp.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{
@@ -82,7 +82,7 @@ namespace LogCataloguePersistance
 				"WHERE nIdSisterRef = " +
 				parSisterRef.DonneesSisterRef.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{

@@ -77,7 +77,7 @@ namespace LogCataloguePersistance
 			string			stringSQL = "SELECT nIdFonction1Plus1UT FROM Fonction1Plus1UT WHERE "
 										+ "nIdFonctionPos1 = " + idFonctionPos1.ToString() + " AND nIdFonctionPos2 = " + idFonctionPos2.ToString() + " AND " 
 										+ "nIdFonctionPlaque = " + parFonctionPlaque.DonneesFonction.ID.ToString();
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{
@@ -116,7 +116,7 @@ namespace LogCataloguePersistance
 
             string			stringSQL = "SELECT nIdFonctionPos1, nIdFonctionPos2, nIdFonctionPlaque FROM Fonction1Plus1UT WHERE nIdFonction1Plus1UT = " + parIDFonction.ToString();
 			
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{

@@ -62,7 +62,7 @@ namespace LogCataloguePersistance
 			string		stringSQL = "SELECT nIdFonction, szFonctionName, szFonctionLabel, nType, szFonctionLabel2, nTypeSupportFixation, nIdSymbolNew "
 							+ "FROM FonctionUT WHERE nIdFonction = " + parIDFonction.ToString();
 			
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{
@@ -138,7 +138,7 @@ namespace LogCataloguePersistance
 								+ "FROM FonctionUT WHERE nType = " + ((Int16)parType).ToString();
 
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 
 			while (reader.Read())
@@ -171,7 +171,7 @@ namespace LogCataloguePersistance
 			string		stringSQL = "SELECT nIdFonction "
 								+ "FROM FonctionUT WHERE szFonctionName = '" + nom + "'";
 
-			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.READER);
+			AsaDataReader	reader = (AsaDataReader)baseCatalogue.ExecuteQuery(stringSQL, Database.returnType.DataReader);
 
 			if (reader.Read())
 			{

@@ -81,7 +81,7 @@ namespace LogCataloguePersistance
 							"FROM LienGammeFonctionUT " +
 							"WHERE nIdFonction = " + parFonction.DonneesFonction.ID.ToString();
 			}
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			while(dataReader.Read())
 			{
@@ -148,7 +148,7 @@ namespace LogCataloguePersistance
 				"WHERE nIdGamme = " + parLienGammeFonction.Gamme.DonneesGamme.ID.ToString() +
 				" AND nIdFonction = " + parLienGammeFonction.Fonction.DonneesFonction.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{

@@ -89,7 +89,7 @@ namespace LogCataloguePersistance
 			bool parLectureEtendue,
 			LogASA.Database baseCatalogue, CultureInfo cultureInfo)
 		{
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, LogASA.Database.returnType.DataReader);
 
 			while(dataReader.Read())
 			{
@@ -165,7 +165,7 @@ namespace LogCataloguePersistance
 		{
 			
 			AsaDataReader dataReader =
-				(AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, LogASA.Database.returnType.READER);
+				(AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{
@@ -227,7 +227,7 @@ namespace LogCataloguePersistance
 								parMatiere.DonneesMatiere.IDGamme + " AND nType = " +
 								parMatiere.DonneesMatiere.Type + "";
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{

@@ -55,7 +55,7 @@ namespace LogCataloguePersistance
 				"WHERE nIdTechDoc = " +
 				parTechDoc.DonneesTechDoc.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.READER);
+			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
 			if (dataReader.Read())
 			{

@@ -83,7 +83,7 @@ namespace LogCataloguePersistance
 						  "WHERE nIdBehGrp = " + parBehGrp.DonneesBehGrp.ID.ToString();
 
 			// Creation du reader d'aprs la requete demandee.
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.DataReader );
 
 			// On lit le resultat.
 			while( asaReader.Read() )
@@ -262,7 +262,7 @@ namespace LogCataloguePersistance
 			// Requete effectuee.
 			string szRequete = "SELECT Count(*) FROM BehTerm WHERE nIdBehav = " + parBehav.DonneesBehav.ID;
 
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.DataReader );
 
 			if( asaReader.Read() )
 			{
@@ -298,7 +298,7 @@ namespace LogCataloguePersistance
 							   " AND szTerminal = '" + ( parBehTerm.DonneesBehTerm.Terminal ?? string.Empty ).Replace( "'", "''" ) + 
 							   "' AND nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp;
 
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.DataReader );
 
 			// On recupere la premiere ligne lue (s'il y en a une).
 			if( asaReader.Read() )

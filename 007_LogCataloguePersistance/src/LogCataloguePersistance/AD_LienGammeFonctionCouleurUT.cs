@@ -197,7 +197,7 @@ namespace LogCataloguePersistance
 		private static LienGammeFonctionCouleurUT Lire( string parRequete, object parElementDemandeur, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
 			// Creation du reader d'aprs la requete demandee.
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 
 			// On recupere la premiere ligne lue (s'il y en a une).
 			if( asaReader.Read() )
@@ -243,7 +243,7 @@ namespace LogCataloguePersistance
 		private static void Lire( ListeLienGammeFonctionCouleurUT parListe, string parRequete, object parElementDemandeur, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
 			// Creation du reader d'aprs la requete demandee.
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 
 			// On lit le resultat.
 			while( asaReader.Read() )

@@ -77,7 +77,7 @@ namespace LogCataloguePersistance
 						  "WHERE nIdRefGrp = " + parRefGrp.DonneesRefGrp.ID.ToString();
 
 			// Creation du reader d'aprs la requete demandee.
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.DataReader );
 
 			// On lit le resultat.
 			while( asaReader.Read() )

@@ -79,7 +79,7 @@ namespace LogCataloguePersistance
 								  "WHERE nIdSisterRef = " + parSisterRef.DonneesSisterRef.ID;
 
 			// Creation du reader d'aprs la requete demandee.
-			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.RRETURN_READER );
+			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.DataReader );
 
 			// On recupere la premiere ligne lue (s'il y en a une).
 			if( asaReader.Read() )

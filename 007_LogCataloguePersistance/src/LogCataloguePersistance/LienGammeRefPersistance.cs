@@ -41,7 +41,7 @@ namespace LogCataloguePersistance
 
             string requete = "SELECT nIdGamme FROM LienGammeRefUT WHERE nIdRef = " + parReference.DonneesReference.IDReference.ToString();
 
-            AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.SELECTION); 
+            AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader); 
             while (dr.Read() ) 
             {
                 LienGammeRef lienGammeRef = GetLienGammeRef(parReference.DonneesReference.IDReference, (short)dr.GetValue(0));

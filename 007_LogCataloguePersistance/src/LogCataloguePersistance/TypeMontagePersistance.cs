@@ -37,7 +37,7 @@ namespace LogCataloguePersistance
             string requete = "SELECT nIdMountType, szMountTypeName, szMountTypeLabel, nOrder " +
                              "FROM MountTypeUT ORDER BY nOrder";
 
-            AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.SELECTION); 
+            AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader); 
             while (dr.Read() ) 
             {
                 TypeMontage typeMontage = GetTypeMontage((short)dr.GetValue(0));
@@ -87,7 +87,7 @@ namespace LogCataloguePersistance
 
         private static TypeMontage Lire(string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
         {
-            AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.SELECTION);
+            AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             
             if (dr.Read() ) 
             {
@@ -117,7 +117,7 @@ namespace LogCataloguePersistance
 		{
 			string nom = parTypeMontage.DonneesTypeMontage.Nom == null ? null : parTypeMontage.DonneesTypeMontage.Nom.Replace("'", "''");
 
-			AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery("SELECT nIdMountType FROM MountTypeUT WHERE szMountTypeName = '" + nom + "'" ,  Database.returnType.SELECTION ); 
+			AsaDataReader dr = (AsaDataReader)baseCatalogue.ExecuteQuery("SELECT nIdMountType FROM MountTypeUT WHERE szMountTypeName = '" + nom + "'" ,  Database.returnType.DataReader ); 
 			if (dr.Read() ) 
 				parTypeMontage.DonneesTypeMontage.ID = (short)dr.GetValue(0);
 			else

@@ -53,7 +53,7 @@ namespace LogCataloguePersistance
 
         public static void Lire(ListeDesignP parListe, string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
         {
-            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.ReturnData);
+            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             while (reader.Read())
             {
                 DesignP designP = GetDesignP((short)reader.GetValue(0));
@@ -96,7 +96,7 @@ namespace LogCataloguePersistance
 
         public static DesignP Lire(string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
         {
-            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.ReturnData);
+            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             if (reader.Read())
             {
                 DesignP designP = GetDesignP((short)reader.GetValue(0));
@@ -139,7 +139,7 @@ namespace LogCataloguePersistance
                              "' AND nIdGamme = " + parDesignP.DonneesDesignP.IDGamme +
                              " AND nType = " + parDesignP.DonneesDesignP.Type ;
 
-            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.ReturnData);
+            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
             if (reader.Read())
             {

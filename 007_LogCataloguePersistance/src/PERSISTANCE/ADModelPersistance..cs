@@ -69,7 +69,7 @@ namespace LogCataloguePersistance
                     "WHERE szModelName = '" + (parModel.DonneesModel.Nom ?? "").Replace("'", "''") + "'";
             }
 
-            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.ReturnData);
+            AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
             if (reader.Read())
             {

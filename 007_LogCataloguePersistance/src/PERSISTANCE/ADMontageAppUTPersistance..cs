@@ -58,7 +58,7 @@ namespace LogCataloguePersistance
         internal static MontageAppUT Lire(string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
         {
             AsaDataReader reader;
-            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.ReturnData);
+            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             if (reader.Read())
             {
                 MontageAppUT montageAppUT = GetMontageAppUT((short)reader.GetValue(0));
@@ -96,7 +96,7 @@ namespace LogCataloguePersistance
         internal static void Lire(ListeMontageAppUT parListe, string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
         {
             AsaDataReader reader;
-            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.ReturnData);
+            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
             while (reader.Read())
             {
                 MontageAppUT montageAppUT = GetMontageAppUT((short)reader.GetValue(0));
@@ -133,7 +133,7 @@ namespace LogCataloguePersistance
                 "SELECT MAX( nIdMontageApp ) " +
                 "FROM MontageAppUT";
             AsaDataReader reader;
-            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.ReturnData);
+            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
             if (reader.Read())
             {
@@ -159,7 +159,7 @@ namespace LogCataloguePersistance
                 "WHERE szMontageAppName = '" + (parMontageAppUT.DonneesMontageAppUT.szMontageAppName ?? "").Replace("'", "''") + "'";
 
             AsaDataReader reader;
-            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.ReturnData);
+            reader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
             if (reader.Read())
             {

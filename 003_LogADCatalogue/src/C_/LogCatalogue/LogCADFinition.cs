@@ -243,7 +243,7 @@ namespace LogADCatalogue
 			AsaDataReader vRequete;
 
 			//Exécution de la requête
-			vRequete = (AsaDataReader)parBaseCatalogue.ExecuteQuery (parRequete, Database.returnType.SELECTION);
+			vRequete = (AsaDataReader)parBaseCatalogue.ExecuteQuery (parRequete, Database.returnType.DataReader);
 
 			//Lectures des enregistrements
 			while (vRequete.Read())
@@ -363,7 +363,7 @@ namespace LogADCatalogue
 
 
 			//Exécution de la requête
-			vRequete = (AsaDataReader)m_baseCatalogue.ExecuteQuery (parRequete, Database.returnType.SELECTION);
+			vRequete = (AsaDataReader)m_baseCatalogue.ExecuteQuery (parRequete, Database.returnType.DataReader);
 
 			//Lectures des enregistrements
 			while (vRequete.Read())
@@ -424,7 +424,7 @@ namespace LogADCatalogue
 				"WHERE nIdFinition = " + parIDFinition.ToString();
 
 			//Exécution de la requête
-			vRequete = (AsaDataReader)m_baseCatalogue.ExecuteQuery (vRequeteLectureFinition, Database.returnType.SELECTION);
+			vRequete = (AsaDataReader)m_baseCatalogue.ExecuteQuery (vRequeteLectureFinition, Database.returnType.DataReader);
 
 			//Lectures des enregistrements
 			if (vRequete.Read())
@@ -506,7 +506,7 @@ namespace LogADCatalogue
 				" AND nIdGamme = " + parCouleurPlaque.DonneesCouleur.IDGamme.ToString();
 
 			//Exécution de la requête
-			vRequete = (AsaDataReader)m_baseCatalogue.ExecuteQuery (vRequeteLectureFinition, Database.returnType.SELECTION);
+			vRequete = (AsaDataReader)m_baseCatalogue.ExecuteQuery (vRequeteLectureFinition, Database.returnType.DataReader);
 
 			//Lectures des enregistrements
 			if (vRequete.Read())
@@ -607,7 +607,7 @@ namespace LogADCatalogue
 				" AND nIdCouleurPlaque = " + parFinition.DonneesFinition.IDCouleurPlaque.ToString() + " AND nIdCouleurEnjoliveur = " + parFinition.DonneesFinition.IDCouleurEnjoliveur.ToString() + " AND nIdCouleurInsert = " + parFinition.DonneesFinition.IDCouleurInsert.ToString() +
 				" AND nIdFinitionWellavioDefaut = " + parFinition.DonneesFinition.IDFinitionWellavioDefaut.ToString() + " AND nType = " + parFinition.DonneesFinition.Type.ToString();
 
-			vCurseur = (AsaDataReader)m_baseCatalogue.ExecuteQuery (vRequete, Database.returnType.SELECTION);
+			vCurseur = (AsaDataReader)m_baseCatalogue.ExecuteQuery (vRequete, Database.returnType.DataReader);
 			if (vCurseur.Read())
 				parFinition.DonneesFinition.ID = (short)vCurseur.GetValue(0);
 			else

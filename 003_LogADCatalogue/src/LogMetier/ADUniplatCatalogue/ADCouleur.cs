@@ -110,7 +110,7 @@ namespace LogADCatalogue
 
 		private void  ExecuterRequete(string parRequete, LogASA.Database parBaseCatalogue , System.Globalization.CultureInfo parCultureInfo)
 		{
-			AsaDataReader dataReader = (AsaDataReader) parBaseCatalogue.ExecuteQuery(parRequete,LogASA.Database.returnType.Reader);
+			AsaDataReader dataReader = (AsaDataReader) parBaseCatalogue.ExecuteQuery(parRequete,LogASA.Database.returnType.DataReader);
 
 			while (dataReader.Read())
 			{ 
@@ -178,7 +178,7 @@ namespace LogADCatalogue
 			ADCouleurBase adCouleurBase = new ADCouleurBase(m_baseCatalogue, m_cultureInfo);
 			ADFinition adFinition = new ADFinition(m_baseCatalogue, m_cultureInfo);
 
-			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(parRequete,LogASA.Database.returnType.Reader);
+			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(parRequete,LogASA.Database.returnType.DataReader);
 			while (dataReader.Read())
 			{
 				Couleur donneesCouleur = new Couleur();
@@ -229,7 +229,7 @@ namespace LogADCatalogue
 
 		public Couleur Lire(string parRequete , bool parLectureEtendue)
 		{
-			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(parRequete,LogASA.Database.returnType.Reader);
+			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(parRequete,LogASA.Database.returnType.DataReader);
 			if (dataReader.Read())
 			{
 				Couleur donneesCouleur = new Couleur();
@@ -309,7 +309,7 @@ namespace LogADCatalogue
 				parCouleur.DonneesCouleur.IDCouleurBase = parCouleur.CouleurBase.DonneesCouleurBase.ID;
 			}
 			string strrequete = "SELECT nIdCouleur FROM CouleurUT WHERE nIdCouleurBase = "+parCouleur.DonneesCouleur.IDCouleurBase.ToString()+ " AND nIdGamme = "+parCouleur.DonneesCouleur.IDGamme.ToString()+ " AND nIdMatiere = "+parCouleur.DonneesCouleur.IDMatiere.ToString()+ " AND nIdDesignP = "+parCouleur.DonneesCouleur.IDDesignP.ToString()+ " AND nIdCouleurWellavioDefaut = "+parCouleur.DonneesCouleur.IDCouleurWellavioDefaut.ToString()+ " AND nType = "+parCouleur.DonneesCouleur.Type.ToString() ;
-			AsaDataReader dataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(strrequete,LogASA.Database.returnType.Reader);
+			AsaDataReader dataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(strrequete,LogASA.Database.returnType.DataReader);
 			if (dataReader.Read())
 			{
 				parCouleur.DonneesCouleur.ID = (Int16)dataReader.GetValue(0) ;	

@@ -36,7 +36,7 @@ namespace LogADCatalogue
 
             string strRequete = "SELECT Cle, Valeur FROM Custom WHERE Cle = '" + (parCustom.DCustom.Cle ?? string.Empty).Replace("'", "''") + "'";
 
-            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.Reader);
+            AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.DataReader);
             if (dataReader.Read())
             {
                 parCustom.DCustom.Cle = (string)dataReader.GetValue(0);

@@ -43,7 +43,7 @@ namespace LogADCatalogue
 				strRequete += parModel.DonneesModel.ID.ToString() + ")" ;
 			}
 
-			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.Reader);
+			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.DataReader);
 			while(dataReader.Read())
 			{
 				LogCatalogue.DatLstReal1 donneesDatLstReal1 = new LogCatalogue.DatLstReal1();
@@ -90,7 +90,7 @@ namespace LogADCatalogue
 			
 			string strRequete = "SELECT szOther FROM DatLstReal_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY szOther";
 			
-			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete,LogASA.Database.returnType.Reader);
+			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete,LogASA.Database.returnType.DataReader);
 			
 			while(dataReader.Read())
 			{

@@ -49,7 +49,7 @@ namespace LogADCatalogue
 				}
 		
 			}
-			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.Reader);
+			iAnywhere.Data.AsaClient.AsaDataReader dataReader = (iAnywhere.Data.AsaClient.AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.DataReader);
 			while(dataReader.Read())
 			{
 				LienFonctionCouleurRef donneesLien = new LienFonctionCouleurRef();

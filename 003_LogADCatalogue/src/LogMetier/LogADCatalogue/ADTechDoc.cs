@@ -36,7 +36,7 @@ namespace LogADCatalogue
 									"FROM TechDoc " +
 									"WHERE nIdTechDoc = " + parTechDoc.DonneesTechDoc.ID.ToString();
 
-			AsaDataReader dataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.Reader);
+			AsaDataReader dataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(strRequete, LogASA.Database.returnType.DataReader);
 			if(dataReader.Read())
 			{
 				parTechDoc.DonneesTechDoc.Nom = (string)dataReader.GetValue(0);

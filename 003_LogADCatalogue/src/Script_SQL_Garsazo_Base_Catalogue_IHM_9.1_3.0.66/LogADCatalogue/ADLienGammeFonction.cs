@@ -216,7 +216,7 @@ namespace LogADCatalogue
 
             AsaDataReader READER = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete,
 
-                Database.returnType.SQLCA_RETURN_RESULT_SET);
+                Database.returnType.DataReader);
 
             while (READER.Read())
 
@@ -416,7 +416,7 @@ namespace LogADCatalogue
 
 
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.DataReader);
 
 
 
@@ -550,7 +550,7 @@ namespace LogADCatalogue
 
 
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.DataReader);
 
 
 

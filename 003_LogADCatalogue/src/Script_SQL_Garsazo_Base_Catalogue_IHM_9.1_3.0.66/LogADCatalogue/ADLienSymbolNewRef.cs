@@ -63,7 +63,7 @@ namespace LogADCatalogue
 
 
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.DataReader);
 
 
 
@@ -135,7 +135,7 @@ namespace LogADCatalogue
 
 			
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.DataReader);
 
 
 

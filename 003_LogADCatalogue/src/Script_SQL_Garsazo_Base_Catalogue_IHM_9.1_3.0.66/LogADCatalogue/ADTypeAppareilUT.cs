@@ -102,7 +102,7 @@ namespace LogADCatalogue
 
 		{
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 
 
 
@@ -202,7 +202,7 @@ namespace LogADCatalogue
 
 		{
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 
 
 
@@ -302,7 +302,7 @@ namespace LogADCatalogue
 
 				"FROM TypeAppareilUT";
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.DataReader);
 
 
 
@@ -356,7 +356,7 @@ namespace LogADCatalogue
 
 
 
-			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.SQLCA_RETURN_RESULT_SET);
+			AsaDataReader READER = (AsaDataReader)m_baseCatalogue.ExecuteQuery(lRequete, Database.returnType.DataReader);
 
 
 

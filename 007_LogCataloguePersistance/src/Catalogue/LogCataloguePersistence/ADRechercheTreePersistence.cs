@@ -449,7 +449,7 @@ namespace LogCataloguePersistance
             if (requete != "")
             {
                 //lecture dans le catalogue
-                AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.executeReader);
+                AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
                 while (dataReader.Read())
                 {

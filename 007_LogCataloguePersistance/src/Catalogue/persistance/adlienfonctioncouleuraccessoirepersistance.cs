@@ -28,7 +28,7 @@ namespace LogCataloguePersistance
 			
 			
 			lRequete = "SELECT IdAccessoire FROM LienFonctionCouleurAccessoireUT WHERE ID = " + parID;
-			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DATAREADER );
+			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DataReader );
 			while( lReader.Read() )
 			{
 				lLienFonctionCouleurAccessoire = new LienFonctionCouleurAccessoire();

@@ -82,12 +82,12 @@ namespace LogCataloguePersistance
                     + " AND LienRechercheTreeModel.nIdRechercheTree = RechercheTree.nIdRechercheTree "
                     + "ORDER BY LienRechercheTreeModel.nOrder";
 
-				lReader = ( AsaDataReader ) baseCatalogue.ExecuteQuery( lRequeteSQL, Database.returnType.DATAREADER );
+				lReader = ( AsaDataReader ) baseCatalogue.ExecuteQuery( lRequeteSQL, Database.returnType.DataReader );
 			
 				while( lReader.Read() )
 				{
 					lLienRechercheTreeModel = GetLienModelTreeRecherche( (Int16) lReader.GetValue( 2 ), (Int16) lReader.GetValue( 0 ) );
-					if( lLienRechercheTreeModel.DonneesLienRechercheTreeModel.IDModele != Constantes.C_ID_NON_DEFINI )
+					if( lLienRechercheTreeModel.DonneesLienRechercheTreeModel.IDModele != ObjetEnregistrable.IdNonDefini )
 					{
 						lLienRechercheTreeModel.Modele = ADModelPersistance.GetModelByID( lLienRechercheTreeModel.DonneesLienRechercheTreeModel.IDModele );
 						ADModelPersistance.Lire( lLienRechercheTreeModel.Modele, baseCatalogue);

@@ -55,7 +55,7 @@ namespace LogCataloguePersistance
 		/// <returns></returns>
 		public static LienTypeAppMontageGammeUT Lire( Int16 parId, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
-			if( parId == Constantes.C_ID_NON_DEFINI )
+			if( parId == ObjetEnregistrable.IdNonDefini )
 			{
                 string text1 = "ADLienTypeAppMontageGammeUT.Lire( short parId, bool parLectureEtendue ):parId = -1";
 				throw new IDNonDefiniException( text1 );
@@ -78,7 +78,7 @@ namespace LogCataloguePersistance
 		/// <returns></returns>
 		public static LienTypeAppMontageGammeUT Lire( RegleCombinaisonUT parRegleCombinaison, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
-			if (parRegleCombinaison.DonneesRegleCombinaisonUT.nIdLienTypeAppMontageGamme == Constantes.C_ID_NON_DEFINI )
+			if (parRegleCombinaison.DonneesRegleCombinaisonUT.nIdLienTypeAppMontageGamme == ObjetEnregistrable.IdNonDefini )
 			{
                 string text1 = "ADLienTypeAppMontageGammeUT.Lire( RegleCombinaisonUT parRegleCombinaison, bool parLectureEtendue ):parRegleCombinaison = -1";
 				throw new IDNonDefiniException( text1 );
@@ -135,7 +135,7 @@ namespace LogCataloguePersistance
 			AsaDataReader             lReader;
 			LienTypeAppMontageGammeUT lLienTypeAppMontageGammeUT;
 			
-			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DATAREADER );
+			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 			if( lReader.Read() )
 			{
 				lLienTypeAppMontageGammeUT = GetLienTypeAppMontageGammeUT( (Int16) lReader.GetValue( 0 ), (Int16) lReader.GetValue( 2 ) );
@@ -167,7 +167,7 @@ namespace LogCataloguePersistance
 			AsaDataReader             lReader;
 			LienTypeAppMontageGammeUT lLienTypeAppMontageGammeUT;
 
-			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DATAREADER ) ;
+			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader ) ;
 			while( lReader.Read() )
 			{
 				lLienTypeAppMontageGammeUT = GetLienTypeAppMontageGammeUT( (Int16) lReader.GetValue( 0 ), (Int16) lReader.GetValue( 2 ) );
@@ -196,12 +196,12 @@ namespace LogCataloguePersistance
 		{
 			if (parElementDemandeur == null)
 			{
-				if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != Constantes.C_ID_NON_DEFINI)
+				if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != ObjetEnregistrable.IdNonDefini)
 				{
 					parElementLu.TypeAppareilUT = ADTypeAppareilUTPersistance.Lire(parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil, false, baseCatalogue, cultureInfo);
 					if (parElementLu.TypeAppareilUT == null)
 					{
-						parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = Constantes.C_ID_NON_DEFINI;
+						parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = ObjetEnregistrable.IdNonDefini;
 					}
 				}
 			}
@@ -213,12 +213,12 @@ namespace LogCataloguePersistance
 					return;
 				}
 				
-				if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != Constantes.C_ID_NON_DEFINI)
+				if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != ObjetEnregistrable.IdNonDefini)
 				{
 					parElementLu.TypeAppareilUT = ADTypeAppareilUTPersistance.Lire(parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil, false, baseCatalogue, cultureInfo);
 					if (parElementLu.TypeAppareilUT == null)
 					{
-						parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = Constantes.C_ID_NON_DEFINI;
+						parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = ObjetEnregistrable.IdNonDefini;
 					}
 				}
 			}
@@ -234,12 +234,12 @@ namespace LogCataloguePersistance
 		{
 			if (parElementDemandeur == null)
 			{
-				if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != Constantes.C_ID_NON_DEFINI)
+				if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ObjetEnregistrable.IdNonDefini)
 				{
 					parElementLu.LienMontageAppGammeUT = ADLienMontageAppGammeUTPersistance.Lire(parElementLu, false, baseCatalogue, cultureInfo);
 					if (parElementLu.LienMontageAppGammeUT== null) 
 					{
-						parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = Constantes.C_ID_NON_DEFINI;
+						parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ObjetEnregistrable.IdNonDefini;
 					}
 				}
 
@@ -254,12 +254,12 @@ namespace LogCataloguePersistance
             }
             else if (parElementDemandeur.GetType() == typeof(RegleCombinaisonUT))
             {
-                if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != Constantes.C_ID_NON_DEFINI)
+                if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ObjetEnregistrable.IdNonDefini)
                 {
                     parElementLu.LienMontageAppGammeUT = ADLienMontageAppGammeUTPersistance.Lire(parElementLu, false, baseCatalogue, cultureInfo);
                     if (parElementLu.LienMontageAppGammeUT == null)
                     {
-                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = Constantes.C_ID_NON_DEFINI;
+                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ObjetEnregistrable.IdNonDefini;
                     }
                 }
 
@@ -268,12 +268,12 @@ namespace LogCataloguePersistance
             }
             else
             {
-                if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != Constantes.C_ID_NON_DEFINI)
+                if (parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ObjetEnregistrable.IdNonDefini)
                 {
                     parElementLu.LienMontageAppGammeUT = ADLienMontageAppGammeUTPersistance.Lire(parElementLu, false, baseCatalogue, cultureInfo);
                     if (parElementLu.LienMontageAppGammeUT == null)
                     {
-                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = Constantes.C_ID_NON_DEFINI;
+                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ObjetEnregistrable.IdNonDefini;
                     }
                 }
 
@@ -288,12 +288,12 @@ namespace LogCataloguePersistance
 		/// <param name="parLienTypeAppMontageGammeUT"></param>
 		internal static void ObtenirNouvelId( LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT, Database baseCatalogue )
 		{
-			Int16           lIDSuiv = Constantes.C_ID_NON_DEFINI;
+			Int16           lIDSuiv = ObjetEnregistrable.IdNonDefini;
 			AsaDataReader   lReader;
 			
 			String lRequete = "SELECT MAX( nIdLienTypeAppMontageGamme ) FROM LienTypeAppMontageGammeUT";
 			
-			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DATAREADER );
+			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DataReader );
 
 			if( lReader.Read() )
 			{
@@ -327,7 +327,7 @@ namespace LogCataloguePersistance
 			if( parLienTypeAppMontageGammeUT.TypeAppareilUT != null )
 			{
 				ADTypeAppareilUTPersistance.CompleterId( parLienTypeAppMontageGammeUT.TypeAppareilUT, baseCatalogue );
-				if( parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil == Constantes.C_ID_NON_DEFINI )
+				if( parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil == ObjetEnregistrable.IdNonDefini )
 				{
 					ADTypeAppareilUTPersistance.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false, baseCatalogue, cultureInfo );
 				}
@@ -340,7 +340,7 @@ namespace LogCataloguePersistance
 			if( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT != null )
 			{
 				ADLienMontageAppGammeUTPersistance.CompleterId( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT, baseCatalogue, cultureInfo );
-				if( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme == Constantes.C_ID_NON_DEFINI )
+				if( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme == ObjetEnregistrable.IdNonDefini )
 				{
 					if( parEcritureEtendue == false )
 					{
@@ -365,14 +365,14 @@ namespace LogCataloguePersistance
 						parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme			+
 						@"'"; 
 
-			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DATAREADER );
+			lReader = (AsaDataReader) baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DataReader );
 			if( lReader.Read() )
 			{
 				parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme = (Int16) lReader.GetValue( 0 );
 			}
 			else
 			{
-				parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme = Constantes.C_ID_NON_DEFINI;
+				parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme = ObjetEnregistrable.IdNonDefini;
 			}
 			lReader.Close();
 		}
@@ -428,7 +428,7 @@ namespace LogCataloguePersistance
 		/// <param name="parEcritureEtendue"></param>
 		internal static void Modifier( LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT, bool parEcritureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
-			if( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == Constantes.C_ID_NON_DEFINI )
+			if( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == ObjetEnregistrable.IdNonDefini )
 			{
 				throw( new IDNonDefiniException( "parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == -1" ) );
 			}
@@ -480,7 +480,7 @@ namespace LogCataloguePersistance
 		/// <param name="parEcritureEtendue"></param>
 		internal static void Supprimer( LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT, bool parEcritureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
-			if( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == Constantes.C_ID_NON_DEFINI )
+			if( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == ObjetEnregistrable.IdNonDefini )
 			{
 				throw( new IDNonDefiniException( "parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == -1" ) );
 			}
@@ -523,7 +523,7 @@ namespace LogCataloguePersistance
 		public static void Ecrire(LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT, bool parEcritureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
 			CompleterId( parLienTypeAppMontageGammeUT, parEcritureEtendue, baseCatalogue, cultureInfo );
-			if( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme != Constantes.C_ID_NON_DEFINI )
+			if( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme != ObjetEnregistrable.IdNonDefini )
 			{
 				if( parLienTypeAppMontageGammeUT.IsEtatASupprimer() )
 				{

@@ -49,7 +49,7 @@ namespace LogCataloguePersistance
 				    + " AND szTypeCartouche = '" + EchapperTexte(TypeCartouche) + "'"
 				    + " AND fCalibreCartouche = " + CalibreCartouche.ToString();
 			}
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			
 			if(reader.Read())
 			{
@@ -62,7 +62,7 @@ namespace LogCataloguePersistance
 		public static void Lire(LogCatalogue.ListeCartoucheFusible parListeCartoucheFusibe, LogASA.Database baseCatalogue)
 		{
 			string req = "SELECT szCartoucheName, szTailleCartouche, szTypeCartouche, fCalibreCartouche, fPVCartouche, nIdCartouche FROM CartoucheFusible"; 
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			while(reader.Read())
 			{
 				LogCatalogue.CartoucheFusible laCartoucheFusible = GetCartoucheFusible((short) reader.GetValue(5));
@@ -100,7 +100,7 @@ namespace LogCataloguePersistance
 			// Chaine SQL de lecture d'une cartoucheFusible CartoucheFusible
 			string req = "SELECT szCartoucheName, szTailleCartouche, szTypeCartouche, fCalibreCartouche, fPVCartouche FROM CartoucheFusible WHERE nIdCartouche  = " + parCartoucheFusible.DonneesCartoucheFusible.ID.ToString();
 			// Exécution de la requête récupération du résultat
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			
 			// lecture des résultats retourner dans l'objet parCartoucheFusible
 			if(reader.Read())
@@ -130,7 +130,7 @@ namespace LogCataloguePersistance
 			req.Append(EchapperTexte(parCartoucheFusible.DonneesCartoucheFusible.Type));
 			req.Append("'");
 			// Exécution de la requête récupération du résultat
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req.ToString(), LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req.ToString(), LogASA.Database.returnType.DataReader);
 			
 			if(reader.Read())
 			{
@@ -151,7 +151,7 @@ namespace LogCataloguePersistance
 			System.Int32 leNombre = 0;
 			
 			string req = "SELECT Count(*) FROM CartoucheFusible";
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			if(reader.Read())
 			{	
 				leNombre = (System.Int32) reader.GetValue(0);
@@ -176,7 +176,7 @@ namespace LogCataloguePersistance
 			short leNouvelId = -1;
 			
 			string req = "SELECT MAX(nIdCartouche) FROM CartoucheFusible";
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			if(reader.Read())
 			{
 				// On recupère l'identifiant max dans la base de données

@@ -49,7 +49,7 @@ namespace LogCataloguePersistance
 			}
 
 			string req = "SELECT nIdCat, szCatName, szCatLabel, fVersion, szPaperCat, lCatType, szProviderName FROM Catalog WHERE nIdCat = " + parCatalogue.DonneesCatalogue.ID.ToString();
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			if(reader.Read())
 			{
 				parCatalogue.DonneesCatalogue.ID = (short) reader.GetValue(0);
@@ -79,7 +79,7 @@ namespace LogCataloguePersistance
 			string req = "SELECT nIdCat FROM Catalog WHERE szProviderName = '" + (parCatalogue.DonneesCatalogue.Constructeur ?? "").Replace("'", "''") + "'";
 			
 			// Exécution de la requête récupération du résultat
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			
 			if(reader.Read())
 			{

@@ -44,7 +44,7 @@ namespace LogCataloguePersistance
 			// Chaine SQL de lecture d'une famille Famille
 			string req = "SELECT nIdFamily, szFamilyName FROM Family WHERE nIdFamily = " + parFamille.DonneesFamille.IDFamily.ToString();
 			// Exécution de la requête récupération du résultat
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			
 			// lecture des résultats retourner dans l'objet parFamille
 			if(reader.Read())
@@ -66,7 +66,7 @@ namespace LogCataloguePersistance
 			string req = "SELECT nIdFamily FROM Family WHERE szFamilyName = '" + (parFamille.DonneesFamille.NomFamille ?? "").Replace("'", "''") + "'";
 			
 			// Exécution de la requête récupération du résultat
-			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.SINGLE_VALUE);
+			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			
 			if(reader.Read())
 			{

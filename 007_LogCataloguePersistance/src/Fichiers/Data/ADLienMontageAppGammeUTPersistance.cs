@@ -99,7 +99,7 @@ namespace LogCataloguePersistance
 
 		internal static LienMontageAppGammeUT Lire( string parRequete, object parElementDemandeur, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
-			AsaDataReader  reader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.SQLDataReader );
+			AsaDataReader  reader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 
 			if ( reader.Read() )
 			{
@@ -126,7 +126,7 @@ namespace LogCataloguePersistance
 
 		internal static void Lire( ListeLienMontageAppGammeUT parListe, string parRequete, object parElementDemandeur, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
-			AsaDataReader  reader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.SQLDataReader );
+			AsaDataReader  reader = (AsaDataReader) baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 			
 			while ( reader.Read() )
 			{
@@ -236,7 +236,7 @@ namespace LogCataloguePersistance
 			short nouvelId = -1;
 			string requete = "SELECT MAX( nIdLienMontageAppGamme ) FROM LienMontageAppGammeUT";
 
-			AsaDataReader reader = (AsaDataReader) baseCatalogue.ExecuteQuery( requete, Database.returnType.SQLDataReader );
+			AsaDataReader reader = (AsaDataReader) baseCatalogue.ExecuteQuery( requete, Database.returnType.DataReader );
 			if ( reader.Read() )
 			{
 				if ( reader.GetValue( 0 ) != DBNull.Value )
@@ -277,7 +277,7 @@ namespace LogCataloguePersistance
         " WHERE nIdMontageApp = '" + parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdMontageApp.ToString() + "'" +
 				" AND nIdGamme = '" + parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdGamme.ToString() + "'" ;
 			
-			AsaDataReader reader = (AsaDataReader) baseCatalogue.ExecuteQuery( requete, Database.returnType.SQLDataReader );
+			AsaDataReader reader = (AsaDataReader) baseCatalogue.ExecuteQuery( requete, Database.returnType.DataReader );
 			if ( reader.Read() )
 				parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme = (short) reader.GetValue( 0 );
 			else

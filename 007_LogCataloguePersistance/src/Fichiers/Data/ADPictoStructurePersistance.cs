@@ -43,7 +43,7 @@ namespace LogCataloguePersistance
       string requete = "SELECT szPictoName, szPictolabel, szPictoFileName, nType, nOrder FROM PictoStructureUT" +
         " WHERE nIdPicto = " + parID.ToString();
 
-      AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery( requete, Database.returnType.SQLDataReader );
+      AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery( requete, Database.returnType.DataReader );
 
       if ( reader.Read() )
       {
@@ -69,7 +69,7 @@ namespace LogCataloguePersistance
     {
       string requete = "SELECT nIdPicto FROM PictoStructureUT ORDER BY nOrder ";
 
-      AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery( requete, Database.returnType.SQLDataReader );
+      AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery( requete, Database.returnType.DataReader );
 
       while ( reader.Read() )
       {

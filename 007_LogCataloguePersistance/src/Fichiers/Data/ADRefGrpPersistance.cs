@@ -50,7 +50,7 @@ namespace LogCataloguePersistance
 			string requete = "SELECT szRefGrpName, nMountType, szPanelName FROM RefGrp" +
 				" WHERE nIdRefGrp = " + parRefGrp.DonneesRefGrp.ID.ToString();
 
-			AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery( requete, Database.returnType.SQLDataReader );
+			AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery( requete, Database.returnType.DataReader );
 			if ( reader.Read() )
 			{
 				parRefGrp.DonneesRefGrp.Nom = (string)reader.GetValue( 0 );

@@ -50,7 +50,7 @@ namespace LogCataloguePersistance
 				"szImageFileName, nNbHalfModules, nIdFamily " +
 				"FROM Ref WHERE nIdRef = " + parReference.DonneesReference.IDReference.ToString();
 
-			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 			if (resultat.Read())
 			{
 				parReference.DonneesReference.IDReference = (short)resultat.GetValue(0);
@@ -424,7 +424,7 @@ namespace LogCataloguePersistance
 
 			if (requete != "")
 			{
-				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 				if (resultat.Read())
 				{
 					nombreReferences = (int)resultat.GetValue(0);
@@ -524,7 +524,7 @@ namespace LogCataloguePersistance
 
 			if (requete != "")
 			{
-				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 				if (resultat.Read())
 				{
 					nombreReferences = (int)resultat.GetValue(0);
@@ -622,7 +622,7 @@ namespace LogCataloguePersistance
 
 			if (requete != "")
 			{
-				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 				while (resultat.Read())
 				{
 					LogCatalogue.Reference reference = ADReferencePersistance.GetReference((short)resultat.GetValue(0));
@@ -722,7 +722,7 @@ namespace LogCataloguePersistance
 			}
 			if (requete != "")
 			{
-				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 				while (resultat.Read())
 				{
 					LogCatalogue.Reference reference = ADReferencePersistance.GetReference((short)resultat.GetValue(0));
@@ -738,7 +738,7 @@ namespace LogCataloguePersistance
 		{
 			string requete = "SELECT Ref.nIdRef FROM Ref, LienGammeRefUT, GammeUT, BehTerm, Behav WHERE Ref.nIdRef = LienGammeRefUT.nIdRef AND LienGammeRefUT.nIdGamme = GammeUT.nIdGamme AND GammeUT.nIdGamme = " + parGamme.DonneesGamme.ID.ToString() + " AND Ref.nIdBehGrp = BehTerm.nIdBehGrp AND BehTerm.nIdBehav = Behav.nIdBehav AND Behav.szBehavName = '" + EchapperTexte(parComportement) + "'";
 
-			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 			while (resultat.Read())
 			{
 				LogCatalogue.Reference reference = ADReferencePersistance.GetReference((short)resultat.GetValue(0));
@@ -753,7 +753,7 @@ namespace LogCataloguePersistance
 		{
 			string requete = "SELECT Ref.nIdRef FROM Ref, BehTerm, Behav WHERE Ref.nIdBehGrp = BehTerm.nIdBehGrp AND BehTerm.nIdBehav = Behav.nIdBehav AND Behav.szBehavName = '" + EchapperTexte(parComportement) + "'";
 
-			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 			while (resultat.Read())
 			{
 				LogCatalogue.Reference reference = ADReferencePersistance.GetReference((short)resultat.GetValue(0));
@@ -804,7 +804,7 @@ namespace LogCataloguePersistance
 				requete += " ) ";
 			}
 
-			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 			while (resultat.Read())
 			{
 				LogCatalogue.Reference reference = ADReferencePersistance.GetReference((short)resultat.GetValue(0));
@@ -822,7 +822,7 @@ namespace LogCataloguePersistance
 			String requete;
 
 			requete = "SELECT Ref.nIdRef FROM Ref, BehTerm, Behav WHERE Ref.nIdBehGrp = BehTerm.nIdBehGrp AND BehTerm.nIdBehav = Behav.nIdBehav AND Behav.szBehavName = '" + EchapperTexte(parComportement) + "' AND Ref.nIdRef = " + parReference.DonneesReference.IDReference;
-			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+			AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 			if (resultat.Read())
 			{
 				resultatOperation = true;
@@ -863,7 +863,7 @@ namespace LogCataloguePersistance
 
 				// Pour la référence, on utilise la référence et le constructeur pour être sur de déterminer l'ID à utiliser
 				string requete = "SELECT Ref.nIdRef FROM Ref, Catalog WHERE Ref.nIdCat = Catalog.nIdCat AND Ref.szRef = '" + EchapperTexte(parReference.DonneesReference.Reference) + "' AND Catalog.szProviderName = '" + EchapperTexte(parReference.Catalogue.DonneesCatalogue.Constructeur) + "'";
-				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.SQLDataReader);
+				AsaDataReader resultat = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 				if (resultat.Read())
 				{
 					parReference.DonneesReference.IDReference = (short)resultat.GetValue(0);

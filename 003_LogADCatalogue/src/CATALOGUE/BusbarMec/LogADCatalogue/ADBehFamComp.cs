@@ -36,7 +36,7 @@ namespace LogADCatalogue
             adBehFam = new ADBehFam(m_baseCatalogue, m_cultureInfo);
             adBehav = new ADBehav(m_baseCatalogue, m_cultureInfo);
             sqlCommand = "SELECT nIdBehav, nQte FROM BehFamComp WHERE nIdBehFam = " + parBehFamPro.DonneesBehFam.ID.ToString();
-            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand, Database.returnType.SQLRETURNREADER);
+            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand, Database.returnType.DataReader);
 
             while (reader.Read())
             {
@@ -76,7 +76,7 @@ namespace LogADCatalogue
             if (parBehav.DonneesBehav.ID == -1) return false; 
 
             sqlCommand = "SELECT Count(*) FROM BehFamComp WHERE nIdBehav = " + parBehav.DonneesBehav.ID.ToString();
-            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand, Database.returnType.SQLRETURNREADER);
+            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand, Database.returnType.DataReader);
             if (reader.Read())
             {
                 count = (Int32)reader.GetValue(0);

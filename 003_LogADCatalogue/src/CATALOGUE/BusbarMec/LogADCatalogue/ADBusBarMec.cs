@@ -45,7 +45,7 @@ namespace LogADCatalogue
             sqlCommand = "SELECT busBarMounting, nPosition, mounting, idRefmecanique, idRefSupportInt, longueurBar, largeurEnv, profEnv"
                 + " FROM BusBarMec WHERE idMecanique = "
                 + parbusBarMec.DonneesBusBarMec.IDMecanique.ToString();
-            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand, Database.returnType.SQLRETURNREADER);
+            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand, Database.returnType.DataReader);
 
             if (reader.Read())
             {
@@ -120,7 +120,7 @@ namespace LogADCatalogue
             sqlCommand.Append("' AND profEnv = '");
             sqlCommand.Append((parBusBarMec.DonneesBusBarMec.ProfEnv ?? String.Empty).Replace("'", "''"));
             sqlCommand.Append("'");
-            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand.ToString(), Database.returnType.SQLRETURNREADER);
+            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand.ToString(), Database.returnType.DataReader);
 
             if (reader.Read())
             {
@@ -147,7 +147,7 @@ namespace LogADCatalogue
             int count;
 
             sqlCommand = "SELECT Count(*) FROM BusBarMec";
-            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand.ToString(), Database.returnType.SQLRETURNREADER);
+            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand.ToString(), Database.returnType.DataReader);
             if (reader.Read())
             {
                 count = (Int32)reader.GetValue(0);
@@ -162,7 +162,7 @@ namespace LogADCatalogue
 
             idMax = -1;
             sqlCommand = "SELECT MAX(idMecanique) FROM BusBarMec";
-            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand.ToString(), Database.returnType.SQLRETURNREADER);
+            reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sqlCommand.ToString(), Database.returnType.DataReader);
             if (reader.Read())
             {
                 idMax = (Int16)reader.GetValue(0);

@@ -55,7 +55,7 @@ namespace LogADCatalogue
 				+ "WHERE nIdBehGrp = " + parBehGrp.DonneesBehGrp.ID.ToString();
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.DataReader);
 			if(ldr.Read())
 			{	
 				parBehGrp.DonneesBehGrp.Nom = (String)ldr.GetValue(0);
@@ -185,7 +185,7 @@ namespace LogADCatalogue
 				+ "WHERE szBehGrpName = '" + EchapperTexte(parBehGrp.DonneesBehGrp.Nom) + "'";
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.DataReader);
 			if(ldr.Read())
 			{	
 				parBehGrp.DonneesBehGrp.ID = (System.Int16)ldr.GetValue(0);
@@ -203,7 +203,7 @@ namespace LogADCatalogue
 			string Requete = "SELECT Count(*) "
 				+ "FROM BehGrp";
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.DataReader);
 			if(ldr.Read())
 			{
 				System.Int32 nbi = (System.Int32)ldr.GetValue(0);
@@ -221,7 +221,7 @@ namespace LogADCatalogue
 			// construction de la requête 
 			Requete = "SELECT MAX(nIdBehGrp) "
 				+ "FROM BehGrp";
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.DataReader);
 			if(ldr.Read())
 			{	
 				nbID = (System.Int16)ldr.GetValue(0);

@@ -112,7 +112,7 @@ namespace LogADCatalogue
 		{
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.sReader);
+			ldr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			while(ldr.Read())
 			{
 				DCouleurBase couleurBase = _ListeDCouleurBase.Find((string)ldr.GetValue(1));
@@ -154,7 +154,7 @@ namespace LogADCatalogue
 				+ "FROM CouleurBase";
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.DataReader);
 			while(ldr.Read())
 			{
 				CouleurBase couleurBase = new CouleurBase();
@@ -180,7 +180,7 @@ namespace LogADCatalogue
 				+ "WHERE nIdCouleurBase = " + parIDCouleurBase.ToString();
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.DataReader);
 			if (ldr.Read())
 			{
 				CouleurBase couleurBase = new CouleurBase();
@@ -204,7 +204,7 @@ namespace LogADCatalogue
 				+ "FROM CouleurBase "
 				+ "WHERE szCouleurBaseName = '" + EchapperTexte(parCouleurBase.DonneesCouleurBase.Nom) + "'";
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.DataReader);
 			if(ldr.Read())
 			{	
 				parCouleurBase.DonneesCouleurBase.ID = (System.Int16)ldr.GetValue(0);

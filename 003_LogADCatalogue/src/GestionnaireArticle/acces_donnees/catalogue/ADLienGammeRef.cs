@@ -45,7 +45,7 @@ namespace LogADCatalogue
 				+" FROM LienGammeRefUT"
 				+" WHERE nIdRef = "+parReference.DonneesReference.IDReference.ToString();
 			AsaDataReader ldr;
-			ldr=(AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.sReader);
+			ldr=(AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, Database.returnType.DataReader);
 			while(ldr.Read())
 			{
 				LienGammeRef lienGammeRef = new LienGammeRef();

@@ -143,7 +143,7 @@ namespace LogADCatalogue
 		{
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.sReader);
+			ldr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			while(ldr.Read())
 			{
 				DMatiere matiere = _ListeDMatiere.Find((string)ldr.GetValue(1));
@@ -226,7 +226,7 @@ namespace LogADCatalogue
 			ADFinition adFinition = new ADFinition(m_baseCatalogue, m_cultureInfo);
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			while(ldr.Read())
 			{
 				Matiere matiere = new Matiere();
@@ -278,7 +278,7 @@ namespace LogADCatalogue
 		public Matiere Lire(string parRequete, bool parLectureEtendue)
 		{
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			if(ldr.Read())
 			{
 				Matiere matiere = new Matiere();
@@ -329,7 +329,7 @@ namespace LogADCatalogue
 				+ " AND nType = " + parMatiere.DonneesMatiere.Type.ToString();
 
 			AsaDataReader ldr;
-			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.sReader);
+			ldr = (AsaDataReader)m_baseCatalogue.ExecuteQuery(Requete, LogASA.Database.returnType.DataReader);
 			if(ldr.Read())
 			{	
 				parMatiere.DonneesMatiere.ID = (System.Int16)ldr.GetValue(0);

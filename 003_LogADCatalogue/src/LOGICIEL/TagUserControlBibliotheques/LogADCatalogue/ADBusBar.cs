@@ -64,7 +64,7 @@ namespace LogADCatalogue
 				lstrSelect = lstrSelect + " AND BarType = " + parBusBar.DonneesBusBar.Type.ToString();
 			}
 
-			AsaDataReader reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.YES_IgnoreQuery);
+			AsaDataReader reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.DataReader);
 
 			if (reader.Read()) 
 			{
@@ -90,7 +90,7 @@ namespace LogADCatalogue
 			string lstrSelect = "SELECT DISTINCT HeightBar, WidthBar, BarByPole, Intensity FROM BusBar " +
 				"ORDER BY HeightBar, WidthBar, BarByPole";
 
-			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.YES_IgnoreQuery);
+			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.DataReader);
 			
 			while (oAseDataReader.Read()) 
 			{
@@ -126,7 +126,7 @@ namespace LogADCatalogue
 			string lstreRequete = "SELECT sysType, barMounting, heightBar, widthBar, poleNumber, entraxe, barByPole, intensity, panel, encloseUsed, barType, idBusBar FROM BusBar";
 
 			// Exécution de la requête
-			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstreRequete, Database.returnType.YES_IgnoreQuery);
+			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstreRequete, Database.returnType.DataReader);
 			
 			while (oAseDataReader.Read()) 
 			{
@@ -183,7 +183,7 @@ namespace LogADCatalogue
 			string lstreRequete = "SELECT sysType, barMounting, heightBar, widthBar, poleNumber, entraxe, barByPole, intensity, panel, encloseUsed, barType FROM BusBar WHERE idBusBar = " + parBusBar.DonneesBusBar.ID.ToString();
 
 			// Exécution de la requête
-			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstreRequete, Database.returnType.YES_IgnoreQuery);
+			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstreRequete, Database.returnType.DataReader);
 			
 			if (oAseDataReader.Read()) 
 			{
@@ -244,7 +244,7 @@ namespace LogADCatalogue
 			lsbRequetteSQL.Append(parBusBar.DonneesBusBar.Type);
 			
 			// Exécution de la requête
-			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lsbRequetteSQL.ToString(), Database.returnType.YES_IgnoreQuery);
+			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lsbRequetteSQL.ToString(), Database.returnType.DataReader);
 			
 			if (oAseDataReader.Read()) 
 			{
@@ -272,7 +272,7 @@ namespace LogADCatalogue
 			// récupérer l'ID du busbar
 			string lstrSelect = "SELECT MAX(idBusBar) FROM BusBar";
 
-			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.YES_IgnoreQuery);
+			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.DataReader);
 			
 			if (oAseDataReader.Read()) 
 			{
@@ -448,7 +448,7 @@ namespace LogADCatalogue
 			string lstrSelect = "SELECT Count(*) FROM BusBar";
 
 			// Exécution de la requête
-			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.YES_IgnoreQuery);
+			AsaDataReader oAseDataReader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(lstrSelect, Database.returnType.DataReader);
 
 			if(oAseDataReader.Read()) 
 			{

@@ -22,9 +22,9 @@ namespace LogADCatalogue
 
         public LienTypeAppMontageGammeUT Lire( short parId, bool parLectureEtendue )
         {
-            if( parId == ConstantesPortage.S_ID_NON_DEFINI )
+            if( parId == ObjetEnregistrable.IdNonDefini )
             {
-                throw new IDNonDefiniException( "ADLienTypeAppMontageGammeUT.Lire( short parId, bool parLectureEtendue ):parId = " + ConstantesPortage.S_ID_NON_DEFINI );
+                throw new IDNonDefiniException( "ADLienTypeAppMontageGammeUT.Lire( short parId, bool parLectureEtendue ):parId = " + ObjetEnregistrable.IdNonDefini );
             }
 
             string lRequete = "SELECT nIdLienTypeAppMontageGamme, nIdLienMontageAppGamme, nIdTypeAppareil, szPictureTypeAppFileName " +
@@ -35,9 +35,9 @@ namespace LogADCatalogue
         }
         public LienTypeAppMontageGammeUT Lire( RegleCombinaisonUT parRegleCombinaison, bool parLectureEtendue )
         {
-            if( parRegleCombinaison.DonneesRegleCombinaisonUT.nIdLienTypeAppMontageGamme == ConstantesPortage.S_ID_NON_DEFINI )
+            if( parRegleCombinaison.DonneesRegleCombinaisonUT.nIdLienTypeAppMontageGamme == ObjetEnregistrable.IdNonDefini )
             {
-                throw new IDNonDefiniException( "ADLienTypeAppMontageGammeUT.Lire( RegleCombinaisonUT parRegleCombinaison, bool parLectureEtendue ):parRegleCombinaison = " + ConstantesPortage.S_ID_NON_DEFINI );
+                throw new IDNonDefiniException( "ADLienTypeAppMontageGammeUT.Lire( RegleCombinaisonUT parRegleCombinaison, bool parLectureEtendue ):parRegleCombinaison = " + ObjetEnregistrable.IdNonDefini );
             }
 
             string lRequete = "SELECT nIdLienTypeAppMontageGamme, nIdLienMontageAppGamme, nIdTypeAppareil, szPictureTypeAppFileName " +
@@ -71,7 +71,7 @@ namespace LogADCatalogue
 
         protected LienTypeAppMontageGammeUT Lire( string parRequete, object parElementDemandeur, bool parLectureEtendue )
         {
-            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.Reader );
+            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 
             if( lResultat.Read() == true )
             {
@@ -100,7 +100,7 @@ namespace LogADCatalogue
         }
         protected void Lire( ListeLienTypeAppMontageGammeUT parListe, string parRequete, object parElementDemandeur, bool parLectureEtendue )
         {
-            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.Reader );
+            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( parRequete, Database.returnType.DataReader );
 
             while( lResultat.Read() == true )
             {
@@ -136,7 +136,7 @@ namespace LogADCatalogue
 
             if( parElementDemandeur == null )
             {
-                if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != ConstantesPortage.S_ID_NON_DEFINI )
+                if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != ObjetEnregistrable.IdNonDefini )
                 {
                     parElementLu.TypeAppareilUT = lADTypeAppareilUT.Lire( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil, false );
                     
@@ -147,7 +147,7 @@ namespace LogADCatalogue
                     else
                     {
                         // l'objet n'a pas pu être récupéré depuis la base, l'id n'est donc plus valide et à mettre à jour
-                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = ConstantesPortage.S_ID_NON_DEFINI;
+                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = ObjetEnregistrable.IdNonDefini;
                     }
                 }
             }
@@ -159,7 +159,7 @@ namespace LogADCatalogue
                 }
                 else
                 {
-                    if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != ConstantesPortage.S_ID_NON_DEFINI )
+                    if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil != ObjetEnregistrable.IdNonDefini )
                     {
                         parElementLu.TypeAppareilUT = lADTypeAppareilUT.Lire( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil, false );
                         
@@ -170,7 +170,7 @@ namespace LogADCatalogue
                         else
                         {
                             // l'objet n'a pas pu être récupéré depuis la base, l'id n'est donc plus valide et à mettre à jour
-                            parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = ConstantesPortage.S_ID_NON_DEFINI;
+                            parElementLu.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = ObjetEnregistrable.IdNonDefini;
                         }
                     }
                 }
@@ -185,7 +185,7 @@ namespace LogADCatalogue
 
             if( parElementDemandeur == null )
             {
-                if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ConstantesPortage.S_ID_NON_DEFINI )
+                if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ObjetEnregistrable.IdNonDefini )
                 {
                     parElementLu.LienMontageAppGammeUT = lADLienMontageAppGammeUT.Lire( parElementLu, false );
                     
@@ -196,7 +196,7 @@ namespace LogADCatalogue
                     else
                     {
                         // l'objet n'a pas pu être récupéré depuis la base, l'id n'est donc plus valide et à mettre à jour
-                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ConstantesPortage.S_ID_NON_DEFINI;
+                        parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ObjetEnregistrable.IdNonDefini;
                     }
                 }
                 parElementLu.ListeRegleCombinaisonUT = new ListeRegleCombinaisonUT();
@@ -213,7 +213,7 @@ namespace LogADCatalogue
                 }
                 else if ( parElementDemandeur.GetType() == typeof( RegleCombinaisonUT ) )
                 {
-                    if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ConstantesPortage.S_ID_NON_DEFINI )
+                    if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ObjetEnregistrable.IdNonDefini )
                     {
                         parElementLu.LienMontageAppGammeUT = lADLienMontageAppGammeUT.Lire( parElementLu, false );
                         
@@ -224,7 +224,7 @@ namespace LogADCatalogue
                         else
                         {
                             // l'objet n'a pas pu être récupéré depuis la base, l'id n'est donc plus valide et à mettre à jour
-                            parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ConstantesPortage.S_ID_NON_DEFINI;
+                            parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ObjetEnregistrable.IdNonDefini;
                         }
                     }
                     parElementLu.ListeRegleCombinaisonUT = new ListeRegleCombinaisonUT();
@@ -232,7 +232,7 @@ namespace LogADCatalogue
                 }
                 else
                 {
-                    if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ConstantesPortage.S_ID_NON_DEFINI )
+                    if ( parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme != ObjetEnregistrable.IdNonDefini )
                     {
                         parElementLu.LienMontageAppGammeUT = lADLienMontageAppGammeUT.Lire( parElementLu, false );
                         
@@ -243,7 +243,7 @@ namespace LogADCatalogue
                         else
                         {
                             // l'objet n'a pas pu être récupéré depuis la base, l'id n'est donc plus valide et à mettre à jour
-                            parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ConstantesPortage.S_ID_NON_DEFINI;
+                            parElementLu.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = ObjetEnregistrable.IdNonDefini;
                         }
                     }
                     parElementLu.ListeRegleCombinaisonUT = new ListeRegleCombinaisonUT();
@@ -256,12 +256,12 @@ namespace LogADCatalogue
 
         protected void ObtenirNouvelId( LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT )
         {
-            short lIdTmp = ConstantesPortage.S_ID_NON_DEFINI;
+            short lIdTmp = ObjetEnregistrable.IdNonDefini;
             
             string lRequete = "SELECT MAX( nIdLienTypeAppMontageGamme ) FROM LienTypeAppMontageGammeUT";
 
             // requête SQL
-            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( lRequete, Database.returnType.Reader );
+            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DataReader );
             
 
             // récupération du résultat
@@ -289,7 +289,7 @@ namespace LogADCatalogue
                 ADTypeAppareilUT lADTypeAppareilUT = new ADTypeAppareilUT( m_baseCatalogue, m_cultureInfo );
                 lADTypeAppareilUT.CompleterId( parLienTypeAppMontageGammeUT.TypeAppareilUT );
 
-                if ( parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil == ConstantesPortage.S_ID_NON_DEFINI )
+                if ( parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil == ObjetEnregistrable.IdNonDefini )
                 {
                     lADTypeAppareilUT.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false );
                 }
@@ -304,7 +304,7 @@ namespace LogADCatalogue
                 ADLienMontageAppGammeUT lADLienMontageAppGammeUT = new ADLienMontageAppGammeUT( m_baseCatalogue, m_cultureInfo );
                 lADLienMontageAppGammeUT.CompleterId( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT );
 
-                if ( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme == ConstantesPortage.S_ID_NON_DEFINI )
+                if ( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme == ObjetEnregistrable.IdNonDefini )
                 {
                     if ( parEcritureEtendue == false )
                     {// on empêche le recalcul des bases courantes
@@ -328,7 +328,7 @@ namespace LogADCatalogue
                               "' AND nIdLienMontageAppGamme = '" + parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme.ToString() + "'";
 
             // requête SQL
-            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( lRequete, Database.returnType.Reader );
+            AsaDataReader lResultat = (AsaDataReader)m_baseCatalogue.ExecuteQuery( lRequete, Database.returnType.DataReader );
             
 
             // récupération du résultat
@@ -338,7 +338,7 @@ namespace LogADCatalogue
             }
             else
             {
-                parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme = ConstantesPortage.S_ID_NON_DEFINI;
+                parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme = ObjetEnregistrable.IdNonDefini;
             }
             lResultat.Close();
         }
@@ -386,9 +386,9 @@ namespace LogADCatalogue
         }
         protected void Modifier( LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT, bool parEcritureEtendue )
         {
-            if ( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == ConstantesPortage.S_ID_NON_DEFINI )
+            if ( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == ObjetEnregistrable.IdNonDefini )
             {
-                throw new IDNonDefiniException( "parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == " + ConstantesPortage.S_ID_NON_DEFINI );
+                throw new IDNonDefiniException( "parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == " + ObjetEnregistrable.IdNonDefini );
             }
 
             StringBuilder lStringUpdate = new StringBuilder( "UPDATE LienTypeAppMontageGammeUT SET " );
@@ -423,9 +423,9 @@ namespace LogADCatalogue
         }
         protected void Supprimer( LienTypeAppMontageGammeUT parLienTypeAppMontageGammeUT, bool parEcritureEtendue )
         {
-            if ( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == ConstantesPortage.S_ID_NON_DEFINI )
+            if ( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == ObjetEnregistrable.IdNonDefini )
             {
-                throw new IDNonDefiniException( "parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == " + ConstantesPortage.S_ID_NON_DEFINI );
+                throw new IDNonDefiniException( "parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme == " + ObjetEnregistrable.IdNonDefini );
             }
 
             //---- On doit supprimer les éléments liés en premier avant de supprimer l'élément parent ----//
@@ -462,7 +462,7 @@ namespace LogADCatalogue
         { 
             CompleterId( parLienTypeAppMontageGammeUT, parEcritureEtendue );
             
-            if ( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme != ConstantesPortage.S_ID_NON_DEFINI )
+            if ( parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienTypeAppMontageGamme != ObjetEnregistrable.IdNonDefini )
             {
                 if ( parLienTypeAppMontageGammeUT.IsEtatASupprimer() == true )
                 {

@@ -57,7 +57,7 @@ namespace LogCataloguePersistance
 			}
 			string szRequete = "SELECT szBehFamName, szBehFamLabel, nIdBehMain "
 				+ "FROM BehFam WHERE nIdBehFam = " + parBehFam.DonneesBehFam.ID;
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.DataReader );
 			if (odbcReader.Read())
 			{
 				parBehFam.DonneesBehFam.Nom = (string)odbcReader.GetValue(0);
@@ -76,7 +76,7 @@ namespace LogCataloguePersistance
 		{
 			string szRequete = "SELECT nIdBehFam "
 				+ "FROM BehFam WHERE szBehFamName = '" + (parBehFam.DonneesBehFam.Nom ?? string.Empty).Replace("'", "''") + "'";
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.DataReader );
 
 			if (odbcReader.Read())
 			{

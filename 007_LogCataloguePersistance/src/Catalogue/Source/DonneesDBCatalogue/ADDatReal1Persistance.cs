@@ -68,7 +68,7 @@ namespace LogCataloguePersistance
 				model = parListeModel[parListeModel.Count - 1] as Model;
 				szRequete += model.DonneesModel.ID + ")";
 			}
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.DataReader );
 			while (odbcReader.Read())
 			{
 				DatReal1 datReal1 = GetDatReal1(parReference.DonneesReference.IDReference, (short)odbcReader.GetValue(0));
@@ -113,7 +113,7 @@ namespace LogCataloguePersistance
 			}
 			string szRequete = "SELECT fValue, nIdRef FROM DatReal_1 WHERE nIdModel = " + parModel.DonneesModel.ID
 					+ " GROUP BY fValue, nIdRef ORDER BY fValue";
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.DataReader );
 			while (odbcReader.Read())
 			{
 				DatReal1 datReal1 = GetDatReal1((short)odbcReader.GetValue(1), parModel.DonneesModel.ID);

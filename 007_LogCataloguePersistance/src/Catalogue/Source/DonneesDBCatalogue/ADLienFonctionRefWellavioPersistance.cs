@@ -51,7 +51,7 @@ namespace LogCataloguePersistance
 			
 			int NbMaxFc = 0;
 			string szRequete = "SELECT nNbMaxfonctionRef FROM LienFonctionRefWellavio WHERE nIdRefPrincipale = " + idRef + " AND nIdFonction = " + idFc;
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery(szRequete,Database.returnType.executeReader);
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery(szRequete,Database.returnType.DataReader);
 			while (odbcReader.Read())
 			{
 				NbMaxFc = (short)odbcReader.GetValue(0);
@@ -68,7 +68,7 @@ namespace LogCataloguePersistance
 				return;
 			string szRequete = "SELECT nId, nIdRefPrincipale, nNbMaxfonctionRef, nType"
 				+ " FROM LienFonctionRefWellavio WHERE nIdFonction = " + parFonction.DonneesFonction.ID;
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery(szRequete, Database.returnType.executeReader);
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery(szRequete, Database.returnType.DataReader);
 			LienFonctionRefWellavio frWellavio;
 			while (odbcReader.Read())
 			{

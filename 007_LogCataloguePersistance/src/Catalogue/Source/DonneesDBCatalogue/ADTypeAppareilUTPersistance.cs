@@ -64,7 +64,7 @@ namespace LogCataloguePersistance
 
 		internal static TypeAppareilUT Lire(string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.DataReader );
 			if (odbcReader.Read())
 			{
 				TypeAppareilUT typeAppareilUT = GetTypeAppareilUT((short)odbcReader.GetValue(0));
@@ -99,7 +99,7 @@ namespace LogCataloguePersistance
 
 		internal static void Lire(ListeTypeAppareilUT parListe, string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.DataReader );
 			while (odbcReader.Read())
 			{
 				TypeAppareilUT typeAppareilUT = GetTypeAppareilUT((short)odbcReader.GetValue(0));
@@ -133,7 +133,7 @@ namespace LogCataloguePersistance
 		{
 			short nouvelId = -1;
 			string szRequete = "SELECT MAX( nIdTypeAppareil ) FROM TypeAppareilUT";
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.DataReader );
 			if (odbcReader.Read())
 			{
 				if (odbcReader.GetValue(0) != DBNull.Value)
@@ -154,7 +154,7 @@ namespace LogCataloguePersistance
 		{
 			string szRequete = "SELECT nIdTypeAppareil FROM TypeAppareilUT WHERE szTypeAppareilName = '"
 				 +  (parTypeAppareilUT.DonneesTypeAppareilUT.szTypeAppareilName ?? string.Empty).Replace("'", "''") + "'";
-			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.executeReader );
+			AsaDataReader odbcReader = (AsaDataReader)baseCatalogue.ExecuteQuery ( szRequete, Database.returnType.DataReader );
 
 			if (odbcReader.Read())
 			{

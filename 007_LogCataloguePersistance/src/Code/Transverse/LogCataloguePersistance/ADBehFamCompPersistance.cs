@@ -57,7 +57,7 @@ namespace LogCataloguePersistance {
 			string
 				requete = "SELECT nIdBehav, nQte FROM BehFamComp WHERE nIdBehFam = " + parBehFamPro.DonneesBehFam.ID;
 
-			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			BehFamComp behFamComp;
 
@@ -102,7 +102,7 @@ namespace LogCataloguePersistance {
 
 			string requete = "SELECT Count(*) FROM BehFamComp WHERE nIdBehav = " + parBehav.DonneesBehav.ID;
 
-			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			if (rs.Read() && (int)rs.GetValue(0) > 0) {
 				rs.Close();

@@ -66,7 +66,7 @@ namespace LogCataloguePersistance {
 			string requete = "SELECT szBehGrpName, szBehGrpLabel FROM BehGrp " +
 				" WHERE nIdBehGrp = " + parBehGrp.DonneesBehGrp.ID;
 
-			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			// S'il existe le behavGrp, on le lit
 			if (rs.Read()) {
@@ -209,7 +209,7 @@ namespace LogCataloguePersistance {
 			string requete = "SELECT nIdBehGrp FROM BehGrp WHERE szBehGrpName = '"
 								+ (parBehGrp.DonneesBehGrp.Nom ?? "").Replace("'", "''") + "'";
 
-			AsaDataReader readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			AsaDataReader readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 
 			//Si on est arrivé à trouver
@@ -226,7 +226,7 @@ namespace LogCataloguePersistance {
 
 			string requete = "SELECT Count(*) FROM BehGrp";
 
-			AsaDataReader readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			AsaDataReader readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			//Si on n'a aucun behavGrp
 			if (readerID.Read()) {
@@ -244,7 +244,7 @@ namespace LogCataloguePersistance {
 			//Sinon obténir le max 
 			requete = "SELECT MAX(nIdBehGrp) FROM BehGrp";
 
-			readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			//Si on est arrivé à trouver
 			if (readerID.Read()) {

@@ -98,7 +98,7 @@ namespace LogCataloguePersistance {
 		public static void Lire(ListeGamme parListe, string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo) {
 			Gamme gamme;
 
-			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DATA_READER);
+			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			while (rs.Read()) {
 				gamme = GetGamme((short)rs.GetValue(0));
 
@@ -163,7 +163,7 @@ namespace LogCataloguePersistance {
 		/// <returns>une Gamme</returns>
 		public static Gamme Lire(string parRequete, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo) {
 
-			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DATA_READER);
+			AsaDataReader rs = (AsaDataReader)baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 
 			if (rs.Read()) {
 				Gamme gamme = GetGamme((short)rs.GetValue(0));
@@ -235,7 +235,7 @@ namespace LogCataloguePersistance {
 				requete = "SELECT nIdGamme FROM GammeUT WHERE szGammeName = '" + (parGamme.DonneesGamme.Nom ?? "").Replace("'", "''") + "'" +
 				" AND nIdMountType = " + parGamme.DonneesGamme.IDTypeMontage;
 
-			AsaDataReader readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DATA_READER);
+			AsaDataReader readerID = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 
 			if (readerID.Read()) {
 				parGamme.DonneesGamme.ID = (short)readerID.GetValue(0);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using LogASA;
+using iAnywhere.Data.AsaClient;
 using System.Globalization;
 using System.Threading;
 
@@ -51,7 +52,7 @@ namespace LogADCatalogue
 				"WHERE " +
 					"nIdRef = " + parReference.DonneesReference.IDReference.ToString();
 
-			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 			if(Reader.Read())
 			{
 				parReference.DonneesReference.IDReference = (short)Reader.GetValue( 0 );
@@ -430,7 +431,7 @@ namespace LogADCatalogue
 				}
 				SQL += "'" + echap + txt + echap + "' )";
 
-				AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+				AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 
 				if(Reader.Read())
 				{
@@ -520,7 +521,7 @@ namespace LogADCatalogue
 					SQL += "'" + echap + txt + echap + "' )";
 				}				
 
-				AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+				AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 
 				while(Reader.Read())
 				{
@@ -546,7 +547,7 @@ namespace LogADCatalogue
 		public void Lire(LogCatalogue.ListeReference parListe, string parComportement, LogCatalogue.Gamme parGamme)
 		{
 			string SQL = "SELECT Ref.nIdRef FROM Ref, LienGammeRefUT, GammeUT, BehTerm, Behav WHERE Ref.nIdRef = LienGammeRefUT.nIdRef AND LienGammeRefUT.nIdGamme = GammeUT.nIdGamme AND GammeUT.nIdGamme = " + parGamme.DonneesGamme.ID.ToString() + " AND Ref.nIdBehGrp = BehTerm.nIdBehGrp AND BehTerm.nIdBehav = Behav.nIdBehav AND Behav.szBehavName = '" + EchapperSQL(parComportement) + "'";
-			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 			while(Reader.Read())
 			{
 				LogCatalogue.Reference xelement = new LogCatalogue.Reference();
@@ -560,7 +561,7 @@ namespace LogADCatalogue
 		public void Lire( LogCatalogue.ListeReference parListe, string parComportement, bool parLectureEtendue, bool parLectureCaracteristiques )
 		{
 			string SQL = "SELECT Ref.nIdRef FROM Ref, BehTerm, Behav WHERE Ref.nIdBehGrp = BehTerm.nIdBehGrp AND BehTerm.nIdBehav = Behav.nIdBehav AND Behav.szBehavName = '" + EchapperSQL(parComportement) + "'";
-			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 			while(Reader.Read())
 			{
 				LogCatalogue.Reference xelement = new LogCatalogue.Reference();
@@ -599,7 +600,7 @@ namespace LogADCatalogue
 			{
 				SQL += " ) ";
 			}
-			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 			while(Reader.Read())
 			{
 				LogCatalogue.Reference xelement = new LogCatalogue.Reference();
@@ -614,7 +615,7 @@ namespace LogADCatalogue
 		{
 			bool xresult = false;
 			string SQL = "SELECT Ref.nIdRef FROM Ref, BehTerm, Behav WHERE Ref.nIdBehGrp = BehTerm.nIdBehGrp AND BehTerm.nIdBehav = Behav.nIdBehav AND Behav.szBehavName = '" + EchapperSQL(parComportement) + "' AND Ref.nIdRef = " + parReference.DonneesReference.IDReference;
-			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+			AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 			if(Reader.Read())
 			{
 				xresult = true;
@@ -649,7 +650,7 @@ namespace LogADCatalogue
 				}
 
 				string SQL = "SELECT Ref.nIdRef FROM Ref, Catalog WHERE Ref.nIdCat = Catalog.nIdCat AND Ref.szRef = '" + EchapperSQL(parReference.DonneesReference.Reference) + "' " + "AND Catalog.szProviderName = '" + EchapperSQL(parReference.Catalogue.DonneesCatalogue.Constructeur) + "'";
-				AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.rReader);
+				AsaDataReader Reader = (AsaDataReader) m_baseCatalogue.ExecuteQuery(SQL, Database.returnType.DataReader);
 				if(Reader.Read())
 				{
 					parReference.DonneesReference.IDReference = (short)Reader.GetValue( 0 );

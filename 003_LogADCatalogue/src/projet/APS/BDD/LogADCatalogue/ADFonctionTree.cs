@@ -223,7 +223,7 @@ namespace LogADCatalogue
         private void ExecuterRequete(string parRequete, Database parBaseCatalogue, CultureInfo parCultureInfo)
         {
             AsaDataReader enreg = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete,
-                Database.returnType.returnTypeGlobale);
+                Database.returnType.DataReader);
 
             while (enreg.Read())
             {
@@ -367,7 +367,7 @@ namespace LogADCatalogue
             ADLienGammeFonction adLGF = new ADLienGammeFonction(m_baseCatalogue, m_cultureInfo);
 
             AsaDataReader enreg = (AsaDataReader)m_baseCatalogue.ExecuteQuery(page,
-                Database.returnType.returnTypeGlobale);
+                Database.returnType.DataReader);
 
             while (enreg.Read())
             {
@@ -411,7 +411,7 @@ namespace LogADCatalogue
             string page =
                 "SELECT nIdFonctionTree, nIdParent, nLevel, nOrder, nIdFonction, szValue, nType FROM FonctionTreeUT WHERE nIdFonctionTree = " +
                 parIDFonctionTree;
-            AsaDataReader enreg = (AsaDataReader)m_baseCatalogue.ExecuteQuery(page, Database.returnType.returnTypeGlobale);
+            AsaDataReader enreg = (AsaDataReader)m_baseCatalogue.ExecuteQuery(page, Database.returnType.DataReader);
             if (enreg.Read())
             {
                 FonctionTree dFT = new FonctionTree();
@@ -451,7 +451,7 @@ namespace LogADCatalogue
                 "SELECT nIdFonctionTree, nIdParent, nLevel, nOrder, nIdFonction, szValue, nType FROM FonctionTreeUT WHERE nIdFonction = " +
                 parFonction.DonneesFonction.ID;
             AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(page,
-                Database.returnType.returnTypeGlobale);
+                Database.returnType.DataReader);
             if (enreg.Read())
             {
                 FonctionTree dFT = new FonctionTree();
@@ -501,7 +501,7 @@ namespace LogADCatalogue
                 + " AND nLevel = " + parFonctionTree.DonneesFonctionTree.Niveau
                 + " AND nOrder = " + parFonctionTree.DonneesFonctionTree.Ordre;
 
-            AsaDataReader enreg = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.returnTypeGlobale);
+            AsaDataReader enreg = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
             if (enreg.Read())
             {
                 parFonctionTree.DonneesFonctionTree.ID = (short)enreg.GetValue(0);

@@ -83,7 +83,7 @@ namespace LogADCatalogue
         private void ExecuterRequete(string parRequete, Database parBaseCatalogue, CultureInfo parCultureInfo)
         {
             AsaDataReader enreg = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete,
-                Database.returnType.returnTypeGlobale);
+                Database.returnType.DataReader);
 
             while (enreg.Read())
             {
@@ -129,7 +129,7 @@ namespace LogADCatalogue
 		{
 			// Requête sur la table MountTypeUT
 			string page="SELECT nIdMountType, szMountTypeName, szMountTypeLabel, nOrder FROM MountTypeUT ORDER BY nOrder" ;
-			AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(page,Database.returnType.returnTypeGlobale);
+			AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(page,Database.returnType.DataReader);
 			while (enreg.Read())  
 			{
                 TypeMontage tM = new TypeMontage();
@@ -184,7 +184,7 @@ namespace LogADCatalogue
 	/// <returns>Le TypeMontage.</returns>
 	protected TypeMontage Lire(string parRequete, bool parLectureEtendue)
 			{
-					AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(parRequete,Database.returnType.returnTypeGlobale);
+					AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(parRequete,Database.returnType.DataReader);
 					if (enreg.Read()) 
 					{
                         TypeMontage tM = new TypeMontage();
@@ -213,7 +213,7 @@ namespace LogADCatalogue
 		{
 			// Requête sur la table MountTypeUT
             string requete = "SELECT nIdMountType FROM MountTypeUT WHERE szMountTypeName = '" + (parTypeMontage.DonneesTypeMontage.Nom ?? "").Replace("'", "''") + "'";
-			AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(requete,Database.returnType.returnTypeGlobale);
+			AsaDataReader enreg = (AsaDataReader) m_baseCatalogue.ExecuteQuery(requete,Database.returnType.DataReader);
 			if (enreg.Read()) 
 			{
                 parTypeMontage.DonneesTypeMontage.ID = (short)(enreg.GetValue(0));

@@ -54,7 +54,7 @@ namespace LogADCatalogue
 			ADBusBar adBusbar = new ADBusBar( m_baseCatalogue, m_cultureInfo);
 			ADBusBarMec adBusBarMec = new ADBusBarMec( m_baseCatalogue, m_cultureInfo);
 			ADBusBarIcc adBusbarIcc = new ADBusBarIcc( m_baseCatalogue, m_cultureInfo);
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery (parRequete, Database.returnType.RETURNREADER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery (parRequete, Database.returnType.DataReader);
 			
 			while (dataReader.Read ( ))
 			{
@@ -147,7 +147,7 @@ namespace LogADCatalogue
 			string sRequete = "SELECT count(*) FROM busBarLink WHERE idBusBar = " + 
 				busbar.DonneesBusBar.ID.ToString() + " AND idMecanique = " + busbarMec.DonneesBusBarMec.IDMecanique.ToString() ;
 			object oRes=null;
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sRequete, Database.returnType.RETURNREADER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(sRequete, Database.returnType.DataReader);
 			if ( dataReader.Read( ) )
 			{
 				oRes = dataReader.GetValue(0);

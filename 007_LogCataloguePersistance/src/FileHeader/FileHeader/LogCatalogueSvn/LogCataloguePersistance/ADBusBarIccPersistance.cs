@@ -84,7 +84,7 @@ namespace LogCataloguePersistance {
             AsaDataReader reader;
             strRequete = "SELECT heightBar, widthBar, barByPole, icc1, DistIcc1, icc2, distIcc2, icc3, distIcc3, icc4, distIcc4, icc5, distIcc5, icc6, distIcc6, icc7, distIcc7, icc8, distIcc8, busBarIcclabel FROM BusBarIcc WHERE idBusbarIcc = " + parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc;
             reader = (AsaDataReader) baseCatalogue.ExecuteQuery(strRequete,
-                    Database.returnType.rtreader);
+                    Database.returnType.DataReader);
 
             if (reader.Read()) {
                 parBusBarIcc.DonneesBusBarIcc.HeightBar = (short) reader.GetValue( 0 );
@@ -166,7 +166,7 @@ namespace LogCataloguePersistance {
             strRequete.Append( "'");
 
             AsaDataReader reader;
-            reader = (AsaDataReader) baseCatalogue.ExecuteQuery(strRequete.ToString(), Database.returnType.rtreader);
+            reader = (AsaDataReader) baseCatalogue.ExecuteQuery(strRequete.ToString(), Database.returnType.DataReader);
 
             if (reader.Read()) {
                 parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc = (short) reader.GetValue( 0 );
@@ -184,7 +184,7 @@ namespace LogCataloguePersistance {
             string strRequete = "SELECT Count(*) FROM BusBarIcc";
 
             AsaDataReader reader = (AsaDataReader)
-                baseCatalogue.ExecuteQuery(strRequete, Database.returnType.rtreader);
+                baseCatalogue.ExecuteQuery(strRequete, Database.returnType.DataReader);
 
             if (reader.Read()) {
 
@@ -204,7 +204,7 @@ namespace LogCataloguePersistance {
             strRequete = "SELECT MAX(idBusBarIcc) FROM BusBarIcc";
 
             reader = (AsaDataReader)
-                baseCatalogue.ExecuteQuery(strRequete, Database.returnType.rtreader);
+                baseCatalogue.ExecuteQuery(strRequete, Database.returnType.DataReader);
 
             if (reader.Read()) {
                 iIDBus = (short)reader.GetValue(0);

@@ -36,7 +36,7 @@ namespace LogADCatalogue
 
 			string stRequete = "SELECT szBehFamName, szBehFamLabel, nIdBehMain FROM BehFam WHERE nIdBehFam = " + parBehFam.DonneesBehFam.ID.ToString();
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{
@@ -58,7 +58,7 @@ namespace LogADCatalogue
 		{
 			string stRequete = "SELECT nIdBehFam FROM BehFam WHERE szBehFamName = '" + ( parBehFam.DonneesBehFam.Nom ?? "" ).Replace( "'", "''" ) + "'";
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{

@@ -47,7 +47,7 @@ namespace LogADCatalogue
 							" AND fCalibreCartouche = " + CalibreCartouche.ToString();
 			}
 
-			dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{
@@ -69,7 +69,7 @@ namespace LogADCatalogue
 							   ", nIdCartouche" +
 							   " FROM CartoucheFusible";
 								
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			while( dr.Read() )
 			{
@@ -109,7 +109,7 @@ namespace LogADCatalogue
 							   " FROM CartoucheFusible" +
 							   " WHERE nIdCartouche  = " + parCartoucheFusible.DonneesCartoucheFusible.ID.ToString();
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{
@@ -134,7 +134,7 @@ namespace LogADCatalogue
 			stRequete.Append ( Echapper( parCartoucheFusible.DonneesCartoucheFusible.Type ) );
 			stRequete.Append ( "'" );
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete.ToString() , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete.ToString() , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{
@@ -154,7 +154,7 @@ namespace LogADCatalogue
 
 			string stRequete = "SELECT Count(*) FROM CartoucheFusible";
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{
@@ -176,7 +176,7 @@ namespace LogADCatalogue
 
 			string stRequete = "SELECT MAX(nIdCartouche) FROM CartoucheFusible";
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{

@@ -45,7 +45,7 @@ namespace LogADCatalogue
 
 		protected MontageAppUT Lire( string parRequete, bool parLectureEtendue )
 		{
-			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.DataReader );
 			if( dr.Read( ) )
 			{
 				MontageAppUT monMontageAppUT = new MontageAppUT();
@@ -96,7 +96,7 @@ namespace LogADCatalogue
 
 		protected void Lire( ListeMontageAppUT parListe, string parRequete, bool parLectureEtendue )
 		{
-			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader)m_baseCatalogue.ExecuteQuery ( parRequete, Database.returnType.DataReader );
 
 			while( dr.Read() )
 			{
@@ -151,7 +151,7 @@ namespace LogADCatalogue
 
 			string stRequete = "SELECT MAX( nIdMontageApp ) FROM MontageAppUT";
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{
@@ -174,7 +174,7 @@ namespace LogADCatalogue
 		{
 			string stRequete = "SELECT nIdMontageApp FROM MontageAppUT WHERE szMontageAppName = '" + ( parMontageAppUT.DonneesMontageAppUT.szMontageAppName ?? "" ).Replace( "'", "''" ) + "'";
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{

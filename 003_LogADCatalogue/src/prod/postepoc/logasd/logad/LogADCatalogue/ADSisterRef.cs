@@ -35,7 +35,7 @@ namespace LogADCatalogue
 
 			string stRequete = "SELECT szSisterRefName, szSisterRefLabel FROM SisterRef WHERE nIdSisterRef = " + parSisterRef.DonneesSisterRef.ID.ToString();
 
-			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.SQLCA_TYPE_ASA_READER );
+			AsaDataReader dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
 
 			if( dr.Read() )
 			{

@@ -56,7 +56,7 @@ namespace LogADCatalogue
 
 			}
 
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery (sRequete, Database.returnType.RETURNREADER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery (sRequete, Database.returnType.DataReader);
 			DatString1 datString1;
 						
 			while (dataReader.Read ( ))
@@ -95,7 +95,7 @@ namespace LogADCatalogue
 			string sRequete = "SELECT szValue FROM DatString_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + 
 								" GROUP BY szValue" ; 
 			
-			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery (sRequete, Database.returnType.RETURNREADER);
+			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery (sRequete, Database.returnType.DataReader);
 			DatString1 datString1;
 						
 			while (dataReader.Read ( ))

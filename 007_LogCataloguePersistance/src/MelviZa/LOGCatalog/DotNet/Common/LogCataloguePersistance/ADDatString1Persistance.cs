@@ -54,7 +54,7 @@ namespace LogCataloguePersistance
 				strRequete += objModele.DonneesModel.ID + ")";
 			}
 
-			AsaDataReader objReader = (AsaDataReader)baseCatalogue.ExecuteQuery(strRequete, Database.returnType.SQLCA);
+			AsaDataReader objReader = (AsaDataReader)baseCatalogue.ExecuteQuery(strRequete, Database.returnType.DataReader);
 			DatString1 objDatString1;
 			while(objReader.Read())
 			{
@@ -79,7 +79,7 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException("parModel.DonneesModel.ID = -1");
 
 			string strRequete = "SELECT szValue, nIdRef FROM DatString_1 WHERE nIdModel = " + parModel.DonneesModel.ID.ToString() + " GROUP BY szValue, nIdRef ORDER BY szValue";
-			AsaDataReader objReader = (AsaDataReader)baseCatalogue.ExecuteQuery(strRequete, Database.returnType.SQLCA);
+			AsaDataReader objReader = (AsaDataReader)baseCatalogue.ExecuteQuery(strRequete, Database.returnType.DataReader);
 			DatString1 objDatString1;
 			while(objReader.Read())
 			{
