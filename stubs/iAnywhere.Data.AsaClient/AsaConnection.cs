@@ -77,18 +77,20 @@ namespace iAnywhere.Data.AsaClient
 		}
 	}
 
-	/// <summary>STRING( ... ) de SQL Anywhere : joint ses arguments en texte.</summary>
+	/// <summary>STRING( ... ) de SQL Anywhere : joint ses arguments en texte ; NULL quand ils sont tous NULL.</summary>
 	[SqliteFunction(Name = "STRING", Arguments = -1, FuncType = FunctionType.Scalar)]
 	internal class FonctionString : SqliteFunction
 	{
 		public override object Invoke(object[] args)
 		{
 			System.Text.StringBuilder texte = new System.Text.StringBuilder();
+			bool toutNull = true;
 			foreach (object valeur in args)
 			{
 				texte.Append(Convert.ToString(valeur, System.Globalization.CultureInfo.InvariantCulture));
+				toutNull = toutNull && (valeur == null || valeur is DBNull);
 			}
-			return texte.ToString();
+			return toutNull ? (object)DBNull.Value : texte.ToString();
 		}
 	}
 }

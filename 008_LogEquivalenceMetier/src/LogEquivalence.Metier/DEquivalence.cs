@@ -1,7 +1,6 @@
 using System.Xml.XPath;
 
 using LogBase;
-using LogBase.Services;
 
 using LogEquivalence.Donnees;
 

@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 
 using LogBase;
-using LogBase.Services;
 
 using LogEquivalence.Donnees;
 

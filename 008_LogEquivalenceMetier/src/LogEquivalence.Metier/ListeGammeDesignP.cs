@@ -4,7 +4,6 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 
 using LogBase;
-using LogBase.Services;
 
 
      namespace LogEquivalence.Metier

@@ -70,7 +70,7 @@ namespace LogADEquivalence
                 + "' AND nLineNum = " + parEquivalence.DonneesEquivalence.NumeroLigne
                 + " AND szGammeDesignP = '" + EchapperChaine ( parEquivalence.DonneesEquivalence.GammeDesign ) + "'";
 
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.READER );
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.DataReader );
 
             if ( reader.Read () )
             {
@@ -114,7 +114,7 @@ namespace LogADEquivalence
             requete = "SELECT nLineNum, szGammeDesignP, szRef, szRefLabel, STRING( nSalesPrice ) "
                 + "FROM Correspondence WHERE szProviderName = '" + EchapperChaine ( parConstructeur ) + "'";
 
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.READER );
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.DataReader );
 
             while ( reader.Read () )
             {
@@ -177,7 +177,7 @@ namespace LogADEquivalence
                 + "FROM Correspondence WHERE szProviderName = '" + EchapperChaine ( parConstructeur )
                 + "' AND szGammeDesignP = '" + EchapperChaine ( parGammeDesignP ) + "'";
 
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.READER );
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.DataReader );
 
             while ( reader.Read () )
             {
@@ -234,7 +234,7 @@ namespace LogADEquivalence
 
             if ( requete != string.Empty )
             {
-                iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.READER );
+                iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.DataReader );
 
                 while ( reader.Read () )
                 {
@@ -288,7 +288,7 @@ namespace LogADEquivalence
             string requete;
             requete = "SELECT DISTINCT szProviderName FROM Correspondence";
 
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.READER );
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.DataReader );
 
             while ( reader.Read () )
             {
@@ -312,7 +312,7 @@ namespace LogADEquivalence
             string requete;
             requete = "SELECT DISTINCT szGammeDesignP FROM Correspondence WHERE szProviderName = '" + EchapperChaine ( parConstructeur ) + "'";
 
-            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.READER );
+            iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader) baseEquivalence.ExecuteQuery ( requete, Database.returnType.DataReader );
 
             while ( reader.Read () )
             {
