@@ -28,7 +28,8 @@ namespace iAnywhere.Data.AsaClient
 		{
 			try
 			{
-				return new AsaDataReader(Creer().ExecuteReader());
+				SqliteCommand commande = Creer();
+				return new AsaDataReader(commande.ExecuteReader(), commande);
 			}
 			catch (SqliteException e)
 			{

@@ -1,6 +1,7 @@
 // Stand-in for SQL Anywhere's AsaDataReader (iAnywhere.Data.AsaClient): reads SQLite's rows, usable as IDataReader.
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace iAnywhere.Data.AsaClient
@@ -8,10 +9,12 @@ namespace iAnywhere.Data.AsaClient
 	public class AsaDataReader : IDataReader
 	{
 		private SqliteDataReader lecteur;
+		private SqliteCommand commande;
 
-		internal AsaDataReader(SqliteDataReader parLecteur)
+		internal AsaDataReader(SqliteDataReader parLecteur, SqliteCommand parCommande)
 		{
 			lecteur = parLecteur;
+			commande = parCommande;
 		}
 
 		public bool Read()
@@ -26,12 +29,35 @@ namespace iAnywhere.Data.AsaClient
 			}
 		}
 
-		public object GetValue(int i) { return lecteur.GetValue(i); }
+		/// <summary>
+		/// SQLite rend un entier calcule (COUNT, MAX...) en long ; SQL Anywhere type COUNT en INT,
+		/// et MAX / MIN comme leur colonne.
+		/// </summary>
+		public object GetValue(int i)
+		{
+			object valeur = lecteur.GetValue(i);
+			if (!(valeur is long) || lecteur.GetDataTypeName(i) != "")
+			{
+				return valeur;
+			}
+			Match agregat = Regex.Match(lecteur.GetName(i), @"^\s*(max|min)\s*\(\s*(\w+)\s*\)\s*$", RegexOptions.IgnoreCase);
+			Match table = Regex.Match(commande.CommandText, @"\bFROM\s+(\w+)", RegexOptions.IgnoreCase);
+			if (agregat.Success && table.Success)
+			{
+				SqliteCommand colonne = new SqliteCommand("SELECT " + agregat.Groups[2].Value + " FROM " + table.Groups[1].Value + " WHERE 0", commande.Connection);
+				using (SqliteDataReader type = colonne.ExecuteReader())
+				{
+					return Convert.ChangeType(valeur, type.GetFieldType(0));
+				}
+			}
+			return Convert.ToInt32(valeur);
+		}
+
 		public string GetString(int i) { return lecteur.GetString(i); }
 		public float GetFloat(int i) { return lecteur.GetFloat(i); }
 		public void Close() { lecteur.Close(); }
-		public object this[int i] { get { return lecteur[i]; } }
-		public object this[string name] { get { return lecteur[name]; } }
+		public object this[int i] { get { return GetValue(i); } }
+		public object this[string name] { get { return GetValue(lecteur.GetOrdinal(name)); } }
 
 		#region IDataReader
 		public int Depth { get { return lecteur.Depth; } }
