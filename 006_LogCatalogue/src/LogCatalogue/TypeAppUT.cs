@@ -3,7 +3,8 @@ namespace LogCatalogue
 	//	-- TypeAppUT ---------------------------------------------------------------
 	public enum TypeAppUT
 	{
-		Montage_Poste_Simple			= (1 << 0)
+		NULL						= 0
+		, Montage_Poste_Simple			= (1 << 0)
 		, Montage_Combinaison_1_Plus_1		= (1 << 1)
 		, Montage_Combinaison_Superieur_1_Plus_1 = (1 << 2)
 	}

@@ -3,7 +3,8 @@ namespace LogCatalogue
 	//	-- TypeMontageApp ----------------------------------------------------------
 	public enum TypeMontageApp
 	{
-		Encastre		= 1
+		NULL			= 0
+		, Encastre		= 1
 		, Apparent_Bas	= 2
 		, Apparent_Haut = 3
 	}

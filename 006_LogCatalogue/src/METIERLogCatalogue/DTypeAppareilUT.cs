@@ -21,7 +21,7 @@ namespace LogCatalogue
 			m_nIdTypeAppareil		= -1;
 			m_szTypeAppareilName	= "";
 			m_szTypeAppareilLabel	= "";
-			m_nType					= TypeTypeAppareilUT.Table;
+			m_nType					= TypeTypeAppareilUT.Complet;
 			m_nOrder				= 0;
 
 		}

@@ -5,6 +5,7 @@ namespace LogCatalogue
 {
 	public enum TypeFiltre
 		{
+			Normal = 0,		// filtre normal (arbre de recherche)
 			Dimensions = 1,
 			Capacite,
 			Caracteristique,

@@ -46,7 +46,7 @@ namespace LogCatalogue
 			{
 				if (uneReferenceGF.LaReference != null)
 				{
-					if (parTypeReference == TypeReference.NULL ||
+					if (parTypeReference == TypeReference.NonDefini ||
 						(uneReferenceGF.LaReference != null && Convert.ToBoolean(uneReferenceGF.LaReference.Type & parTypeReference)))
 					{
 						return (uneReferenceGF);

@@ -1,0 +1,84 @@
+using System;
+using LogBase;
+
+namespace LogCatalogue
+{
+	/// <summary>
+	/// Accessoire (référence) d'une famille protectel.
+	/// </summary>
+	public class BehFamAccess : ObjetEnregistrable, ICloneable
+	{
+		private DBehFamAccess donneesBehFamAccess;
+		private BehFam behFam;
+		private Reference reference;
+
+		public BehFamAccess()
+		{
+			donneesBehFamAccess = new DBehFamAccess();
+			behFam = null;
+			reference = null;
+		}
+
+		/// <summary>
+		/// donneesBehFamAccess
+		/// </summary>
+		public DBehFamAccess DonneesBehFamAccess
+		{
+			get
+			{
+				return donneesBehFamAccess;
+			}
+			set
+			{
+				donneesBehFamAccess = value;
+			}
+		}
+
+		/// <summary>
+		/// BehFam
+		/// </summary>
+		public BehFam BehFam
+		{
+			get
+			{
+				return behFam;
+			}
+			set
+			{
+				behFam = value;
+			}
+		}
+
+		/// <summary>
+		/// Reference accessoire
+		/// </summary>
+		public Reference Reference
+		{
+			get
+			{
+				return reference;
+			}
+			set
+			{
+				reference = value;
+			}
+		}
+
+		/// <summary>
+		/// Obtenir une copie interne de l'objet
+		/// </summary>
+		public object Clone()
+		{
+			BehFamAccess maCopieBehFamAccess = new BehFamAccess();
+
+			// données
+			maCopieBehFamAccess.DonneesBehFamAccess		= donneesBehFamAccess.Clone() as DBehFamAccess;
+
+			// liens
+			maCopieBehFamAccess.BehFam					= behFam;
+			maCopieBehFamAccess.Reference				= reference;
+			
+			return maCopieBehFamAccess;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System.Collections;
+
+namespace LogCatalogue
+{
+	/// <summary>
+	/// Liste de Gamme.
+	/// </summary>
+	public class ListeGamme : ArrayList
+	{
+		public ListeGamme()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,15 @@
+using System.Collections;
+
+namespace LogCatalogue
+{
+	/// <summary>
+	/// Liste de LienFonctionRefAccessoireWellavio.
+	/// </summary>
+	public class ListeLienFonctionRefAccessoireWellavio : ArrayList
+	{
+		public ListeLienFonctionRefAccessoireWellavio()
+		{
+		}
+
+	}
+}
