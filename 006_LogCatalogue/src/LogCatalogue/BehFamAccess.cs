@@ -6,7 +6,7 @@ namespace LogCatalogue
 	/// <summary>
 	/// Accessoire (référence) d'une famille protectel.
 	/// </summary>
-	public class BehFamAccess : ObjetEnregistrable, ICloneable
+	public class BehFamAccess : ObjetEnregistrable
 	{
 		private DBehFamAccess donneesBehFamAccess;
 		private BehFam behFam;
@@ -62,23 +62,6 @@ namespace LogCatalogue
 			{
 				reference = value;
 			}
-		}
-
-		/// <summary>
-		/// Obtenir une copie interne de l'objet
-		/// </summary>
-		public object Clone()
-		{
-			BehFamAccess maCopieBehFamAccess = new BehFamAccess();
-
-			// données
-			maCopieBehFamAccess.DonneesBehFamAccess		= donneesBehFamAccess.Clone() as DBehFamAccess;
-
-			// liens
-			maCopieBehFamAccess.BehFam					= behFam;
-			maCopieBehFamAccess.Reference				= reference;
-			
-			return maCopieBehFamAccess;
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace LogCatalogue
 	/// <summary>
 	/// Description résumée de BusBarIcc.
 	/// </summary>
-	public class BusBarIcc : ObjetEnregistrable, ICloneable
+	public class BusBarIcc : ObjetEnregistrable
 	{
 		#region Membres privés
 		private DBusBarIcc	donneesBusBarIcc;
@@ -25,19 +25,6 @@ namespace LogCatalogue
 			get { return donneesBusBarIcc; }
 			set { donneesBusBarIcc = value; }
 		}
-		#endregion
-
-		#region Méthodes
-
-		public object Clone()
-		{
-			//allocation du nouvel objet
-			BusBarIcc lRetour = new BusBarIcc();
-			//Recopie des données encapsulées
-			lRetour.DonneesBusBarIcc = donneesBusBarIcc.Clone() as DBusBarIcc;
-			return lRetour;
-		}
-
 		#endregion
 	}
 }
