@@ -51,7 +51,7 @@ namespace LogADCatalogue
                 lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.IDReference = lLienFonctionCouleurAccessoire.DonneesLienFonctionCouleurAccessoire.IDAccessoire;
                 lADReference.Lire(lLienFonctionCouleurAccessoire.Accessoire, null, true, true);
                 //Flag la réfrence comme étant un accessoire
-                lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.Type |= System.Convert.ToInt32(LogCatalogue.TypeReference.Accessoire);
+                lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.Type |= System.Convert.ToInt32(LogCatalogue.TypeReference.AccessoiresDivers);
                 parListe.Add(lLienFonctionCouleurAccessoire);
             }
             lDataReader.Close();

@@ -44,7 +44,7 @@ namespace LogADCatalogue
 				LinkFonctionRefAccessoireWellavio.Accessoire = new Reference();
 				LinkFonctionRefAccessoireWellavio.Accessoire.DonneesReference.IDReference = LinkFonctionRefAccessoireWellavio.DonneesLienFonctionRefAccessoireWellavio.IDAccessoire;
 				ADRef.Lire(LinkFonctionRefAccessoireWellavio.Accessoire,(ListeModel)null,true,true);
-				LinkFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type = LinkFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type | Convert.ToInt32(TypeReference.Accessoire);
+				LinkFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type = LinkFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type | Convert.ToInt32(TypeReference.AccessoiresDivers);
 
 				parListe.Add(LinkFonctionRefAccessoireWellavio);
 			}

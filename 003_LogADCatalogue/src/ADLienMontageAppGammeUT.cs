@@ -487,14 +487,14 @@ namespace LogADCatalogue
 			m_baseCatalogue.Insert(requete.ToString());			
 
 			//Vérifier si le montageAppUT doit également être sauvegardé et s'il a été chargé
-			if(parLienMontageAppGammeUT.MontageAppUT != null && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Reference)
+			if(parLienMontageAppGammeUT.MontageAppUT != null && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Sauvegarde)
 			{
 				ADMontageAppUT lADMontageAppUT = new ADMontageAppUT(m_baseCatalogue, m_cultureInfo);
 				lADMontageAppUT.Ecrire(parLienMontageAppGammeUT.MontageAppUT, false);
 			}
 
 			//Vérifier si la gamme a été chargée
-			if(parLienMontageAppGammeUT.GammeUT != null && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Reference && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.ReferenceAModifier)
+			if(parLienMontageAppGammeUT.GammeUT != null && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Sauvegarde && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Indefini)
 			{
 				ADGamme lADGamme = new ADGamme(m_baseCatalogue, m_cultureInfo);
 			}
@@ -553,14 +553,14 @@ namespace LogADCatalogue
 			m_baseCatalogue.Update(requete.ToString());			
 			
 			//Vérifier si le montageAppUT doit également être sauvegardé et s'il a été chargé
-			if(parLienMontageAppGammeUT.MontageAppUT != null && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Reference)
+			if(parLienMontageAppGammeUT.MontageAppUT != null && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Sauvegarde)
 			{
 				ADMontageAppUT lADMontageAppUT = new ADMontageAppUT(m_baseCatalogue, m_cultureInfo);
 				lADMontageAppUT.Ecrire(parLienMontageAppGammeUT.MontageAppUT, false);
 			}
 
 			//Vérifier si la gamme a été chargée
-			if(parLienMontageAppGammeUT.GammeUT != null && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Reference && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.ReferenceAModifier)
+			if(parLienMontageAppGammeUT.GammeUT != null && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Sauvegarde && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Indefini)
 			{
 				ADGamme lADGamme = new ADGamme(m_baseCatalogue, m_cultureInfo);
 			}
@@ -623,14 +623,14 @@ namespace LogADCatalogue
 			m_baseCatalogue.Delete(requete);
 
 			//Vérifier si le montageAppUT doit également être sauvegardé et s'il a été chargé
-			if(parLienMontageAppGammeUT.MontageAppUT != null && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Reference)
+			if(parLienMontageAppGammeUT.MontageAppUT != null && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != LogBase.TypeEtatMemoire.Sauvegarde)
 			{
 				ADMontageAppUT lADMontageAppUT = new ADMontageAppUT(m_baseCatalogue, m_cultureInfo);
 				lADMontageAppUT.Ecrire(parLienMontageAppGammeUT.MontageAppUT, false);
 			}
 
 			//Vérifier si la gamme a été chargée
-			if(parLienMontageAppGammeUT.GammeUT != null && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Reference && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.ReferenceAModifier)
+			if(parLienMontageAppGammeUT.GammeUT != null && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Nouveau && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Sauvegarde && parLienMontageAppGammeUT.GammeUT.EtatMemoire != LogBase.TypeEtatMemoire.Indefini)
 			{
 				ADGamme lADGamme = new ADGamme(m_baseCatalogue, m_cultureInfo);
 			}

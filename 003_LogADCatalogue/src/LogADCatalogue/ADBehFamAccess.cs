@@ -121,7 +121,7 @@ namespace LogADCatalogue
 					adRef.Lire(behFamAccess.Reference,null, parLectureEtendue,parLectureCaracteristiques);
 
 					// identifiant la reference
-					behFamAccess.Reference.DonneesReference.Type = behFamAccess.Reference.DonneesReference.Type |Convert.ToInt32(TypeReference.TYPE_SUPPORT_ACCESS);
+					behFamAccess.Reference.DonneesReference.Type = behFamAccess.Reference.DonneesReference.Type |Convert.ToInt32(TypeReference.AccessoiresDivers);
 				}
 
 				// listage de famille access

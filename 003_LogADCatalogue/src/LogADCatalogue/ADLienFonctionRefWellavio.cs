@@ -60,7 +60,7 @@ namespace LogADCatalogue
                 try
                 {
                     adReference.Lire(lienFonctionRefWellavio.ReferencePrincipale, (LogCatalogue.ListeModel)null, true, true);
-                    lienFonctionRefWellavio.ReferencePrincipale.DonneesReference.Type = lienFonctionRefWellavio.ReferencePrincipale.DonneesReference.Type | Convert.ToInt32(TypeReference.REFERENCE_WELLAVIO);
+                    lienFonctionRefWellavio.ReferencePrincipale.DonneesReference.Type = lienFonctionRefWellavio.ReferencePrincipale.DonneesReference.Type | Convert.ToInt32(TypeReference.Principale);
                     parListe.Add(lienFonctionRefWellavio);
                 }
                 catch

@@ -44,16 +44,16 @@ namespace LogADCatalogue
 					LogCatalogue.RechercheTree levierNiveau1 = parListeValeurFiltre[0] as LogCatalogue.RechercheTree;
 
 					// If it is a filter on employees
-					if(parFiltre.Type == LogCatalogue.TypeFiltre.Employes)
+					if(parFiltre.Type == LogCatalogue.TypeFiltre.Normal)
 					{
 						// If it is a filter on departments
-						if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+						if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 						{
 							// If the first filter is also on employees
-							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Employes)
+							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Normal)
 							{
 								// If the first filter is on professional categories
-								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 								{
 									szRequete = "SELECT DISTINCT rt0.szValue FROM RechercheTree rt0, RechercheTree rt1 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 										+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt1.nIdParent = rt0.nIdRechercheTree";
@@ -70,13 +70,13 @@ namespace LogADCatalogue
 									+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.nIdParent = rt0.nIdRechercheTree AND rt3.nIdParent = rt2.nIdRechercheTree AND lrtr1.nIdRechercheTree = rt3.nIdRechercheTree AND lrtr2.nIdRechercheTree = rt1.nIdRechercheTree AND lrtr1.nIdRef = lrtr2.nIdRef";
 							}
 						}
-						else if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+						else if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 						{
 							// If the first filter is also on employees
-							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Employes)
+							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Normal)
 							{
 								// If the first filter is on departments
-								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 								{
 									szRequete = "SELECT DISTINCT rt0.szValue FROM RechercheTree rt0, RechercheTree rt1 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau + " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt0.nIdParent = rt1.nIdRechercheTree";
 								}
@@ -95,10 +95,10 @@ namespace LogADCatalogue
 						else
 						{
 							// If the first filter is also on employees
-							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Employes)
+							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Normal)
 							{
 								// If the first filter is on departments
-								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 								{
 									szRequete = "SELECT DISTINCT rt0.szValue FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 										+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.nIdParent = rt1.nIdRechercheTree AND rt0.nIdParent = rt2.nIdRechercheTree";
@@ -120,12 +120,12 @@ namespace LogADCatalogue
 					else
 					{
 						// If the first filter is on departments
-						if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+						if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 						{
 							szRequete = "SELECT DISTINCT rt0.szValue FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 								+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.nIdParent = rt1.nIdRechercheTree AND rt3.nIdParent = rt2.nIdRechercheTree AND lrtr1.nIdRechercheTree = rt0.nIdRechercheTree AND lrtr2.nIdRechercheTree = rt3.nIdRechercheTree AND lrtr1.nIdRef = lrtr2.nIdRef";
 						}
-						else if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+						else if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 						{
 							szRequete = "SELECT DISTINCT rt0.szValue FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 								+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.nIdParent = rt1.nIdRechercheTree AND lrtr1.nIdRechercheTree = rt0.nIdRechercheTree AND lrtr2.nIdRechercheTree = rt2.nIdRechercheTree AND lrtr1.nIdRef = lrtr2.nIdRef";
@@ -143,19 +143,19 @@ namespace LogADCatalogue
 					LogCatalogue.RechercheTree levierNiveau2 = parListeValeurFiltre[1] as LogCatalogue.RechercheTree;
 	
 					// If it is a filter on employees
-					if(parFiltre.Type == LogCatalogue.TypeFiltre.Employes)
+					if(parFiltre.Type == LogCatalogue.TypeFiltre.Normal)
 					{
 						// If it is a filter on departments
-						if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+						if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 						{
 							// If the first filter is also on employees
-							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Employes)
+							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Normal)
 							{
 								// If the first filter is on professional categories
-								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 								{
 									// If the second filter is on departments
-									if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau3)
+									if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.FonctionProduit)
 									{
 										szRequete = "SELECT DISTINCT rt0.szValue FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 											+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.szValue = '" + EchapperTexte(levierNiveau2.DonneesRechercheTree.Texte) + "' AND rt2.nIdParent = rt1.nIdRechercheTree AND rt1.nIdParent = rt0.nIdRechercheTree";
@@ -173,16 +173,16 @@ namespace LogADCatalogue
 								}
 							}
 						}
-						else if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+						else if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 						{
 							// If the first filter is also on employees
-							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Employes)
+							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Normal)
 							{
 								// If the first filter is on departments
-								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 								{
 									// If the second filter is on departments
-									if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau3)
+									if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.FonctionProduit)
 									{
 										szRequete = "SELECT DISTINCT rt0.szValue FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 											+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.szValue = '" + EchapperTexte(levierNiveau2.DonneesRechercheTree.Texte) + "' AND rt0.nIdParent = rt1.nIdRechercheTree AND rt2.nIdParent = rt0.nIdRechercheTree";
@@ -203,13 +203,13 @@ namespace LogADCatalogue
 						else
 						{
 							// If the first filter is also on employees
-							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Employes)
+							if(levierNiveau1.Type == LogCatalogue.TypeFiltre.Normal)
 							{
 								// If the first filter is on departments
-								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+								if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 								{
 									// If the second filter is on professional categories
-									if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+									if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 									{
 										szRequete = "SELECT DISTINCT rt0.szValue FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 											+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.szValue = '" + EchapperTexte(levierNiveau2.DonneesRechercheTree.Texte) + "' AND rt0.nIdParent = rt2.nIdRechercheTree AND rt2.nIdParent = rt1.nIdRechercheTree";
@@ -232,10 +232,10 @@ namespace LogADCatalogue
 					else
 					{
 						// If the first filter is on departments
-						if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+						if(levierNiveau1.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 						{
 							// If the second filter is on professional categories
-							if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+							if(levierNiveau2.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 							{
 								szRequete = "SELECT DISTINCT rt0.szValue FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 									+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.szValue = '" + EchapperTexte(levierNiveau2.DonneesRechercheTree.Texte) + "' AND rt2.nIdParent = rt1.nIdRechercheTree AND rt3.nIdParent = rt2.nIdRechercheTree AND lrtr1.nIdRechercheTree = rt0.nIdRechercheTree AND lrtr2.nIdRechercheTree = rt3.nIdRechercheTree AND lrtr1.nIdRef = lrtr2.nIdRef";
@@ -260,15 +260,15 @@ namespace LogADCatalogue
 					LogCatalogue.RechercheTree levierNiveau3 = parListeValeurFiltre[2] as LogCatalogue.RechercheTree;
 
 					// If it is a filter on employees
-					if(parFiltre.Type == LogCatalogue.TypeFiltre.Employes)
+					if(parFiltre.Type == LogCatalogue.TypeFiltre.Normal)
 					{
 						// If it is a filter on departments
-						if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau1)
+						if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.FamilleProduit)
 						{
 							szRequete = "SELECT DISTINCT rt0.szValue FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 								+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.szValue = '" + EchapperTexte(levierNiveau2.DonneesRechercheTree.Texte) + "' AND rt3.szValue = '" + EchapperTexte(levierNiveau3.DonneesRechercheTree.Texte) + "' AND rt1.nIdParent = rt0.nIdRechercheTree AND rt2.nIdParent = rt1.nIdRechercheTree AND lrtr1.nIdRechercheTree = rt2.nIdRechercheTree AND lrtr2.nIdRechercheTree = rt3.nIdRechercheTree AND lrtr1.nIdRef = lrtr2.nIdRef";
 						}
-						else if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.Niveau2)
+						else if(parFiltre.Niveau == LogCatalogue.TypeNiveauRechercheTree.SerieProduit)
 						{
 							szRequete = "SELECT DISTINCT rt0.szValue FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 WHERE rt0.nLevel = " + parFiltre.DonneesFiltre.Niveau 
 								+ " AND rt0.nType = " + parFiltre.DonneesFiltre.Type + " AND rt1.szValue = '" + EchapperTexte(levierNiveau1.DonneesRechercheTree.Texte) + "' AND rt2.szValue = '" + EchapperTexte(levierNiveau2.DonneesRechercheTree.Texte) + "' AND rt3.szValue = '" + EchapperTexte(levierNiveau3.DonneesRechercheTree.Texte) + "' AND rt0.nIdParent = rt1.nIdRechercheTree AND rt2.nIdParent = rt0.nIdRechercheTree AND lrtr1.nIdRechercheTree = rt2.nIdRechercheTree AND lrtr2.nIdRechercheTree = rt3.nIdRechercheTree AND lrtr1.nIdRef = lrtr2.nIdRef";

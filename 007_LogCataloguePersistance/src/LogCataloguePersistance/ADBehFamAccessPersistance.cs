@@ -76,7 +76,7 @@ namespace LogCataloguePersistance
 				{
 					behFamAccess.Reference = ADReferencePersistance.GetReference(behFamAccess.DonneesBehFamAccess.IDReference);
 					ADReferencePersistance.Lire(behFamAccess.Reference, (ListeModel)null, parLectureEtendue, parLectureCaracteristiques, baseCatalogue, cultureInfo);
-					behFamAccess.Reference.DonneesReference.Type = behFamAccess.Reference.DonneesReference.Type | Convert.ToInt32(TypeReference.TYPE_BEHAVIOUR_FAMILY);
+					behFamAccess.Reference.DonneesReference.Type = behFamAccess.Reference.DonneesReference.Type | Convert.ToInt32(TypeReference.AccessoiresDivers);
 				}
 				parListeBehFamAccess.Add(behFamAccess);
 			}

@@ -67,7 +67,7 @@ namespace LogCataloguePersistance
 		
 			string query=string.Empty;
 
-			if (parFonction.Type!=TypeFonction.TypeReferenceMateriau)
+			if (parFonction.Type!=TypeFonction.SansCouleur)
 			{
 				if (parDesignPl!=null)
 				{
@@ -85,7 +85,7 @@ namespace LogCataloguePersistance
 						+ "WHERE IdFonction = " + parFonction.DonneesFonction.ID.ToString() + " AND IdGamme = "+parGamme.DonneesGamme.ID.ToString() 
 						+ " AND IdCouleurBase = "+parCouleurBase.DonneesCouleurBase.ID.ToString()+ " AND IdDesignPl = -1";
 				}//else->if (parDesignPl!=null)
-			}//if (parFonction.Type!=TypeFonction.TypeReferenceMateriau)
+			}//if (parFonction.Type!=TypeFonction.SansCouleur)
 			else
 			{
 				if (parDesignPl!=null)
@@ -104,7 +104,7 @@ namespace LogCataloguePersistance
 						+ "WHERE IdFonction = " + parFonction.DonneesFonction.ID.ToString() + " AND IdGamme = "+parGamme.DonneesGamme.ID.ToString() 
 						+ " AND IdDesignPl = -1";
 				}//else->if (parDesignPl!=null)
-			}//else->if (parFonction.Type!=TypeFonction.TypeReferenceMateriau)
+			}//else->if (parFonction.Type!=TypeFonction.SansCouleur)
 			
 			// Réalisation de la requete et récupération du résultat dans un DataReader
             AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(query, LogASA.Database.returnType.DataReader);
@@ -130,7 +130,7 @@ namespace LogCataloguePersistance
 				try
 				{
 					ADReferencePersistance.Lire(lienFonctionCouleurRef.ReferencePrincipale, null, true, true, baseCatalogue, cultureInfo);
-					lienFonctionCouleurRef.ReferencePrincipale.DonneesReference.Type=lienFonctionCouleurRef.ReferencePrincipale.DonneesReference.Type | (Convert.ToInt32(TypeReference.Valide));
+					lienFonctionCouleurRef.ReferencePrincipale.DonneesReference.Type=lienFonctionCouleurRef.ReferencePrincipale.DonneesReference.Type | (Convert.ToInt32(TypeReference.Principale));
 
 					parListe.Add(lienFonctionCouleurRef);
 				}//try

@@ -26,7 +26,7 @@ namespace LogADCatalogue
 			ADLienTypeAppMontageGammeUT adLienTypeAppMontageGammeUT = new ADLienTypeAppMontageGammeUT(m_baseCatalogue, m_cultureInfo);
 
 			string strRequete = string.Empty ;
-			if (parFonction.Type != TypeFonction.uniplat)
+			if (parFonction.Type != TypeFonction.SansCouleur)
 			{
 				if ( parDesignPl != null )
 				{
@@ -69,7 +69,7 @@ namespace LogADCatalogue
 				try
 				{
 					adReference.Lire(donneesLien.ReferencePrincipale, null, true , true);
-					donneesLien.ReferencePrincipale.DonneesReference.Type = donneesLien.ReferencePrincipale.DonneesReference.Type | Convert.ToInt32(TypeReference.Fraise);
+					donneesLien.ReferencePrincipale.DonneesReference.Type = donneesLien.ReferencePrincipale.DonneesReference.Type | Convert.ToInt32(TypeReference.Principale);
 					parListe.Add(donneesLien);
 				}
 				catch

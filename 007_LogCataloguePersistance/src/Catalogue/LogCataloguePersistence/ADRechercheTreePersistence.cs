@@ -62,10 +62,10 @@ namespace LogCataloguePersistance
                 //0 -> filtre inverse 1
                 if (parFiltre.Type == TypeFiltre.Normal) //normal
                 {
-                    if (parFiltre.Niveau == TypeNiveauRechercheTree.Niveau1) //1
+                    if (parFiltre.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
                     {
                         if (rt1.Type == TypeFiltre.Normal) //normal
-                            if (rt1.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                            if (rt1.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                                 requete =
                                 "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                                 "FROM RechercheTree rt0, RechercheTree rt1 " +
@@ -97,10 +97,10 @@ namespace LogCataloguePersistance
                     }
 
                     else
-                        if (parFiltre.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                        if (parFiltre.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                         {
                             if (rt1.Type == TypeFiltre.Normal) //normal
-                                if (rt1.Niveau == TypeNiveauRechercheTree.Niveau1) //1
+                                if (rt1.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
                                     requete =
                                     "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                                     "FROM RechercheTree rt0, RechercheTree rt1 " +
@@ -132,7 +132,7 @@ namespace LogCataloguePersistance
                         else
                         {
                             if (rt1.Type == TypeFiltre.Normal) //normal
-                                if (rt1.Niveau == TypeNiveauRechercheTree.Niveau1) //1
+                                if (rt1.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
                                     requete =
                                     "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                                     "FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 " +
@@ -163,7 +163,7 @@ namespace LogCataloguePersistance
                 }
 
                 else //1
-                    if (rt1.Niveau == TypeNiveauRechercheTree.Niveau1) //1
+                    if (rt1.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
                 {
                     requete =
                     "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
@@ -178,7 +178,7 @@ namespace LogCataloguePersistance
                     " AND lrtr1.nIdRef = lrtr2.nIdRef";
                 }
                 else
-                    if (rt1.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                    if (rt1.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                 {
                     requete =
                     "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
@@ -210,11 +210,11 @@ namespace LogCataloguePersistance
                 //0 -> filtre inverse 1
                 if (parFiltre.Type == TypeFiltre.Normal) //normal
                 {
-                    if (parFiltre.Niveau == TypeNiveauRechercheTree.Niveau1) //1
+                    if (parFiltre.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
                     {
                         if (rt1.Type == TypeFiltre.Normal) //normal
-                            if (rt1.Niveau == TypeNiveauRechercheTree.Niveau2) //2
-                                if (rt2.Niveau == TypeNiveauRechercheTree.Niveau3)//3
+                            if (rt1.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
+                                if (rt2.Niveau == TypeNiveauRechercheTree.FonctionProduit)//3
                                     requete =
                                     "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                                     "FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 " +
@@ -253,11 +253,11 @@ namespace LogCataloguePersistance
                                     " AND lrtr1.nIdRef = lrtr2.nIdRef";
                     }
                     else
-                        if (parFiltre.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                        if (parFiltre.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                         {
                             if (rt1.Type == TypeFiltre.Normal) //normal
-                                if (rt1.Niveau == TypeNiveauRechercheTree.Niveau1) //1
-                                    if (rt2.Niveau == TypeNiveauRechercheTree.Niveau3)//3
+                                if (rt1.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
+                                    if (rt2.Niveau == TypeNiveauRechercheTree.FonctionProduit)//3
                                         requete =
                                         "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                                         "FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 " +
@@ -296,8 +296,8 @@ namespace LogCataloguePersistance
                         else
                             if (rt1.Type == TypeFiltre.Normal) //normal
                             {
-                                if (rt1.Niveau == TypeNiveauRechercheTree.Niveau1) //1
-                                    if (rt2.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                                if (rt1.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
+                                    if (rt2.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                                         requete =
                                         "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                                         "FROM RechercheTree rt0, RechercheTree rt1, RechercheTree rt2 " +
@@ -336,8 +336,8 @@ namespace LogCataloguePersistance
                 }
 
                 else //1
-                    if (rt1.Niveau == TypeNiveauRechercheTree.Niveau1) //1
-                        if (rt2.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                    if (rt1.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
+                        if (rt2.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                             requete =
                             "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                             "FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 " +
@@ -385,7 +385,7 @@ namespace LogCataloguePersistance
                 //0 -> filtre inverse 1
                 if (parFiltre.Type == TypeFiltre.Normal) //normal
                 {
-                    if (parFiltre.Niveau == TypeNiveauRechercheTree.Niveau1) //1
+                    if (parFiltre.Niveau == TypeNiveauRechercheTree.FamilleProduit) //1
                         requete =
                             "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                             "FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 " +
@@ -399,7 +399,7 @@ namespace LogCataloguePersistance
                             " AND lrtr1.nIdRechercheTree = rt2.nIdRechercheTree" +
                             " AND lrtr2.nIdRechercheTree = rt3.nIdRechercheTree" +
                             " AND lrtr1.nIdRef = lrtr2.nIdRef";
-                    else if (parFiltre.Niveau == TypeNiveauRechercheTree.Niveau2) //2
+                    else if (parFiltre.Niveau == TypeNiveauRechercheTree.SerieProduit) //2
                         requete =
                             "SELECT DISTINCT rt0.nIdRechercheTree, rt0.szValue " +
                             "FROM LienRechercheTreeRef lrtr1, LienRechercheTreeRef lrtr2, RechercheTree rt0, RechercheTree rt1, RechercheTree rt2, RechercheTree rt3 " +

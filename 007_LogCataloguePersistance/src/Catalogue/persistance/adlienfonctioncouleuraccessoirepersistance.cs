@@ -36,7 +36,7 @@ namespace LogCataloguePersistance
                 lLienFonctionCouleurAccessoire.DonneesLienFonctionCouleurAccessoire.IDAccessoire = (short) lReader.GetValue( 0 );
                 lLienFonctionCouleurAccessoire.Accessoire = ADReferencePersistance.GetReference( lLienFonctionCouleurAccessoire.DonneesLienFonctionCouleurAccessoire.IDAccessoire );
                 ADReferencePersistance.Lire( lLienFonctionCouleurAccessoire.Accessoire, (LogCatalogue.ListeModel)null, true, true, baseCatalogue, cultureInfo );
-                lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.Type = lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.Type | Convert.ToInt32( TypeReference.Accessoire );
+                lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.Type = lLienFonctionCouleurAccessoire.Accessoire.DonneesReference.Type | Convert.ToInt32( TypeReference.AccessoiresDivers );
                 parListe.Add(lLienFonctionCouleurAccessoire);
 			}
 			lReader.Close();

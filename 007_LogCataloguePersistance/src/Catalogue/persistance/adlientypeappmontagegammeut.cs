@@ -400,8 +400,8 @@ namespace LogCataloguePersistance
 
 			if( parLienTypeAppMontageGammeUT.TypeAppareilUT != null )
 			{
-				if( ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.EtatAucunChangement ) &&
-					( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.EtatASupprimer ) )
+				if( ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Sauvegarde ) &&
+					( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.ASupprimer ) )
 				{
 					ADTypeAppareilUTPersistance.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false, baseCatalogue, cultureInfo );
 				}	
@@ -452,8 +452,8 @@ namespace LogCataloguePersistance
 			
 			if( parLienTypeAppMontageGammeUT.TypeAppareilUT != null )
 			{
-				if( ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.EtatAucunChangement ) &&
-					( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.EtatASupprimer ) )
+				if( ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Sauvegarde ) &&
+					( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.ASupprimer ) )
 				{
 					ADTypeAppareilUTPersistance.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false, baseCatalogue, cultureInfo );
 				}	
@@ -505,8 +505,8 @@ namespace LogCataloguePersistance
 			
 			if( parLienTypeAppMontageGammeUT.TypeAppareilUT != null )
 			{
-				if( ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.EtatAucunChangement ) &&
-					( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.EtatASupprimer ) )
+				if( ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Sauvegarde ) &&
+					( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.ASupprimer ) )
 				{
 					ADTypeAppareilUTPersistance.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false, baseCatalogue, cultureInfo );
 				}	

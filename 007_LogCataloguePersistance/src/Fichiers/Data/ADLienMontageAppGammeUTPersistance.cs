@@ -306,8 +306,8 @@ namespace LogCataloguePersistance
 
       if ( parLienMontageAppGammeUT.MontageAppUT != null )
 			{
-				if ( parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Inexistant &&
-					 parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Detruit )
+				if ( parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Indefini &&
+					 parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Supprime )
           ADMontageAppUTPersistance.Ecrire( parLienMontageAppGammeUT.MontageAppUT, false, baseCatalogue, cultureInfo );
 			}
 			
@@ -349,8 +349,8 @@ namespace LogCataloguePersistance
 
       if ( parLienMontageAppGammeUT.MontageAppUT != null )
 			{
-				if ( parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Inexistant &&
-					parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Detruit )
+				if ( parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Indefini &&
+					parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Supprime )
           ADMontageAppUTPersistance.Ecrire( parLienMontageAppGammeUT.MontageAppUT, false, baseCatalogue, cultureInfo );
 			}
 			
@@ -391,8 +391,8 @@ namespace LogCataloguePersistance
 			
       if ( parLienMontageAppGammeUT.MontageAppUT != null )
 			{
-				if ( parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Inexistant &&
-					parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Detruit )
+				if ( parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Indefini &&
+					parLienMontageAppGammeUT.MontageAppUT.EtatMemoire != TypeEtatMemoire.Supprime )
           ADMontageAppUTPersistance.Ecrire( parLienMontageAppGammeUT.MontageAppUT, false, baseCatalogue, cultureInfo );
 			}
 

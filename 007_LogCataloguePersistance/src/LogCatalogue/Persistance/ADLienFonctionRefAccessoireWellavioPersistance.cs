@@ -46,7 +46,7 @@ namespace LogCataloguePersistance
 				LienFonctionRefAccessoireWellavio lienFonctionRefAccessoireWellavio = GetLienFonctionRefAccessoireWellavio (parID, (short) dataReader.GetValue(0));
 				lienFonctionRefAccessoireWellavio.Accessoire = ADReferencePersistance.GetReference(lienFonctionRefAccessoireWellavio.DonneesLienFonctionRefAccessoireWellavio.IDAccessoire);
 				ADReferencePersistance.Lire(lienFonctionRefAccessoireWellavio.Accessoire, null, true, true, baseCatalogue, cultureInfo);
-				lienFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type = lienFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type | Convert.ToInt32 ((int) LogCatalogue.TypeReference.ACCESSOIRE_WELLAVIO);
+				lienFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type = lienFonctionRefAccessoireWellavio.Accessoire.DonneesReference.Type | Convert.ToInt32 ((int) LogCatalogue.TypeReference.AccessoiresDivers);
 
 				parListe.Add(lienFonctionRefAccessoireWellavio);
 			}

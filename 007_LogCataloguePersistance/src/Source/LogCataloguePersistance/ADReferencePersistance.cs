@@ -178,7 +178,7 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_SMALL1)
+							if (model.Type == TypeModele.Short)
 							{
 								listeSmall1.Add(model);
 							}
@@ -192,9 +192,9 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_SMALL1)
+							if (model.Type == TypeModele.Short)
 							{
-								if (model.TypeSpecial == TypeSpecial.OPTIONS_CONSTRUCTEUR || model.TypeSpecial == TypeSpecial.OPTIONS_CONSTRUCTEUR_NEW || model.TypeSpecial == TypeSpecial.OPTIONS_LOGISTIX || model.TypeSpecial == TypeSpecial.OPTIONS_CATALOGUE)
+								if (model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste)
 								{
 									listeSmall1.Add(model);
 								}
@@ -209,7 +209,7 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_LIST1)
+							if (model.Type == TypeModele.Long)
 							{
 								listeSmall1.Add(model);
 							}
@@ -223,7 +223,7 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_STRING1)
+							if (model.Type == TypeModele.Chaine)
 							{
 								listeSmall1.Add(model);
 							}
@@ -237,9 +237,9 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_STRING1)
+							if (model.Type == TypeModele.Chaine)
 							{
-								if (model.TypeSpecial == TypeSpecial.OPTIONS_CONSTRUCTEUR || model.TypeSpecial == TypeSpecial.OPTIONS_CONSTRUCTEUR_NEW || model.TypeSpecial == TypeSpecial.OPTIONS_LOGISTIX || model.TypeSpecial == TypeSpecial.OPTIONS_CATALOGUE)
+								if (model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste)
 								{
 									listeSmall1.Add(model);
 								}
@@ -254,7 +254,7 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_REAL1)
+							if (model.Type == TypeModele.Float)
 							{
 								listeSmall1.Add(model);
 							}
@@ -268,9 +268,9 @@ namespace LogCataloguePersistance
 						listeSmall1.Clear();
 						foreach (LogCatalogue.Model model in parListeModel)
 						{
-							if (model.Type == TypeModele.TYPE_REAL1)
+							if (model.Type == TypeModele.Float)
 							{
-								if (model.TypeSpecial == TypeSpecial.OPTIONS_CONSTRUCTEUR || model.TypeSpecial == TypeSpecial.OPTIONS_CONSTRUCTEUR_NEW || model.TypeSpecial == TypeSpecial.OPTIONS_LOGISTIX || model.TypeSpecial == TypeSpecial.OPTIONS_CATALOGUE)
+								if (model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste || model.TypeSpecial == TypeSpecialModele.Liste)
 								{
 									listeSmall1.Add(model);
 								}
@@ -291,7 +291,7 @@ namespace LogCataloguePersistance
 					{
 						if (behterm.Behav.DonneesBehav.Nom == "-PlaqueUT")
 						{
-							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.PROCESSUNIT_TOP);
+							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.Plaque);
 
 							if (modele != null)
 							{
@@ -300,7 +300,7 @@ namespace LogCataloguePersistance
 						}
 						else if (behterm.Behav.DonneesBehav.Nom == "-MecanUT")
 						{
-							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.PROCESSUNIT_BOTTOM);
+							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.Mecanisme);
 
 							if (modele != null)
 							{
@@ -309,11 +309,11 @@ namespace LogCataloguePersistance
 						}
 						else if (behterm.Behav.DonneesBehav.Nom == "-EnjolivU")
 						{
-							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.PROCESSUNIT_RAIL);
+							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.Enjoliveur);
 						}
 						else if (behterm.Behav.DonneesBehav.Nom == "-SuppPl")
 						{
-							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.PLATFORM);
+							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.Support);
 
 							if (modele != null)
 							{
@@ -322,13 +322,13 @@ namespace LogCataloguePersistance
 						}
 						else if (behterm.Behav.DonneesBehav.Nom == "-Griffe")
 						{
-							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.GRAPHIC_ELEMENT);
+							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(TypeReference.Griffe);
 						}
 					}
 				}
 
 				parReference.EtatSauvegarde();
-				parReference.Source = TypeSource.LOCAL;
+				parReference.Source = TypeSource.Catalogue;
 			}
 			else
 			{
@@ -352,19 +352,19 @@ namespace LogCataloguePersistance
 
 			string requete = "";
 			String partieCritere = "";
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref WHERE replace(szRef, ' ', '') like upper(";
 				partieCritere = " szRef LIKE ";
 			}
 
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref WHERE replace(szLocalRef, ' ', '') like upper(";
 				partieCritere = " szRef LIKE ";
 			}
 			// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
-			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_LIBELLE))
+			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
 			{
 				requete = "SELECT count( DISTINCT nIdRef ) FROM Ref WHERE ( szRefLabel LIKE ";
 				partieCritere = " szRefLabel LIKE ";
@@ -373,13 +373,13 @@ namespace LogCataloguePersistance
 			if (requete != "")
 			{
 				String operateur = " OR ";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.CRITERE_AND))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Tous))
 				{
 					operateur = " AND ";
 				}
 
 				String wildCard = "";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.WILDCARD))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Contient))
 				{
 					wildCard = "%";
 				}
@@ -414,8 +414,8 @@ namespace LogCataloguePersistance
 				recherche = recherche.Replace("'", "''");
 				recherche = recherche.Replace("*", "%");
 				recherche = recherche.Replace("?", "_");
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR) ||
-					Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference) ||
+					Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 				{
 					recherche = recherche.Replace(" ", "");
 				}
@@ -447,19 +447,19 @@ namespace LogCataloguePersistance
 
 			string requete = "";
 			String partieCritere = "";
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE replace(szRef, ' ', '') like upper(";
 				partieCritere = " szRef LIKE ";
 			}
 
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE replace(szLocalRef, ' ', '') like upper(";
 				partieCritere = " szRef LIKE ";
 			}
 			// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
-			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_LIBELLE))
+			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
 			{
 				requete = "SELECT count( DISTINCT nIdRef ) FROM Ref, BehTerm, Behav WHERE ( szRefLabel LIKE ";
 				partieCritere = " szRefLabel LIKE ";
@@ -468,13 +468,13 @@ namespace LogCataloguePersistance
 			if (requete != "")
 			{
 				String operateur = " OR ";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.CRITERE_AND))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Tous))
 				{
 					operateur = " AND ";
 				}
 
 				String wildCard = "";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.WILDCARD))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Contient))
 				{
 					wildCard = "%";
 				}
@@ -509,8 +509,8 @@ namespace LogCataloguePersistance
 				recherche = recherche.Replace("'", "''");
 				recherche = recherche.Replace("*", "%");
 				recherche = recherche.Replace("?", "_");
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR) ||
-					Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference) ||
+					Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 				{
 					recherche = recherche.Replace(" ", "");
 				}
@@ -546,19 +546,19 @@ namespace LogCataloguePersistance
 
 			string requete = "";
 			String partieCritere = "";
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
 				requete = "SELECT nIdRef, REPLACE(szRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
 				partieCritere = " szRef LIKE ";
 			}
 
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT nIdRef, REPLACE(szLocalRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
 				partieCritere = " szRef LIKE ";
 			}
 				// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
-			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_LIBELLE))
+			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
 			{
 				requete = "SELECT DISTINCT nIdRef FROM Ref WHERE ( szRefLabel LIKE ";
 				partieCritere = " szRefLabel LIKE ";
@@ -567,13 +567,13 @@ namespace LogCataloguePersistance
 			if (requete != "")
 			{
 				String operateur = " OR ";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.CRITERE_AND))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Tous))
 				{
 					operateur = " AND ";
 				}
 
 				String wildCard = "";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.WILDCARD))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Contient))
 				{
 					wildCard = "%";
 				}
@@ -608,8 +608,8 @@ namespace LogCataloguePersistance
 				recherche = recherche.Replace("'", "''");
 				recherche = recherche.Replace("*", "%");
 				recherche = recherche.Replace("?", "_");
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR) ||
-					Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference) ||
+					Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 				{
 					recherche = recherche.Replace(" ", "");
 					requete += ("'" + wildCard + recherche + wildCard +"') )");
@@ -643,19 +643,19 @@ namespace LogCataloguePersistance
 
 			string requete = "";
 			String partieCritere = "";
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
            requete = "SELECT nIdRef, REPLACE(szRef, ' ', '') AS SANS_BLANC FROM Ref, BehTerm, Behav WHERE ( SANS_BLANC LIKE UPPER (";
 				partieCritere = " szRef LIKE ";
 			}
 
-			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT nIdRef, REPLACE(szLocalRef, ' ', '') AS SANS_BLANC FROM Ref, BehTerm, Behav WHERE ( SANS_BLANC LIKE UPPER (";
 				partieCritere = " szRef LIKE ";
 			}
 				// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
-			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_LIBELLE))
+			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
 			{
 				requete = "SELECT DISTINCT nIdRef FROM Ref, BehTerm, Behav WHERE ( szRefLabel LIKE ";
 				partieCritere = " szRefLabel LIKE ";
@@ -664,13 +664,13 @@ namespace LogCataloguePersistance
 			if (requete != "")
 			{
 				String operateur = " OR ";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.CRITERE_AND))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Tous))
 				{
 					operateur = " AND ";
 				}
 
 				String wildCard = "";
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.WILDCARD))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Contient))
 				{
 					wildCard = "%";
 				}
@@ -705,8 +705,8 @@ namespace LogCataloguePersistance
 				recherche = recherche.Replace("'", "''");
 				recherche = recherche.Replace("*", "%");
 				recherche = recherche.Replace("?", "_");
-				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_CONSTRUCTEUR) ||
-					Convert.ToBoolean(parTypeRecherche & TypeRecherche.PAR_REFERENCE_LOCALE))
+				if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference) ||
+					Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 				{
 					recherche = recherche.Replace(" ", "");
 					requete += ("'" + wildCard + recherche + wildCard +"') )");
@@ -909,7 +909,7 @@ namespace LogCataloguePersistance
 					{
 						switch(behFamRule.RuleType)
 						{
-							case TypeRule.BEHFAMRULE_AND :
+							case TypeRule.Egal :
 								listeReferences = new ListeReference();
 								ADBehFamAccessPersistance.GetReferences(listeReferences, parReference.ListeBehFamAccess, behFamRule.Behav1.DonneesBehav.Nom, baseCatalogue, cultureInfo);
 								if (listeReferences.Count > 0)
@@ -964,13 +964,13 @@ namespace LogCataloguePersistance
 									}
 								}
 								break;
-							case TypeRule.BEHFAMRULE_EXCLUDE :
+							case TypeRule.InferieurOuEgal :
 								break;
-							case TypeRule.BEHFAMRULE_NBALLOWED :
+							case TypeRule.Inferieur :
 								break;
-							case TypeRule.BEHFAMRULE_NOT :
+							case TypeRule.SuperieurOuEgal :
 								break;
-							case TypeRule.BEHFAMRULE_OR :
+							case TypeRule.Superieur :
 								break;
 						}
 					}

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using LogASA;
+using iAnywhere.Data.AsaClient;
 using LogCatalogue;
 using LogBase;
 using System.Globalization;
@@ -365,8 +366,8 @@ namespace LogADCatalogue
 
             // traitement en profondeur
             if ( ( parLienTypeAppMontageGammeUT.TypeAppareilUT != null ) && 
-                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.SYNCHRO ) && 
-                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.RECUPERE ) )
+                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Sauvegarde ) && 
+                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Indefini ) )
             {
                 ADTypeAppareilUT lADTypeAppareilUT = new ADTypeAppareilUT( m_baseCatalogue, m_cultureInfo );
                 lADTypeAppareilUT.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false );
@@ -402,8 +403,8 @@ namespace LogADCatalogue
 
             // traitement en profondeur
             if ( ( parLienTypeAppMontageGammeUT.TypeAppareilUT != null ) && 
-                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.SYNCHRO ) && 
-                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.RECUPERE ) )
+                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Sauvegarde ) && 
+                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Indefini ) )
             {
                 ADTypeAppareilUT lADTypeAppareilUT = new ADTypeAppareilUT( m_baseCatalogue, m_cultureInfo );
                 lADTypeAppareilUT.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false );
@@ -448,8 +449,8 @@ namespace LogADCatalogue
 
             // traitement en profondeur
             if ( ( parLienTypeAppMontageGammeUT.TypeAppareilUT != null ) && 
-                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.SYNCHRO ) && 
-                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.RECUPERE ) )
+                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Sauvegarde ) && 
+                   ( parLienTypeAppMontageGammeUT.TypeAppareilUT.EtatMemoire != TypeEtatMemoire.Indefini ) )
             {
                 ADTypeAppareilUT lADTypeAppareilUT = new ADTypeAppareilUT( m_baseCatalogue, m_cultureInfo );
                 lADTypeAppareilUT.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false );

@@ -82,7 +82,7 @@ namespace LogCataloguePersistance
 				try
 				{
 					ADReferencePersistance.Lire(frWellavio.ReferencePrincipale, null, true, true, baseCatalogue, cultureInfo);
-					frWellavio.ReferencePrincipale.DonneesReference.Type = (frWellavio.ReferencePrincipale.DonneesReference.Type | System.Convert.ToInt32(TypeReference.ReferenceWellavio));
+					frWellavio.ReferencePrincipale.DonneesReference.Type = (frWellavio.ReferencePrincipale.DonneesReference.Type | System.Convert.ToInt32(TypeReference.Principale));
 					parListe.Add ( frWellavio );
 				}
 				catch

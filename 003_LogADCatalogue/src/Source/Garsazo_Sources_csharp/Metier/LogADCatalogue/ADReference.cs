@@ -185,7 +185,7 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fSmall1 )
+							if( Modele.Type == LogCatalogue.TypeModele.Short )
 							{
 								ListeModel.Add( Modele );
 							}
@@ -199,12 +199,12 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fSmall1 )
+							if( Modele.Type == LogCatalogue.TypeModele.Short )
 							{
-								if( Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Commercial
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Chantier
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Groupage
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Cache )
+								if( Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste )
 								{
 									ListeModel.Add( Modele );
 								}
@@ -219,7 +219,7 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fLong1 )
+							if( Modele.Type == LogCatalogue.TypeModele.Long )
 							{
 								ListeModel.Add( Modele );
 							}
@@ -233,7 +233,7 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fString1 )
+							if( Modele.Type == LogCatalogue.TypeModele.Chaine )
 							{
 								ListeModel.Add( Modele );
 							}
@@ -247,12 +247,12 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fString1 )
+							if( Modele.Type == LogCatalogue.TypeModele.Chaine )
 							{
-								if( Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Commercial
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Chantier
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Groupage
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Cache )
+								if( Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste )
 								{
 									ListeModel.Add( Modele );
 								}
@@ -267,7 +267,7 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fReal )
+							if( Modele.Type == LogCatalogue.TypeModele.Float )
 							{
 								ListeModel.Add( Modele );
 							}
@@ -281,12 +281,12 @@ namespace LogADCatalogue
 						ListeModel.Clear();
 						foreach( LogCatalogue.Model Modele in parListeModel )
 						{
-							if( Modele.Type == LogCatalogue.TypeModele.fReal )
+							if( Modele.Type == LogCatalogue.TypeModele.Float )
 							{
-								if( Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Commercial
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Chantier
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Groupage
-									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Cache )
+								if( Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste
+									|| Modele.TypeSpecial == LogCatalogue.TypeSpecialModele.Liste )
 								{
 									ListeModel.Add( Modele );
 								}
@@ -334,7 +334,7 @@ namespace LogADCatalogue
 						}
 						else if( BehTerm.Behav.DonneesBehav.Nom == SuppPl )
 						{
-							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(LogCatalogue.TypeReference.SupportDePlaque);
+							parReference.DonneesReference.Type = parReference.DonneesReference.Type | Convert.ToInt32(LogCatalogue.TypeReference.Support);
 							if (ValeurNbModUT != null)
 							{
 								parReference.QuantitePoste = Convert.ToDouble(ValeurNbModUT.DonneesDatSmall1.Valeur) / 2.0;
@@ -370,17 +370,17 @@ namespace LogADCatalogue
 			string SQL = "";
 			string SQLPartie2 = "";
 
-			if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fReferenceClient ) )
+			if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Reference ) )
 			{
 				SQL = "SELECT count(*) AS cpt FROM Ref WHERE replace(szRef, ' ', '') like upper(";
 				SQLPartie2 = " szRef LIKE ";
 			}
-			if(Convert.ToBoolean(parTypeRecherche & LogPreference.Metier.TypeRecherche.fRefLocale))
+			if(Convert.ToBoolean(parTypeRecherche & LogPreference.Metier.TypeRecherche.ReferenceLocale))
 			{
 				SQL = "SELECT count(*) AS cpt FROM Ref WHERE replace(szLocalRef, ' ', '') like upper(";
 				SQLPartie2 = " szRef LIKE ";
 			}
-			else if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fDescription ) )
+			else if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Designation ) )
 			{
 				SQL = "SELECT count( DISTINCT nIdRef ) FROM Ref WHERE ( szRefLabel LIKE ";
 				SQLPartie2 = " szRefLabel LIKE ";
@@ -389,12 +389,12 @@ namespace LogADCatalogue
 			if( SQL != "" )
 			{
 				string op = " OR ";
-				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fET ) )
+				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Tous ) )
 				{
 					op = " AND ";
 				}
 				string echap = "";
-				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fCheminementRechercheSQL ) )
+				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Contient ) )
 				{
 					echap = "%";
 				}
@@ -424,8 +424,8 @@ namespace LogADCatalogue
 				txt = txt.Replace("'", "''");
 				txt = txt.Replace("*", "%");
 				txt = txt.Replace("?", "_");
-				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fReferenceClient ) ||
-					Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fRefLocale ) )
+				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Reference ) ||
+					Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.ReferenceLocale ) )
 				{
 					txt = txt.Replace(" ", "");
 				}
@@ -454,17 +454,17 @@ namespace LogADCatalogue
 			string SQL = "";
 			string SQLPartie2 = "";
 
-			if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fReferenceClient ) )
+			if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Reference ) )
 			{
 				SQL = "SELECT nIdRef, REPLACE(szRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
 				SQLPartie2 = " szRef LIKE ";
 			}
-			if(Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fRefLocale))
+			if(Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.ReferenceLocale))
 			{
 				SQL = "SELECT nIdRef, REPLACE(szLocalRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
 				SQLPartie2 = " szRef LIKE ";
 			}
-			else if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fDescription ) )
+			else if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Designation ) )
 			{
 				SQL = "SELECT DISTINCT nIdRef";
 				SQL += " FROM Ref";
@@ -475,12 +475,12 @@ namespace LogADCatalogue
 			if( SQL != "" )
 			{
 				string op = " OR ";
-				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fET ) )
+				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Tous ) )
 				{
 					op = " AND ";
 				}
 				string echap = "";
-				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fCheminementRechercheSQL ) )
+				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Contient ) )
 				{
 					echap = "%";
 				}
@@ -510,8 +510,8 @@ namespace LogADCatalogue
 				txt = txt.Replace("'", "''");
 				txt = txt.Replace("*", "%");
 				txt = txt.Replace("?", "_");
-				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fReferenceClient ) ||
-					Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.fRefLocale ) )
+				if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Reference ) ||
+					Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.ReferenceLocale ) )
 				{
 					txt = txt.Replace(" ", "");
 					SQL += "'" + echap + txt + echap + "') )";
@@ -696,7 +696,7 @@ namespace LogADCatalogue
 					{
 						switch( BehFamRule.RuleType )
 						{
-							case LogCatalogue.TypeRule.AORB:
+							case LogCatalogue.TypeRule.Egal:
 							{
 								LogCatalogue.ListeReference Liste = new LogCatalogue.ListeReference();
 								ADDataBehFamAccess.GetReferences( Liste, parReference.ListeBehFamAccess, BehFamRule.Behav1.DonneesBehav.Nom );
@@ -753,22 +753,22 @@ namespace LogADCatalogue
 								}
 								break;
 							}
-							case LogCatalogue.TypeRule.NA:
+							case LogCatalogue.TypeRule.InferieurOuEgal:
 							{
 								//Rien !
 								break;
 							}
-							case LogCatalogue.TypeRule.AND:
+							case LogCatalogue.TypeRule.Inferieur:
 							{
 								//Rien !
 								break;
 							}
-							case LogCatalogue.TypeRule.NAB:
+							case LogCatalogue.TypeRule.SuperieurOuEgal:
 							{
 								//Rien !
 								break;
 							}
-							case LogCatalogue.TypeRule.NB:
+							case LogCatalogue.TypeRule.Superieur:
 							{
 								//Rien !
 								break;
