@@ -1,7 +1,12 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using iAnywhere.Data.AsaClient;
 using Mono.Data.Sqlite;
+
+// Les couches d'acces gardent des caches statiques : les tests ne tournent pas en parallele.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BackEnd.Tests
 {
@@ -32,6 +37,27 @@ namespace BackEnd.Tests
 			{
 				Executer(fichier, File.ReadAllText(Path.Combine(Racine(), parScript)));
 			}
+			return fichier;
+		}
+
+		/// <summary>
+		/// Base catalogue neuve (Catalogue.sql) ; vide les caches statiques de LogCataloguePersistance pour que
+		/// le test ne voie que ses propres lignes.
+		/// </summary>
+		public static string CreerCatalogue(params string[] parRequetes)
+		{
+			foreach (Type type in typeof(LogCataloguePersistance.ADGammePersistance).Assembly.GetTypes())
+			{
+				foreach (FieldInfo champ in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+				{
+					if (typeof(IDictionary).IsAssignableFrom(champ.FieldType) && champ.GetValue(null) != null)
+					{
+						((IDictionary)champ.GetValue(null)).Clear();
+					}
+				}
+			}
+			string fichier = Creer("003_LogADCatalogue/Catalogue.sql");
+			Executer(fichier, parRequetes);
 			return fichier;
 		}
 
