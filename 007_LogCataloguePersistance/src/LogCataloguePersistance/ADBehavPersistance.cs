@@ -154,7 +154,7 @@ namespace LogCataloguePersistance
 			query.Append(parBehav.DonneesBehav.Nature);
 			query.Append(", nType = ");
 			query.Append(parBehav.DonneesBehav.Type);
-			query.Append("WHERE nIdBehav = ");
+			query.Append(" WHERE nIdBehav = ");
 			query.Append(parBehav.DonneesBehav.ID);
 
 			//Execution de la commande
