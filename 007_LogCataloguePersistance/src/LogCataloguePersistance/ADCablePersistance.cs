@@ -51,9 +51,9 @@ namespace LogCataloguePersistance
 				}
 				else
 				{
-					if(cable.DonneeSectionCable.IntensiteMax.IndexOfKey(cableMaterial) == -1)
+					if(cableRes.DonneeSectionCable.IntensiteMax.IndexOfKey(cableMaterial) == -1)
 					{
-						cable.DonneeSectionCable.IntensiteMax.Add(cableMaterial, ibCable);
+						cableRes.DonneeSectionCable.IntensiteMax.Add(cableMaterial, ibCable);
 					}
 				}
 			}

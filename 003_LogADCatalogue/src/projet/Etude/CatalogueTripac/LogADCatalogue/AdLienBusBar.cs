@@ -46,6 +46,15 @@ namespace LogADCatalogue
 		}
 		public void Lire(ListeLienBusBar parListeLienBusBar, BusBar parBusBar )
 		{
+			// le id doit être connu
+			if ( parBusBar.DonneesBusBar.ID == -1 )
+			{
+				throw new IDNonDefiniException("parBusBar.DonneesBusBar.ID == -1");
+			}
+			//requête de sélection
+			string sRequete =  "SELECT idBusBar, idMecanique, idBusBarIcc FROM BusBarLink WHERE idBusBar = " 
+				+ parBusBar.DonneesBusBar.ID.ToString();
+			Lire(parListeLienBusBar, sRequete);
 		}
 
 		protected void Lire(ListeLienBusBar parListeLienBusBar, string parRequete)
