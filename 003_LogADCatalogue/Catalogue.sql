@@ -77,7 +77,8 @@ CREATE TABLE Ref (
 CREATE TABLE DatLong_1 (
 	nIdRef SMALLINT,
 	nIdModel SMALLINT,
-	-- 003 lit (long), 007 lit (long)(int) ; aucun code ne l'écrit : INT, comme les autres colonnes "l" (lCatType, lModelType, lRefEan)
+	-- aucun code ne l'écrit : INT, comme les autres colonnes "l" (lCatType, lModelType, lRefEan) ; 007 le lit (long)(int),
+	-- 003 le lisait (long), un INT ne se déballe pas ainsi : c'était la coquille, 003 lit désormais (long)(int) lui aussi
 	lValue INT
 );
 

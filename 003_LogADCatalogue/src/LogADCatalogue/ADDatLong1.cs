@@ -87,7 +87,7 @@ namespace LogADCatalogue
 
                 if (readerDatLong1.GetValue(1) != System.DBNull.Value)
                 {
-                    datLong1.DonneesDatLong1.Valeur = (long)readerDatLong1.GetValue(1);
+                    datLong1.DonneesDatLong1.Valeur = (long)(int)readerDatLong1.GetValue(1);
                 }
 
                 datLong1.Reference = parReference;
@@ -122,7 +122,7 @@ namespace LogADCatalogue
 
                 if (readerDatLong1.GetValue(0) != System.DBNull.Value)
                 {
-                    datLong1.DonneesDatLong1.Valeur = (long)readerDatLong1.GetValue(0);
+                    datLong1.DonneesDatLong1.Valeur = (long)(int)readerDatLong1.GetValue(0);
                 }
                 datLong1.DonneesDatLong1.IDModel = parModel.DonneesModel.ID;
                 datLong1.Modele = parModel;

@@ -52,7 +52,7 @@ namespace LogCataloguePersistance
 			if (parFindRefGrp.DonneesFindRefGrp.IdSisterRef != -1)
 			{
 				parFindRefGrp.SisterRef = ADSisterRefPersistance.GetSisterRef(parFindRefGrp.DonneesFindRefGrp.IdSisterRef);
-				parFindRefGrp.RefGrp.DonneesRefGrp.ID = parFindRefGrp.DonneesFindRefGrp.IdSisterRef;
+				parFindRefGrp.SisterRef.DonneesSisterRef.ID = parFindRefGrp.DonneesFindRefGrp.IdSisterRef;
 				ADSisterRefPersistance.Lire(parFindRefGrp.SisterRef, baseCatalogue);
 			}
 		}

@@ -355,13 +355,13 @@ namespace LogCataloguePersistance
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref WHERE replace(szRef, ' ', '') like upper(";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " replace(szRef, ' ', '') like upper(";
 			}
 
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref WHERE replace(szLocalRef, ' ', '') like upper(";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " replace(szLocalRef, ' ', '') like upper(";
 			}
 			// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
 			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
@@ -400,7 +400,7 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
-					requete += ("'" + wildCard + recherche + wildCard + "'");
+					requete += ("'" + wildCard + recherche + wildCard + "'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
 				// Traitement du dernier critère
@@ -450,13 +450,13 @@ namespace LogCataloguePersistance
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE replace(szRef, ' ', '') like upper(";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " replace(szRef, ' ', '') like upper(";
 			}
 
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE replace(szLocalRef, ' ', '') like upper(";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " replace(szLocalRef, ' ', '') like upper(";
 			}
 			// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
 			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
@@ -495,7 +495,7 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
-					requete += ("'" + wildCard + recherche + wildCard + "'");
+					requete += ("'" + wildCard + recherche + wildCard + "'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
 				// Traitement du dernier critère
@@ -549,13 +549,13 @@ namespace LogCataloguePersistance
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
 				requete = "SELECT nIdRef, REPLACE(szRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " SANS_BLANC LIKE UPPER (";
 			}
 
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT nIdRef, REPLACE(szLocalRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " SANS_BLANC LIKE UPPER (";
 			}
 				// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
 			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
@@ -594,7 +594,7 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
-					requete += ("'" + wildCard + recherche + wildCard +"'");
+					requete += ("'" + wildCard + recherche + wildCard +"'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
 				// Traitement du dernier critère
@@ -646,13 +646,13 @@ namespace LogCataloguePersistance
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
            requete = "SELECT nIdRef, REPLACE(szRef, ' ', '') AS SANS_BLANC FROM Ref, BehTerm, Behav WHERE ( SANS_BLANC LIKE UPPER (";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " SANS_BLANC LIKE UPPER (";
 			}
 
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
 				requete = "SELECT nIdRef, REPLACE(szLocalRef, ' ', '') AS SANS_BLANC FROM Ref, BehTerm, Behav WHERE ( SANS_BLANC LIKE UPPER (";
-				partieCritere = " szRef LIKE ";
+				partieCritere = " SANS_BLANC LIKE UPPER (";
 			}
 				// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
 			else if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Designation))
@@ -691,7 +691,7 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
-					requete += ("'" + wildCard + recherche + wildCard +"'");
+					requete += ("'" + wildCard + recherche + wildCard +"'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
 				// Traitement du dernier critère

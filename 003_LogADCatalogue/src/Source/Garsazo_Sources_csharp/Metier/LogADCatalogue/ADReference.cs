@@ -373,12 +373,12 @@ namespace LogADCatalogue
 			if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Reference ) )
 			{
 				SQL = "SELECT count(*) AS cpt FROM Ref WHERE replace(szRef, ' ', '') like upper(";
-				SQLPartie2 = " szRef LIKE ";
+				SQLPartie2 = " replace(szRef, ' ', '') like upper(";
 			}
 			if(Convert.ToBoolean(parTypeRecherche & LogPreference.Metier.TypeRecherche.ReferenceLocale))
 			{
 				SQL = "SELECT count(*) AS cpt FROM Ref WHERE replace(szLocalRef, ' ', '') like upper(";
-				SQLPartie2 = " szRef LIKE ";
+				SQLPartie2 = " replace(szLocalRef, ' ', '') like upper(";
 			}
 			else if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Designation ) )
 			{
@@ -412,7 +412,7 @@ namespace LogADCatalogue
 					txt = txt.Replace("'", "''");
 					txt = txt.Replace("*", "%");
 					txt = txt.Replace("?", "_");
-					SQL += "'" + echap + txt + echap + "'";
+					SQL += "'" + echap + txt + echap + "'" + (SQLPartie2.EndsWith("(") ? ")" : ""); // chaque critère de référence ferme son upper(
 				}
 				if( parListeCritere.Count > 1 )
 				{
@@ -457,12 +457,12 @@ namespace LogADCatalogue
 			if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Reference ) )
 			{
 				SQL = "SELECT nIdRef, REPLACE(szRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
-				SQLPartie2 = " szRef LIKE ";
+				SQLPartie2 = " SANS_BLANC LIKE UPPER (";
 			}
 			if(Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.ReferenceLocale))
 			{
 				SQL = "SELECT nIdRef, REPLACE(szLocalRef, ' ', '') AS SANS_BLANC FROM Ref WHERE ( SANS_BLANC LIKE UPPER (";
-				SQLPartie2 = " szRef LIKE ";
+				SQLPartie2 = " SANS_BLANC LIKE UPPER (";
 			}
 			else if( Convert.ToBoolean( parTypeRecherche & LogPreference.Metier.TypeRecherche.Designation ) )
 			{
@@ -498,7 +498,7 @@ namespace LogADCatalogue
 					txt = txt.Replace("'", "''");
 					txt = txt.Replace("*", "%");
 					txt = txt.Replace("?", "_");
-					SQL += "'" + echap + txt + echap + "'";
+					SQL += "'" + echap + txt + echap + "'" + (SQLPartie2.EndsWith("(") ? ")" : ""); // chaque critère de référence ferme son upper(
 				}
 				if( parListeCritere.Count > 1 )
 				{
