@@ -200,7 +200,7 @@ namespace LogADCatalogue
 		public void Lire(ListeMatiere parListe, Int16 parIDGamme)
 		{
 			string Requete;
-			Requete = "SELECT nIdMatiere, szMatiereLabel, szMatiereLabel, "
+			Requete = "SELECT nIdMatiere, szMatiereName, szMatiereLabel, "
 				+ "nIdGamme, szPictureMatiereFileName, szDescMatiereFileName, nType, nOrder "
 				+ "FROM MatiereUT "
 				+ "WHERE nIdGamme = " + parIDGamme.ToString()
@@ -212,7 +212,7 @@ namespace LogADCatalogue
 		public void Lire(ListeMatiere parListe, bool parLectureEtendue)
 		{
 			string Requete;
-			Requete = "SELECT nIdMatiere, szMatiereLabel, szMatiereLabel, "
+			Requete = "SELECT nIdMatiere, szMatiereName, szMatiereLabel, "
 				+ "nIdGamme, szPictureMatiereFileName, szDescMatiereFileName, nType, nOrder "
 				+ "FROM MatiereUT "
 				+ "ORDER BY nOrder";
