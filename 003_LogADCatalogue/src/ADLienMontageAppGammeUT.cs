@@ -436,11 +436,11 @@ namespace LogADCatalogue
 				//Obtention d'un nouvel id si besoin
 				lADMontageAppUT.CompleterId(parLienMontageAppGammeUT.MontageAppUT); 
 
-				//Récupérer ce nouvel ID 
-				parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdMontageApp = parLienMontageAppGammeUT.MontageAppUT.DonneesMontageAppUT.nIdMontageApp;
 				//Ecriture du montage si l'id n'a pas été trouvé
 				if(parLienMontageAppGammeUT.MontageAppUT.DonneesMontageAppUT.nIdMontageApp == -1)
 					lADMontageAppUT.Ecrire(parLienMontageAppGammeUT.MontageAppUT, false);				
+				//Récupérer ce nouvel ID 
+				parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdMontageApp = parLienMontageAppGammeUT.MontageAppUT.DonneesMontageAppUT.nIdMontageApp;
 			}
 
 

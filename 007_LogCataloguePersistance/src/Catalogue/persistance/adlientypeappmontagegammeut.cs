@@ -330,6 +330,7 @@ namespace LogCataloguePersistance
 				if( parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil == ObjetEnregistrable.IdNonDefini )
 				{
 					ADTypeAppareilUTPersistance.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false, baseCatalogue, cultureInfo );
+					parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil;
 				}
 				else
 				{
@@ -351,6 +352,7 @@ namespace LogCataloguePersistance
 					else
 					{
 						ADLienMontageAppGammeUTPersistance.Ecrire( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT, false, baseCatalogue, cultureInfo );
+						parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = parLienTypeAppMontageGammeUT.LienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme;
 					}
 				}
 				else

@@ -266,10 +266,10 @@ namespace LogCataloguePersistance
       if ( parLienMontageAppGammeUT.MontageAppUT != null )
 			{
         ADMontageAppUTPersistance.CompleterId( parLienMontageAppGammeUT.MontageAppUT, baseCatalogue );
-        parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdMontageApp = parLienMontageAppGammeUT.MontageAppUT.DonneesMontageAppUT.nIdMontageApp; 
-
         if ( parLienMontageAppGammeUT.MontageAppUT.DonneesMontageAppUT.nIdMontageApp == -1)
           ADMontageAppUTPersistance.Ecrire( parLienMontageAppGammeUT.MontageAppUT, false, baseCatalogue, cultureInfo );
+
+        parLienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdMontageApp = parLienMontageAppGammeUT.MontageAppUT.DonneesMontageAppUT.nIdMontageApp; 
 			}
 
 

@@ -293,6 +293,7 @@ namespace LogADCatalogue
                 if ( parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil == ObjetEnregistrable.IdNonDefini )
                 {
                     lADTypeAppareilUT.Ecrire( parLienTypeAppMontageGammeUT.TypeAppareilUT, false );
+                    parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdTypeAppareil = parLienTypeAppMontageGammeUT.TypeAppareilUT.DonneesTypeAppareilUT.nIdTypeAppareil;
                 }
                 else
                 {
@@ -314,6 +315,7 @@ namespace LogADCatalogue
                     else
                     {
                         lADLienMontageAppGammeUT.Ecrire( parLienTypeAppMontageGammeUT.LienMontageAppGammeUT, false );
+                        parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme = parLienTypeAppMontageGammeUT.LienMontageAppGammeUT.DonneesLienMontageAppGammeUT.nIdLienMontageAppGamme;
                     }
                 }
                 else
