@@ -325,7 +325,6 @@ CREATE TABLE LienGammeFonctionUT (
 CREATE TABLE LienGammeFonctionCouleurUT (
 	nIdFonction SMALLINT,
 	nIdGamme SMALLINT,
-	-- lu et filtré sous ce nom ; les INSERT de 003 et 007 l'écrivent sous le nom nIdCouleur
 	nIdCouleurBase SMALLINT,
 	SzPictureFonctGamCoulFileName1 VARCHAR(255),
 	SzPictureFonctGamCoulFileName2 VARCHAR(255),

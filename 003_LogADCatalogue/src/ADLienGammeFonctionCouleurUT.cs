@@ -581,7 +581,7 @@ namespace LogADCatalogue
 				new System.Text.StringBuilder( "INSERT INTO LienGammeFonctionCouleurUT ( "
 				+ "nIdFonction"
 				+ ", " + "nIdGamme"
-				+ ", " + "nIdCouleur"
+				+ ", " + "nIdCouleurBase"
                 + ", " + "SzPictureFonctGamCoulFileName1"
                 + ", " + "SzPictureFonctGamCoulFileName2"
                 + ", " + "SzPictureFonctGamCoulFileName3" 
@@ -619,6 +619,19 @@ namespace LogADCatalogue
 
 		public void Ecrire( LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT, bool parEcritureEtendue  )
 		{
+			// Le lien n'a pas d'identifiant propre : son état mémoire dit s'il est à créer, à supprimer ou à modifier
+			if ( parLienGammeFonctionCouleurUT.IsEtatNouveau() )
+			{
+				Creer( parLienGammeFonctionCouleurUT, parEcritureEtendue );
+			}
+			else if ( parLienGammeFonctionCouleurUT.IsEtatASupprimer() )
+			{
+				Supprimer( parLienGammeFonctionCouleurUT, parEcritureEtendue );
+			}
+			else
+			{
+				Modifier( parLienGammeFonctionCouleurUT, parEcritureEtendue );
+			}
 		}
 	}
 

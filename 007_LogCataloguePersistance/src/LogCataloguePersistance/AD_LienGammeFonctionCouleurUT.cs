@@ -431,7 +431,7 @@ namespace LogCataloguePersistance
 		/// <param name="parEcritureEtendue"></param>
 		private static void Creer( LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT, bool parEcritureEtendue, Database baseCatalogue )
 		{		
-			StringBuilder myRequest	= new StringBuilder( "INSERT INTO LienGammeFonctionCouleurUT ( nIdFonction, nIdGamme, nIdCouleur, SzPictureFonctGamCoulFileName1, SzPictureFonctGamCoulFileName2, SzPictureFonctGamCoulFileName3 ) VALUES ( '", 200 );
+			StringBuilder myRequest	= new StringBuilder( "INSERT INTO LienGammeFonctionCouleurUT ( nIdFonction, nIdGamme, nIdCouleurBase, SzPictureFonctGamCoulFileName1, SzPictureFonctGamCoulFileName2, SzPictureFonctGamCoulFileName3 ) VALUES ( '", 200 );
 			myRequest.Append( parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdFonction );
 			myRequest.Append( "', '" );
 			myRequest.Append( parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdGamme );
@@ -448,6 +448,20 @@ namespace LogCataloguePersistance
 			baseCatalogue.Insert( myRequest.ToString() );
 
 			parLienGammeFonctionCouleurUT.EtatSauvegarde();
+		}
+
+		/// <summary>
+		/// Ecrire le lien : seul un lien nouveau est écrit (création).
+		/// </summary>
+		/// <param name="parLienGammeFonctionCouleurUT"></param>
+		/// <param name="parEcritureEtendue"></param>
+		/// <param name="baseCatalogue"></param>
+		public static void Ecrire( LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT, bool parEcritureEtendue, Database baseCatalogue )
+		{
+			if( parLienGammeFonctionCouleurUT.IsEtatNouveau() )
+			{
+				Creer( parLienGammeFonctionCouleurUT, parEcritureEtendue, baseCatalogue );
+			}
 		}
 	}
 }

@@ -90,7 +90,7 @@ namespace LogADCatalogue
             CultureInfo parCultureInfo)
         {
             string requete = "SELECT nIdFonctionTree, nIdParent, nLevel, nOrder, nIdFonction, szValue, nType, szFonctionTreeName "
-                + "FROM FonctionTreeUT WHERE szName = '"
+                + "FROM FonctionTreeUT WHERE szFonctionTreeName = '"
                 + (parName ?? "").Replace("'", "''") + "'";
 
             ExecuterRequete(requete, parBaseCatalogue, parCultureInfo);
