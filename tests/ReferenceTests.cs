@@ -481,6 +481,10 @@ namespace BackEnd.Tests
 			ad.Ecrire(nouveau, false);
 			nouveau007.DonneesSymbolNew.Type = 5;
 			ADSymbolNewPersistance.Ecrire(nouveau007, false, db);
+			SymbolNew parNom = new SymbolNew();
+			parNom.DonneesSymbolNew.Nom = "Sym'3";
+			ad.CompleterId(parNom);
+			Assert.Equal((short)62, parNom.DonneesSymbolNew.ID);
 			Assert.Equal("Sym'3", ad.Lire(62).DonneesSymbolNew.Nom);
 			Assert.Equal("Symbole trois", ad.Lire(62).DonneesSymbolNew.Libelle);
 			Assert.Equal((short)5, ad.Lire(63).DonneesSymbolNew.Type);

@@ -155,6 +155,17 @@ namespace LogADCatalogue
 		}
 		public void CompleterId(SymbolNew parSymbolNew)
 		{
+		    string requete = "SELECT nIdSymbolNew FROM SymbolNew WHERE szSymbolNewName = '" + (parSymbolNew.DonneesSymbolNew.Nom ?? "").Replace("'", "''") + "'";
+		    AsaDataReader reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
+		    if (reader.Read())
+		    {
+			    parSymbolNew.DonneesSymbolNew.ID = (short)reader.GetValue(0);
+		    }
+		    else
+		    {
+			    parSymbolNew.DonneesSymbolNew.ID = -1;
+		    }
+		    reader.Close();
 		} 
 		protected void Creer(SymbolNew parSymbolNew, Boolean parEcritureEtendue)
 		{
