@@ -346,6 +346,13 @@ namespace BackEnd.Tests
 			LienGammeFonctionCouleurUT relu = adLien.Lire((short)8, (short)11, (short)3, false);
 			Assert.Equal("l'inter.png", relu.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName1);
 			Assert.Equal("Blanc", relu.CouleurBase.DonneesCouleurBase.Nom);
+			relu.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName2 = "bis.png";
+			adLien.Ecrire(relu, false);
+			Assert.Equal("bis.png", adLien.Lire((short)8, (short)11, (short)3, false).DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName2);
+			relu.EtatASupprimer();
+			adLien.Ecrire(relu, false);
+			Assert.True(relu.IsEtatSupprime());
+			Assert.Null(adLien.Lire((short)8, (short)11, (short)3, false));
 
 			LienGammeFonctionCouleurUT autre = new LienGammeFonctionCouleurUT();
 			autre.DonneesLienGammeFonctionCouleurUT.nIdFonction = 12;

@@ -608,29 +608,49 @@ namespace LogADCatalogue
 
 		protected void Modifier( LogCatalogue.LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT, bool parEcritureEtendue )
 		{
+			// Le lien est identifié par sa fonction, sa gamme et sa couleur : seules les images changent
+			System.Text.StringBuilder requete = new System.Text.StringBuilder( "UPDATE LienGammeFonctionCouleurUT SET SzPictureFonctGamCoulFileName1 = '" );
+			requete.Append( parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName1.Replace( "'", "''" ) );
+			requete.Append( "', SzPictureFonctGamCoulFileName2 = '" );
+			requete.Append( parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName2.Replace( "'", "''" ) );
+			requete.Append( "', SzPictureFonctGamCoulFileName3 = '" );
+			requete.Append( parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName3.Replace( "'", "''" ) );
+			requete.Append( "'" + ConditionLien( parLienGammeFonctionCouleurUT ) );
 
+			m_baseCatalogue.Update( requete.ToString() );
+			parLienGammeFonctionCouleurUT.EtatSauvegarde();
 		}
 
 
 		protected void Supprimer( LogCatalogue.LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT, bool parEcritureEtendue )
 		{
+			m_baseCatalogue.Delete( "DELETE FROM LienGammeFonctionCouleurUT" + ConditionLien( parLienGammeFonctionCouleurUT ) );
+			parLienGammeFonctionCouleurUT.EtatSupprime();
 		}		
+
+		private static string ConditionLien( LogCatalogue.LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT )
+		{
+			return " WHERE nIdFonction = " + parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdFonction
+				+ " AND nIdGamme = " + parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdGamme
+				+ " AND nIdCouleurBase = " + parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdCouleur;
+		}
 		
 
 		public void Ecrire( LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT, bool parEcritureEtendue  )
 		{
-			// Le lien n'a pas d'identifiant propre : son état mémoire dit s'il est à créer, à supprimer ou à modifier
-			if ( parLienGammeFonctionCouleurUT.IsEtatNouveau() )
-			{
-				Creer( parLienGammeFonctionCouleurUT, parEcritureEtendue );
-			}
-			else if ( parLienGammeFonctionCouleurUT.IsEtatASupprimer() )
+			// Le lien n'a pas d'identifiant propre : il est identifié par sa fonction, sa gamme et sa couleur
+			DLienGammeFonctionCouleurUT donnees = parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT;
+			if ( parLienGammeFonctionCouleurUT.IsEtatASupprimer() )
 			{
 				Supprimer( parLienGammeFonctionCouleurUT, parEcritureEtendue );
 			}
-			else
+			else if ( Lire( donnees.nIdGamme, donnees.nIdFonction, donnees.nIdCouleur, false ) != null )
 			{
 				Modifier( parLienGammeFonctionCouleurUT, parEcritureEtendue );
+			}
+			else
+			{
+				Creer( parLienGammeFonctionCouleurUT, parEcritureEtendue );
 			}
 		}
 	}
