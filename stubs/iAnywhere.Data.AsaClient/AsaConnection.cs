@@ -42,7 +42,7 @@ namespace iAnywhere.Data.AsaClient
 		}
 
 		/// <summary>Le fichier de la base : dbf=, sinon eng= (uid, pwd et start sont lus et non verifies).</summary>
-		public string NomFichier()
+		private string NomFichier()
 		{
 			string dbf = null, eng = null;
 			foreach (string partie in connectionString.Split(';'))

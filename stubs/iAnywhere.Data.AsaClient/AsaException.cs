@@ -36,8 +36,6 @@ namespace iAnywhere.Data.AsaClient
 			erreurs.Add(parErreur);
 		}
 
-		public int Count { get { return erreurs.Count; } }
-
 		public AsaError this[int index] { get { return (AsaError)erreurs[index]; } }
 	}
 
