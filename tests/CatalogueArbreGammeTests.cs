@@ -464,9 +464,9 @@ namespace BackEnd.Tests
 			Assert.Equal("Design2 Design1", Noms(alpha.ListeDesignP));
 			Assert.Equal("41 40", Noms(((DesignP)alpha.ListeDesignP[1]).ListeCouleur));
 			Assert.Equal("41 40", Noms(alpha.ListeCouleur));
-			// La couleur en cache, lue par le design puis par la gamme, cumule ses finitions
+			// La couleur en cache, lue par le design puis par la gamme, ne cumule pas ses finitions
 			Assert.Same(((DesignP)alpha.ListeDesignP[1]).ListeCouleur[0], alpha.ListeCouleur[0]);
-			Assert.Equal("F2 F1 F3 F2 F1 F3", Noms(((Couleur)alpha.ListeCouleur[0]).ListeFinition));
+			Assert.Equal("F2 F1 F3", Noms(((Couleur)alpha.ListeCouleur[0]).ListeFinition));
 			Assert.Equal("F2 F1", Noms(alpha.ListeFinitionCourte));
 			Assert.Equal("F3", Noms(alpha.ListeFinitionInvisible));
 			Assert.Same(encastre, ADTypeMontagePersistance.Lire(4, true, acces.BaseCatalogue, acces.CultureInfo));
@@ -493,6 +493,70 @@ namespace BackEnd.Tests
 			Assert.Equal((short)9, gamma.DonneesGamme.ID);
 			Assert.Null(ADGammePersistance.Lire(9, db, acces.CultureInfo));
 			Assert.NotNull(ADGammePersistance.Lire(7, db, acces.CultureInfo));
+			acces.FermerConnexion();
+		}
+
+		[Fact]
+		public void CouleursDUnSeulTypeParLaListePartagee()
+		{
+			AccesBaseCatalogue acces = OuvrirGammes();
+			Database db = acces.BaseCatalogue;
+			db.ExecuteQuery("INSERT INTO CouleurUT VALUES (44, 2, 7, 31, 20, NULL, -1, 2, 3)", Database.returnType.NonQueryExecute);
+			// Le constructeur vide la liste partagée : au début pour ce test, à la fin pour les autres
+			ADCouleur adCouleur = new ADCouleur();
+			Assert.Equal(3, adCouleur.Lire_Gamme(7, db, acces.CultureInfo).Count);
+			Assert.Equal(2, adCouleur.Lire_GammeDesignP(7, 20, 1, db, acces.CultureInfo).Count);
+			new ADCouleur();
+			acces.FermerConnexion();
+		}
+
+		[Fact]
+		public void LienGammeRefGardeLIdDeLaReferenceParLogADCatalogue()
+		{
+			AccesBaseCatalogue acces = OuvrirGammes();
+			ListeLienGammeRef liens = new ListeLienGammeRef();
+			Reference reference = new Reference();
+			reference.DonneesReference.IDReference = 100;
+			new ADLienGammeRef(acces.BaseCatalogue, acces.CultureInfo).Lire(liens, reference);
+			Assert.Equal((short)100, ((LienGammeRef)liens[1]).DonneesLienGammeRef.IDReference);
+			acces.FermerConnexion();
+		}
+
+		[Fact]
+		public void LectureEtendueRelueSansDoublonParPersistance()
+		{
+			AccesBaseCatalogue acces = OuvrirGammes();
+			Database db = acces.BaseCatalogue;
+			CultureInfo ci = acces.CultureInfo;
+			ADTypeMontagePersistance.Lire(new ListeTypeMontage(), true, db, ci);
+			Gamme alpha = ADGammePersistance.Lire(7, true, db, ci);
+			Assert.Equal("Beta Alpha", Noms(ADTypeMontagePersistance.Lire(4, true, db, ci).ListeGamme));
+			Assert.Equal("Plastique Metal", Noms(alpha.ListeMatiere));
+			Assert.Equal("F2 F1", Noms(((Matiere)alpha.ListeMatiere[1]).ListeFinition));
+			Assert.Equal("Design2 Design1", Noms(alpha.ListeDesignP));
+			Assert.Equal("41 40", Noms(((DesignP)alpha.ListeDesignP[1]).ListeCouleur));
+			Assert.Equal("41 40", Noms(alpha.ListeCouleur));
+			Assert.Equal("F2 F1 F3", Noms(((Couleur)alpha.ListeCouleur[1]).ListeFinition));
+			Assert.Equal("F2 F1", Noms(alpha.ListeFinitionCourte));
+			Assert.Equal("F3", Noms(alpha.ListeFinitionInvisible));
+			acces.FermerConnexion();
+		}
+
+		[Fact]
+		public void CompleterIdDUneFinitionQuiEstSaPropreFinitionWellavio()
+		{
+			AccesBaseCatalogue acces = OuvrirGammes();
+			Database db = acces.BaseCatalogue;
+			CultureInfo ci = acces.CultureInfo;
+			GammeFinition gammeFinition = new GammeFinition();
+			gammeFinition.Finition = new ADFinition(db, ci).Lire((short)52);
+			gammeFinition.Finition.DonneesFinition.ID = -1;
+			new ADGammeFinition(db, ci).CompleterID(gammeFinition);
+			Assert.Equal((short)52, gammeFinition.Finition.DonneesFinition.ID);
+			gammeFinition.Finition = ADFinitionPersistance.Lire(52, db, ci);
+			gammeFinition.Finition.DonneesFinition.ID = -1;
+			ADGammeFinitionPersistance.CompleterID(gammeFinition, db, ci);
+			Assert.Equal((short)52, gammeFinition.Finition.DonneesFinition.ID);
 			acces.FermerConnexion();
 		}
 	}

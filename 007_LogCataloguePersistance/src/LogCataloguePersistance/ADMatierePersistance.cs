@@ -42,6 +42,7 @@ namespace LogCataloguePersistance
 			bool parLectureEtendue,
 			LogASA.Database baseCatalogue, CultureInfo cultureInfo)
 		{
+			parGamme.ListeMatiere.Clear();
 			String requete = "SELECT nIdMatiere, szMatiereName, szMatiereLabel, " +
 								"nIdGamme, szPictureMatiereFileName, szDescMatiereFileName, " +
 								"nType, nOrder " +

@@ -32,6 +32,7 @@ namespace LogCataloguePersistance
 
         public static void Lire(Gamme parGamme, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
         {
+            parGamme.ListeDesignP.Clear();
             string requete = "SELECT nIdDesignP, szDesignPName, szDesignPLabel, nIdGamme, szPictureDesignPFileName, szDescDesignPFileName, nType, nOrder " +
                              "FROM DesignPUT " +
                              "WHERE nIdGamme = " + parGamme.DonneesGamme.ID.ToString() +" "+

@@ -592,7 +592,7 @@ namespace LogADCatalogue
 				parFinition.DonneesFinition.IDCouleurInsert = parFinition.CouleurInsert.DonneesCouleur.ID;
 			}
 
-			if (parFinition.FinitionWellavioDefaut != null)
+			if (parFinition.FinitionWellavioDefaut != null && parFinition.FinitionWellavioDefaut != parFinition)
 			{
 				ADFinition vADFinition = new ADFinition(m_baseCatalogue, m_cultureInfo);
 				vADFinition.CompleterID(parFinition.FinitionWellavioDefaut);

@@ -93,7 +93,7 @@ namespace LogADCatalogue
 			LogCatalogue.Metier.ListeDCouleur listeDCouleur = new LogCatalogue.Metier.ListeDCouleur();
 			foreach (LogCatalogue.DCouleur DCouleur in _ListeDCouleur)
 			{
-				if (DCouleur.IDGamme == parIdGamme && DCouleur.IDDesignP == parIdDesignP)
+				if (DCouleur.IDGamme == parIdGamme && DCouleur.IDDesignP == parIdDesignP && DCouleur.Type == parType)
 				{
 					listeDCouleur.Add(DCouleur);
 				} 

@@ -49,6 +49,7 @@ namespace LogADCatalogue
 			while(ldr.Read())
 			{
 				LienGammeRef lienGammeRef = new LienGammeRef();
+				lienGammeRef.DonneesLienGammeRef.IDReference = parReference.DonneesReference.IDReference;
 				lienGammeRef.DonneesLienGammeRef.IDGamme = (System.Int16)ldr.GetValue(0);
 				if(lienGammeRef.DonneesLienGammeRef.IDGamme != -1)
 				{

@@ -40,6 +40,7 @@ namespace LogCataloguePersistance {
 		/// <param name="baseCatalogue">base de donnees</param>
 		/// <param name="cultureInfo">culture</param>
 		public static void Lire(TypeMontage parTypeMontage, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo) {
+			parTypeMontage.ListeGamme.Clear();
 
 			//Requête qui permet d'obtenir toutes les gammes
 			string

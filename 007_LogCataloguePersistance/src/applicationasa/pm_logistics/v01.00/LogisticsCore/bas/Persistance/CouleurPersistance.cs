@@ -42,6 +42,7 @@ namespace LogCataloguePersistance
 
 		public static void Lire(DesignP parDesignP, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
+			parDesignP.ListeCouleur.Clear();
 			string requete = "SELECT nIdCouleur, nIdCouleurBase, nIdGamme, nIdMatiere, nIdDesignP, szPictureFileName, nIdCouleurWellavioDefaut, nType, nOrder "	
 				+ "FROM CouleurUT WHERE nIdDesignP = " + parDesignP.DonneesDesignP.ID.ToString() + " ORDER BY nOrder ";
 
@@ -50,6 +51,7 @@ namespace LogCataloguePersistance
 
 		public static void Lire(Gamme parGamme, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
+			parGamme.ListeCouleur.Clear();
 			string requete = "SELECT nIdCouleur, nIdCouleurBase, nIdGamme, nIdMatiere, nIdDesignP, szPictureFileName, nIdCouleurWellavioDefaut, nType, nOrder "	
 				+ "FROM CouleurUT WHERE nIdGamme = " + parGamme.DonneesGamme.ID.ToString() + " ORDER BY nOrder ";
 			Lire(parGamme.ListeCouleur, requete, parLectureEtendue, baseCatalogue, cultureInfo);
@@ -239,6 +241,7 @@ namespace LogCataloguePersistance
 		#region ADFinitionPersistance.Lire
 		public static void Lire(Couleur parCouleur, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{		
+			parCouleur.ListeFinition.Clear();
 			string requete = "SELECT nIdFinition, szFinitionName, szFinitionLabel, nIdGamme, nIdMatiere, "
 				+ "szPictureFinitionFileName, szDescFinitionFileName, nIdCouleurPlaque, nIdCouleurEnjoliveur, "
 				+ "nIdCouleurInsert, nIdFinitionWellavioDefaut, nType, nOrder "
@@ -267,6 +270,7 @@ namespace LogCataloguePersistance
 		public static void Lire(ListeFinition parListe, Int16 parIDGamme, Int16 parType, 
 			bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
+			parListe.Clear();
 			string requete = "SELECT nIdFinition, szFinitionName, szFinitionLabel, nIdGamme, nIdMatiere, "
 				+ "szPictureFinitionFileName, szDescFinitionFileName, nIdCouleurPlaque, nIdCouleurEnjoliveur, "
 				+ "nIdCouleurInsert, nIdFinitionWellavioDefaut, nType, nOrder "
@@ -279,6 +283,7 @@ namespace LogCataloguePersistance
 		
               public static void Lire(Matiere parMatiere, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
+			parMatiere.ListeFinition.Clear();
 			string requete = "SELECT nIdFinition, szFinitionName, szFinitionLabel, nIdGamme, nIdMatiere, "
 				+ "szPictureFinitionFileName, szDescFinitionFileName, nIdCouleurPlaque, nIdCouleurEnjoliveur, "
 				+ "nIdCouleurInsert, nIdFinitionWellavioDefaut, nType, nOrder "
@@ -291,6 +296,7 @@ namespace LogCataloguePersistance
 
         public static void Lire(Matiere parMatiere, Int16 parType, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo)
 		{
+			parMatiere.ListeFinition.Clear();
 			string requete = "SELECT nIdFinition, szFinitionName, szFinitionLabel, nIdGamme, nIdMatiere, "
 				+ "szPictureFinitionFileName, szDescFinitionFileName, nIdCouleurPlaque, nIdCouleurEnjoliveur, "
 				+ "nIdCouleurInsert, nIdFinitionWellavioDefaut, nType, nOrder "
@@ -478,7 +484,7 @@ namespace LogCataloguePersistance
 			}
 
 
-			if (parFinition.FinitionWellavioDefaut != null)
+			if (parFinition.FinitionWellavioDefaut != null && parFinition.FinitionWellavioDefaut != parFinition)
 			{
 				CompleterID(parFinition.FinitionWellavioDefaut, baseCatalogue, cultureInfo);
 				parFinition.DonneesFinition.IDFinitionWellavioDefaut = parFinition.FinitionWellavioDefaut.DonneesFinition.ID;
