@@ -226,6 +226,20 @@ namespace BackEnd.Tests
 			acces.FermerConnexion();
 		}
 
+		[Fact]
+		public void RechercheParCriteresEtComportement003()
+		{
+			AccesBaseCatalogue acces = Ouvrir();
+			ADReference ad = new ADReference(acces.BaseCatalogue, acces.CultureInfo);
+
+			// deux critères (OU) : réf. 1, 2 et 3 ; seule la réf. 2 porte le comportement -PlaqueUT
+			ListeReference liste = new ListeReference();
+			ad.Lire(liste, Liste("XYZ*", "ABC*"), TypeRecherche.Reference, "-PlaqueUT");
+			Assert.Equal(new short[] { 2 }, Ids(liste));
+			Assert.Equal(1, ad.Lire(Liste("XYZ*", "ABC*"), TypeRecherche.Reference, "-PlaqueUT"));
+			acces.FermerConnexion();
+		}
+
 		private static short[] Ids(ListeReference parListe)
 		{
 			short[] ids = new short[parListe.Count];

@@ -449,13 +449,13 @@ namespace LogCataloguePersistance
 			String partieCritere = "";
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.Reference))
 			{
-				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE replace(szRef, ' ', '') like upper(";
+				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE ( replace(szRef, ' ', '') like upper(";
 				partieCritere = " replace(szRef, ' ', '') like upper(";
 			}
 
 			if (Convert.ToBoolean(parTypeRecherche & TypeRecherche.ReferenceLocale))
 			{
-				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE replace(szLocalRef, ' ', '') like upper(";
+				requete = "SELECT count(*) AS cpt FROM Ref, BehTerm, Behav WHERE ( replace(szLocalRef, ' ', '') like upper(";
 				partieCritere = " replace(szLocalRef, ' ', '') like upper(";
 			}
 			// Attention il ne faut pas autoriser la recherche par les deux types de références en même temps
@@ -514,7 +514,7 @@ namespace LogCataloguePersistance
 				{
 					recherche = recherche.Replace(" ", "");
 				}
-				requete += ("'" + wildCard + recherche + wildCard + "' )");
+				requete += ("'" + wildCard + recherche + wildCard + "' )" + (partieCritere.EndsWith("(") ? ")" : ""));
 			}
 
 			if (requete != "")

@@ -537,11 +537,12 @@ namespace LogADCatalogue
 
 		public void Lire(LogCatalogue.ListeReference parListe, ArrayList parListeCritere, LogPreference.Metier.TypeRecherche parTypeRecherche, string parNomComportement )
 		{
+			LogCataloguePersistance.ADReferencePersistance.Lire(parListe, parListeCritere, parTypeRecherche, parNomComportement, m_baseCatalogue, m_cultureInfo);
 		}
 
 		public int Lire(ArrayList parListeCritere, LogPreference.Metier.TypeRecherche parTypeRecherche , string comportement) 
 		{
-			return 0;
+			return LogCataloguePersistance.ADReferencePersistance.Lire(parListeCritere, parTypeRecherche, comportement, m_baseCatalogue);
 		}
 
 		public void Lire(LogCatalogue.ListeReference parListe, string parComportement, LogCatalogue.Gamme parGamme)
