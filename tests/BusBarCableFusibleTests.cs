@@ -16,7 +16,7 @@ namespace BackEnd.Tests
 	/// </summary>
 	public class BusBarCableFusibleTests
 	{
-		/// <summary>Base catalogue avec trois jeux de barres, deux Icc, deux mécaniques liées, des câbles et des cartouches.</summary>
+		/// <summary>Base catalogue avec trois jeux de barres, deux Icc, deux mécaniques liées, des câbles, des cartouches et deux supports.</summary>
 		private static AccesBaseCatalogue Ouvrir()
 		{
 			System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -37,7 +37,10 @@ namespace BackEnd.Tests
 				"INSERT INTO Cable VALUES ('C4', 'Cu', 2, 4, 30)",
 				"INSERT INTO CartoucheFusible VALUES (1, 'gG 10A', '10x38', 'gG', 10, 0.5)",
 				"INSERT INTO CartoucheFusible VALUES (2, 'aM 10A', '10x38', 'aM', 10, 0.25)",
-				"INSERT INTO CartoucheFusible VALUES (3, 'gG 16A', '14x51', 'gG', 16, 1.5)");
+				"INSERT INTO CartoucheFusible VALUES (3, 'gG 16A', '14x51', 'gG', 16, 1.5)",
+				"INSERT INTO Catalog VALUES (1, 'Cat', 'Catalogue', 1.0, NULL, 0, 'Braroren')",
+				"INSERT INTO Ref (nIdRef, szRef, szRefLabel, nUnit, nRefType, nIdCat) VALUES (50, 'SUP-BB-01', 'Support 1', 1, 0, 1)",
+				"INSERT INTO Ref (nIdRef, szRef, szRefLabel, nUnit, nRefType, nIdCat) VALUES (52, 'SUP-BB-02', 'Support 2', 1, 0, 1)");
 			AccesBaseCatalogue acces = new AccesBaseCatalogue("Braroren9", fichier, CultureInfo.InvariantCulture);
 			acces.OuvrirConnexion(false);
 			return acces;
@@ -400,6 +403,84 @@ namespace BackEnd.Tests
 			ADBusBarPersistance.SupprimerTout(true, acces.BaseCatalogue, acces.CultureInfo);
 			AdLienBusBarPersistance.SupprimerTout(true, acces.BaseCatalogue, acces.CultureInfo);
 			Assert.Equal(new int[] { 0, 0, 0, 0 }, Array.ConvertAll(tables, t => Compter(acces, t)));
+		}
+
+		private static Reference Support(string parNom)
+		{
+			Reference reference = new Reference();
+			reference.DonneesReference.Reference = parNom;
+			reference.Catalogue = new Catalogue();
+			reference.Catalogue.DonneesCatalogue.Constructeur = "Braroren";
+			return reference;
+		}
+
+		// Mécanique aux références 50 / 52 dont les références ont été échangées
+		private static BusBarMec MecaniqueAReferencesRemplacees()
+		{
+			BusBarMec mec = new BusBarMec();
+			mec.DonneesBusBarMec.IDRefMecanique = 50;
+			mec.DonneesBusBarMec.IDRefSupportInt = 52;
+			mec.ReferenceMecanique = Support("SUP-BB-02");
+			mec.ReferenceSupportIcc = Support("SUP-BB-01");
+			return mec;
+		}
+
+		[Fact]
+		public void CompleterIDDeLaMecaniqueReprendLesIdentifiantsDesReferences()
+		{
+			AccesBaseCatalogue acces = Ouvrir();
+			BusBarMec mec003 = MecaniqueAReferencesRemplacees();
+			new ADBusBarMec(acces.BaseCatalogue, acces.CultureInfo).CompleterID(mec003);
+			BusBarMec mec007 = MecaniqueAReferencesRemplacees();
+			ADBusBarMecPersistance.CompleterID(mec007, acces.BaseCatalogue, acces.CultureInfo);
+			foreach (BusBarMec mec in new BusBarMec[] { mec003, mec007 })
+			{
+				Assert.Equal(new short[] { 52, 52, 50, 50 }, new short[] { mec.DonneesBusBarMec.IDRefMecanique,
+					mec.ReferenceMecanique.DonneesReference.IDReference, mec.DonneesBusBarMec.IDRefSupportInt,
+					mec.ReferenceSupportIcc.DonneesReference.IDReference });
+			}
+		}
+
+		[Fact]
+		public void SupprimerToutEtenduDesLiensVideLesQuatreTables()
+		{
+			string[] tables = { "BusBar", "BusBarIcc", "BusBarMec", "BusBarLink" };
+			AccesBaseCatalogue acces = Ouvrir();
+			new AdLienBusBar(acces.BaseCatalogue, acces.CultureInfo).SupprimerTout(true);
+			Assert.Equal(new int[] { 0, 0, 0, 0 }, Array.ConvertAll(tables, t => Compter(acces, t)));
+			acces = Ouvrir();
+			AdLienBusBarPersistance.SupprimerTout(true, acces.BaseCatalogue, acces.CultureInfo);
+			Assert.Equal(new int[] { 0, 0, 0, 0 }, Array.ConvertAll(tables, t => Compter(acces, t)));
+		}
+
+		private static void MarquerASupprimer(BusBar parBusBar)
+		{
+			parBusBar.EtatASupprimer();
+			foreach (LienBusBar lien in parBusBar.ListeLienBusBar)
+			{
+				lien.EtatASupprimer();
+			}
+		}
+
+		[Fact]
+		public void EcrireEtenduSupprimeLeJeuDeBarresEtSesLiensParLesDeuxCouches()
+		{
+			AccesBaseCatalogue acces = Ouvrir();
+			ADBusBar ad = new ADBusBar(acces.BaseCatalogue, acces.CultureInfo);
+			BusBar bb1 = new BusBar();
+			bb1.DonneesBusBar.ID = 1;
+			ad.Lire(bb1, true);
+			MarquerASupprimer(bb1);
+			ad.Ecrire(bb1, true);
+			Assert.Equal(new int[] { 2, 2 }, new int[] { Compter(acces, "BusBar"), Compter(acces, "BusBarLink") });
+
+			acces = Ouvrir();
+			bb1 = new BusBar();
+			bb1.DonneesBusBar.ID = 1;
+			ADBusBarPersistance.Lire(bb1, true, acces.BaseCatalogue, acces.CultureInfo);
+			MarquerASupprimer(bb1);
+			ADBusBarPersistance.Ecrire(bb1, true, acces.BaseCatalogue, acces.CultureInfo);
+			Assert.Equal(new int[] { 2, 2 }, new int[] { Compter(acces, "BusBar"), Compter(acces, "BusBarLink") });
 		}
 
 		private static void VerifierSections(ListeSectionCable parSections)

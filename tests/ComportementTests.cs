@@ -384,6 +384,20 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void La003EcritUneRegleParEcrireSansExtension()
+		{
+			AccesBaseCatalogue acces = Ouvrir(true);
+			ADBehFamRule adRegle = new ADBehFamRule(acces.BaseCatalogue, acces.CultureInfo);
+			adRegle.Ecrire(NouvelleRegle());
+			BehFam fam3 = new BehFam();
+			fam3.DonneesBehFam.ID = 3;
+			ListeBehFamRule regles = new ListeBehFamRule();
+			adRegle.Lire(regles, fam3);
+			Assert.Equal("13:Superieur:Vis:-1:4", Joindre(regles, o => TexteRegle((BehFamRule)o)));
+			acces.FermerConnexion();
+		}
+
+		[Fact]
 		public void NouvelIDSurTableVideEtIdentifiantsNonDefinis()
 		{
 			AccesBaseCatalogue acces = Ouvrir(false);

@@ -85,6 +85,19 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void LesEquivalencesDUneGammePortentLeurPrix()
+		{
+			AccesBaseEquivalence acces;
+			ADEquivalence ad = Ouvrir(out acces);
+			ListeEquivalence deLaGamme = new ListeEquivalence();
+			ad.Lire(deLaGamme, "Legrand", "Celiane");
+			Assert.Equal(2, deLaGamme.Count);
+			Assert.Equal(12.75, ((Equivalence)deLaGamme[0]).DonneesEquivalence.Prix);
+			Assert.Equal(8.5, ((Equivalence)deLaGamme[1]).DonneesEquivalence.Prix);
+			acces.FermerConnexion();
+		}
+
+		[Fact]
 		public void UneDemandeSansConstructeurEstRefusee()
 		{
 			AccesBaseEquivalence acces;

@@ -122,6 +122,7 @@ namespace LogADCatalogue
 
 		public void Ecrire(LogCatalogue.BehFamRule parBehFamRule)
 		{
+			Ecrire(parBehFamRule, false);
 		}
 
 		public void Ecrire(LogCatalogue.BehFamRule parBehFamRule, bool parEcritureEtendue)

@@ -85,7 +85,7 @@ namespace LogCataloguePersistance
 			if(parBusBarMec.ReferenceMecanique != null && parBusBarMec.DonneesBusBarMec.IDRefMecanique != -1)
 			{
 				ADReferencePersistance.CompleterID(parBusBarMec.ReferenceMecanique, baseCatalogue, cultureInfo);
-				parBusBarMec.ReferenceMecanique.DonneesReference.IDReference = parBusBarMec.DonneesBusBarMec.IDRefMecanique;
+				parBusBarMec.DonneesBusBarMec.IDRefMecanique = parBusBarMec.ReferenceMecanique.DonneesReference.IDReference;
 				if(parBusBarMec.DonneesBusBarMec.IDRefMecanique == -1)
 				{
 					parBusBarMec.ReferenceMecanique = null;
@@ -94,7 +94,7 @@ namespace LogCataloguePersistance
 			if(parBusBarMec.ReferenceSupportIcc != null && parBusBarMec.DonneesBusBarMec.IDRefSupportInt != -1)
 			{
 				ADReferencePersistance.CompleterID(parBusBarMec.ReferenceSupportIcc, baseCatalogue, cultureInfo);
-				parBusBarMec.ReferenceSupportIcc.DonneesReference.IDReference = parBusBarMec.DonneesBusBarMec.IDRefSupportInt;
+				parBusBarMec.DonneesBusBarMec.IDRefSupportInt = parBusBarMec.ReferenceSupportIcc.DonneesReference.IDReference;
 				if(parBusBarMec.DonneesBusBarMec.IDRefSupportInt == -1)
 				{
 					parBusBarMec.ReferenceSupportIcc = null;

@@ -468,10 +468,6 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException("parBusBar.DonneesBusBar.ID = -1");
 			}
 
-			string		stringSQL = "DELETE FROM BusBar WHERE idBusbar = " + parBusBar.DonneesBusBar.ID;
-
-			baseCatalogue.Delete(stringSQL);
-
 			if (parEcritureEtendue && parBusBar.ListeLienBusBar != null)
 			{
 				foreach (LienBusBar lien in parBusBar.ListeLienBusBar)
@@ -479,6 +475,10 @@ namespace LogCataloguePersistance
 					AdLienBusBarPersistance.Ecrire(lien, baseCatalogue, cultureInfo);
 				}
 			}
+
+			string		stringSQL = "DELETE FROM BusBar WHERE idBusbar = " + parBusBar.DonneesBusBar.ID;
+
+			baseCatalogue.Delete(stringSQL);
 
 			parBusBar.EtatSupprime();
 		}

@@ -197,6 +197,19 @@ namespace LogADEquivalence
                     equivalence.DonneesEquivalence.Libelle = (string) reader.GetValue ( 2 );
                 }
 
+                if ( reader.GetValue ( 3 ) != DBNull.Value )
+                {
+                    string strPrix;
+                    strPrix = (string) reader.GetValue ( 3 );
+                    if ( this.cultureInfo != null )
+                    {
+                        strPrix = strPrix.Replace ( ".", cultureInfo.NumberFormat.NumberDecimalSeparator );
+                        strPrix = strPrix.Replace ( ",", cultureInfo.NumberFormat.NumberDecimalSeparator );
+                    }
+
+                    equivalence.DonneesEquivalence.Prix = Convert.ToDouble ( strPrix, cultureInfo );
+                }
+
                 equivalence.EtatSauvegarde ();
 
                 if ( equivalence.DonneesEquivalence.Reference != string.Empty )

@@ -93,13 +93,13 @@ namespace LogADCatalogue
             if (parBusBarMec.ReferenceMecanique != null && parBusBarMec.DonneesBusBarMec.IDRefMecanique != -1)
             {
                 adRef.CompleterID(parBusBarMec.ReferenceMecanique);
-                parBusBarMec.ReferenceMecanique.DonneesReference.IDReference = parBusBarMec.DonneesBusBarMec.IDRefMecanique;
+                parBusBarMec.DonneesBusBarMec.IDRefMecanique = parBusBarMec.ReferenceMecanique.DonneesReference.IDReference;
                 if (parBusBarMec.DonneesBusBarMec.IDRefMecanique == -1) parBusBarMec.ReferenceMecanique = null;
             }
             if (parBusBarMec.ReferenceSupportIcc != null && parBusBarMec.DonneesBusBarMec.IDRefSupportInt != -1)
             {
                 adRef.CompleterID(parBusBarMec.ReferenceSupportIcc);
-                parBusBarMec.ReferenceSupportIcc.DonneesReference.IDReference = parBusBarMec.DonneesBusBarMec.IDRefSupportInt;
+                parBusBarMec.DonneesBusBarMec.IDRefSupportInt = parBusBarMec.ReferenceSupportIcc.DonneesReference.IDReference;
                 if (parBusBarMec.DonneesBusBarMec.IDRefSupportInt == -1) parBusBarMec.ReferenceSupportIcc = null;
             }
 

@@ -381,9 +381,6 @@ namespace LogADCatalogue
 			{
 				throw new IDNonDefiniException("parBusBar.DonneesBusBar.ID = -1");
 			}
-			string lstrDelete = "DELETE FROM BusBar WHERE idBusbar = " + parBusBar.DonneesBusBar.ID;
-			m_baseCatalogue.Delete(lstrDelete);
-
 			// extension = écriture des données des tables liées
 			if (parEcritureEtendue && parBusBar.ListeLienBusBar != null) 
 			{
@@ -393,6 +390,9 @@ namespace LogADCatalogue
 					lADLienBusBar.Ecrire(lLien);
 				}
 			}
+
+			string lstrDelete = "DELETE FROM BusBar WHERE idBusbar = " + parBusBar.DonneesBusBar.ID;
+			m_baseCatalogue.Delete(lstrDelete);
 
 			parBusBar.EtatSupprime();
 		}

@@ -247,7 +247,7 @@ namespace LogCataloguePersistance
 			if (parEcritureEtendue)
 			{
                 ADBusBarMecPersistance.SupprimerTout(false, baseCatalogue, cultureInfo);
-                SupprimerTout(false, baseCatalogue, cultureInfo);
+                ADBusBarPersistance.SupprimerTout(false, baseCatalogue, cultureInfo);
                 ADBusBarIccPersistance.SupprimerTout(false, baseCatalogue, cultureInfo);
 			}
 		}

@@ -268,8 +268,8 @@ namespace LogADCatalogue
 				ADBusBarMec adBusbarMec = new ADBusBarMec( m_baseCatalogue, m_cultureInfo);
 				adBusbarMec.SupprimerTout( false );
 				
-				AdLienBusBar adLienBusbar = new AdLienBusBar( m_baseCatalogue, m_cultureInfo);
-				adLienBusbar.SupprimerTout( false ); 
+				ADBusBar adBusbar = new ADBusBar( m_baseCatalogue, m_cultureInfo);
+				adBusbar.SupprimerTout( false ); 
 				
 				ADBusBarIcc adBusbarIcc = new ADBusBarIcc( m_baseCatalogue, m_cultureInfo);
 				adBusbarIcc.SupprimerTout( false );
