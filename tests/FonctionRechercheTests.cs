@@ -230,7 +230,7 @@ namespace BackEnd.Tests
 			Assert.Equal("Plaque", adArbre.Lire(Base, Culture).Find((short)7).Texte);
 			ListeTypeFonction types = new ListeTypeFonction();
 			types.Add(TypeFonction.Plaque);
-			// le filtre en memoire porte sur le type du noeud (nType de FonctionTreeUT)
+			// la requete ne garde que les noeuds dont la fonction est d'un type autorise
 			Assert.Equal("Plaque", Noms(adArbre.Lire_NiveauParentType(3, null, types, Base, Culture)));
 		}
 
@@ -340,7 +340,6 @@ namespace BackEnd.Tests
 			nouveau.DonneesLienGammeFonctionCouleurUT.nIdGamme = 8;
 			nouveau.DonneesLienGammeFonctionCouleurUT.nIdCouleur = 3;
 			nouveau.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName1 = "l'inter.png";
-			adLien.CompleterId(nouveau);
 			adLien.Ecrire(nouveau, false);
 			Assert.True(nouveau.IsEtatSauvegarde());
 			LienGammeFonctionCouleurUT relu = adLien.Lire((short)8, (short)11, (short)3, false);
@@ -365,6 +364,105 @@ namespace BackEnd.Tests
 			ADLienGammeFonctionCouleurUTPersistance.Lire(liste, ADFonctionPersistance.Lire((short)12, Base, Culture), false, Base, Culture);
 			Assert.Equal("plaque.png", ((LienGammeFonctionCouleurUT)liste[0]).DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName3);
 			Assert.Equal("Noir", ((LienGammeFonctionCouleurUT)liste[0]).CouleurBase.DonneesCouleurBase.Nom);
+		}
+
+		[Fact]
+		public void LaCleDuCacheDistingueLesLiensGammeFonctionCouleurDeMemeSomme_007()
+		{
+			// gamme 7 / couleur 5 et gamme 8 / couleur 4 : meme somme des identifiants pour la fonction 11
+			OuvrirBase("INSERT INTO CouleurBase VALUES (4, 'Gris', 'Gris clair')",
+				"INSERT INTO LienGammeFonctionCouleurUT VALUES (11, 8, 4, 'g1.png', NULL, NULL)");
+			LienGammeFonctionCouleurUT noir = ADLienGammeFonctionCouleurUTPersistance.Lire(7, 11, 5, false, Base, Culture);
+			LienGammeFonctionCouleurUT gris = ADLienGammeFonctionCouleurUTPersistance.Lire(8, 11, 4, false, Base, Culture);
+			Assert.NotSame(noir, gris);
+			Assert.Equal("i1.png", noir.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName1);
+			Assert.Equal((short)8, gris.DonneesLienGammeFonctionCouleurUT.nIdGamme);
+			Assert.Equal((short)4, gris.DonneesLienGammeFonctionCouleurUT.nIdCouleur);
+			Assert.Equal("g1.png", gris.DonneesLienGammeFonctionCouleurUT.SzPictureFonctGamCoulFileName1);
+		}
+
+		[Fact]
+		public void LesLiensDUneFonctionNeSontPasDoublesParLArbreNiParLesRelectures()
+		{
+			OuvrirBase();
+			ADFonctionTree adArbre = new ADFonctionTree(Base, Culture);
+			ListeFonctionTree feuilles = new ListeFonctionTree();
+			adArbre.Lire(feuilles, 3, adArbre.Lire((short)3), null);
+			Assert.Equal("Alpha", Noms(((FonctionTree)feuilles[0]).Fonction.ListeLienGammeFonction));
+			Assert.Equal("Alpha Beta", Noms(((FonctionTree)feuilles[1]).Fonction.ListeLienGammeFonction));
+
+			Fonction prise = null;
+			for (int i = 0; i < 3; i++)
+			{
+				prise = ADFonctionPersistance.Lire((short)10, Base, Culture);
+			}
+			Assert.Equal("Alpha Beta", Noms(prise.ListeLienGammeFonction));
+			Assert.Equal("p1.png n1.png", Noms(prise.ListeLienGammeFonctionCouleurUT));
+			feuilles.Clear();
+			ADFonctionTreePersistance.Lire(feuilles, 3, ADFonctionTreePersistance.GetFonctionTree(3), null, Base, Culture);
+			Assert.Same(prise, ((FonctionTree)feuilles[0]).Fonction);
+			Assert.Equal("Alpha Beta", Noms(prise.ListeLienGammeFonction));
+			Assert.Equal("p1.png n1.png", Noms(prise.ListeLienGammeFonctionCouleurUT));
+		}
+
+		[Fact]
+		public void UnLienGammeFonctionCouleurLuSeReecritSansDoublon_007()
+		{
+			OuvrirBase();
+			LienGammeFonctionCouleurUT lien = ADLienGammeFonctionCouleurUTPersistance.Lire(7, 10, 3, false, Base, Culture);
+			Assert.True(lien.IsEtatSauvegarde());
+			ADLienGammeFonctionCouleurUTPersistance.Ecrire(lien, false, Base);
+			ListeLienGammeFonctionCouleurUT liste = new ListeLienGammeFonctionCouleurUT();
+			ADLienGammeFonctionCouleurUTPersistance.Lire(liste, ADGammePersistance.Lire(8, Base, Culture), false, Base, Culture);
+			Assert.True(((LienGammeFonctionCouleurUT)liste[0]).IsEtatSauvegarde());
+			ADLienGammeFonctionCouleurUTPersistance.Ecrire((LienGammeFonctionCouleurUT)liste[0], false, Base);
+
+			ListeLienGammeFonctionCouleurUT parCouleur = new ListeLienGammeFonctionCouleurUT();
+			ADLienGammeFonctionCouleurUTPersistance.Lire(parCouleur, lien.CouleurBase, false, Base, Culture);
+			Assert.Equal("p1.png", Noms(parCouleur));
+			parCouleur.Clear();
+			ADLienGammeFonctionCouleurUTPersistance.Lire(parCouleur, ((LienGammeFonctionCouleurUT)liste[0]).CouleurBase, false, Base, Culture);
+			Assert.Equal("n1.png i1.png", Noms(parCouleur));
+		}
+
+		[Fact]
+		public void LaListePartageeDeLArbreGardeChaqueNoeudEtNeRendQueCeQueLaRequeteRetient_003()
+		{
+			// 8 Plaque bis : sous une fonction Plaque, sans type de noeud
+			OuvrirBase("INSERT INTO FonctionTreeUT VALUES (8, 4, 3, 2, 12, 'Plaque bis', 0, 'plaque2', 2)");
+			// le constructeur vide la liste partagee des noeuds
+			ADFonctionTree adArbre = new ADFonctionTree();
+			DFonctionTree appareillage = adArbre.Lire((short)1, Base, Culture);
+			DFonctionTree plaques = adArbre.Lire((short)2, Base, Culture);
+			Assert.Equal("Appareillage", appareillage.Texte);
+			Assert.Equal("Plaques", plaques.Texte);
+			Assert.Equal(8, adArbre.Lire(Base, Culture).Count);
+
+			FonctionTree parent = new FonctionTree();
+			parent.DonneesFonctionTree.ID = 1;
+			Assert.Equal("Prises et inters", Noms(adArbre.Lire_NiveauParentType(2, parent, null, Base, Culture)));
+			ListeTypeFonction types = new ListeTypeFonction();
+			types.Add(TypeFonction.Plaque);
+			Assert.Equal("Plaque Plaque bis", Noms(adArbre.Lire_NiveauParentType(3, null, types, Base, Culture)));
+			Assert.Equal("Plaques", Noms(adArbre.Lire_NiveauParentType(1, null, types, Base, Culture)));
+			parent.DonneesFonctionTree.ID = 2;
+			Assert.Equal("Toutes", Noms(adArbre.Lire_NiveauParentType(2, parent, types, Base, Culture)));
+		}
+
+		[Fact]
+		public void CompleteLesIdDUnLienGammeFonctionCouleurParSesObjets_003()
+		{
+			OuvrirBase();
+			LienGammeFonctionCouleurUT lien = new LienGammeFonctionCouleurUT();
+			lien.FonctionUT.DonneesFonction.Nom = "Inter";
+			lien.GammeUT.DonneesGamme.Nom = "Beta";
+			lien.GammeUT.TypeMontage.DonneesTypeMontage.Nom = "Encastre";
+			lien.CouleurBase.DonneesCouleurBase.Nom = "Blanc";
+			new ADLienGammeFonctionCouleurUT(Base, Culture).CompleterId(lien);
+			Assert.Equal((short)11, lien.DonneesLienGammeFonctionCouleurUT.nIdFonction);
+			Assert.Equal((short)8, lien.DonneesLienGammeFonctionCouleurUT.nIdGamme);
+			Assert.Equal((short)3, lien.DonneesLienGammeFonctionCouleurUT.nIdCouleur);
+			Assert.Equal((short)8, lien.GammeUT.DonneesGamme.ID);
 		}
 
 		private static readonly string[] LignesReferences = new string[] {

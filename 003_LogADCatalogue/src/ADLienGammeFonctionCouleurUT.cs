@@ -572,6 +572,24 @@ namespace LogADCatalogue
 
 		public void CompleterId( LogCatalogue.LienGammeFonctionCouleurUT parLienGammeFonctionCouleurUT )
 		{
+			if ( parLienGammeFonctionCouleurUT.FonctionUT != null )
+			{
+				ADFonction adFonction = new ADFonction( m_baseCatalogue, m_cultureInfo );
+				adFonction.CompleterID( parLienGammeFonctionCouleurUT.FonctionUT );
+				parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdFonction = parLienGammeFonctionCouleurUT.FonctionUT.DonneesFonction.ID;
+			}
+			if ( parLienGammeFonctionCouleurUT.GammeUT != null )
+			{
+				ADGamme adGamme = new ADGamme( m_baseCatalogue, m_cultureInfo );
+				adGamme.CompleterID( parLienGammeFonctionCouleurUT.GammeUT );
+				parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdGamme = parLienGammeFonctionCouleurUT.GammeUT.DonneesGamme.ID;
+			}
+			if ( parLienGammeFonctionCouleurUT.CouleurBase != null )
+			{
+				ADCouleurBase adCouleurBase = new ADCouleurBase( m_baseCatalogue, m_cultureInfo );
+				adCouleurBase.CompleterID( parLienGammeFonctionCouleurUT.CouleurBase );
+				parLienGammeFonctionCouleurUT.DonneesLienGammeFonctionCouleurUT.nIdCouleur = parLienGammeFonctionCouleurUT.CouleurBase.DonneesCouleurBase.ID;
+			}
 		}
 		
 

@@ -87,9 +87,11 @@ namespace LogCataloguePersistance
 				fonction.Parent = ADFonctionTreePersistance.Lire(fonction, baseCatalogue, cultureInfo);
 
 				// Lire les liens gammes-Fonction
+				fonction.ListeLienGammeFonction.Clear();
 				ADLienGammeFonctionPersistance.Lire(fonction.ListeLienGammeFonction, fonction, null, baseCatalogue, cultureInfo);
 
 				// Lire les couleur des LienGammeFonction
+				fonction.ListeLienGammeFonctionCouleurUT.Clear();
 				ADLienGammeFonctionCouleurUTPersistance.Lire(fonction.ListeLienGammeFonctionCouleurUT, fonction, false, baseCatalogue, cultureInfo);
 
                 if (fonction.DonneesFonction.IdSymbolNew != -1)

@@ -30,7 +30,7 @@ namespace LogCataloguePersistance
 		public static LienGammeFonctionCouleurUT GetLienGammeFonctionCouleurUT( short idGamme, short idFonction, short idCouleur )
 		{
 			LienGammeFonctionCouleurUT myLienGammeFonctionCouleurUT = null;
-			Int64 m_cle	= Convert.ToInt64( ( ( idGamme << 2*Const.KEY_SIZE ) + ( idFonction << Const.KEY_SIZE ) + idCouleur ) );
+			Int64 m_cle	= Convert.ToInt64( ( ( (Int64) idGamme << 2*Const.KEY_SIZE ) + ( idFonction << Const.KEY_SIZE ) + idCouleur ) );
 
 			// Evite une exception lors d'1 acces concurrent sur la reservation
 			lock( m_lienGammeFonctionCouleurUTTable.SyncRoot )
@@ -281,6 +281,8 @@ namespace LogCataloguePersistance
 		/// <param name="cultureInfo"></param>
 		private static void RecupererElementsLies( LienGammeFonctionCouleurUT parElementLu, object parElementDemandeur, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
 		{
+			parElementLu.EtatSauvegarde();
+
 			if( parElementDemandeur == null )
 			{
 				if( parElementLu.DonneesLienGammeFonctionCouleurUT.nIdFonction != -1 )

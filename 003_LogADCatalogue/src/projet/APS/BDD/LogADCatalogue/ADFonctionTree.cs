@@ -188,23 +188,22 @@ namespace LogADCatalogue
                 }
             }
 
-            ExecuterRequete(requete, parBaseCatalogue, parCultureInfo);
+            // Seuls les noeuds retenus par la requête, pas toute la liste partagée
+            ListeDFonctionTree lus = ExecuterRequete(requete, parBaseCatalogue, parCultureInfo);
             ListeDFonctionTree liste = new ListeDFonctionTree();
 
-            foreach (DFonctionTree dFT in _ListeDFonctionTree)
+            foreach (DFonctionTree dFT in lus)
             {
-                if (parParent != null && parListeTypeFonctionAutorisee != null)
+                if (parParent != null)
                 {
-                    if ((dFT.Niveau == parNiveau) && (dFT.IDParent == parParent.DonneesFonctionTree.ID)
-                        && parListeTypeFonctionAutorisee.Existe((TypeFonction)dFT.Type))
+                    if ((dFT.Niveau == parNiveau) && (dFT.IDParent == parParent.DonneesFonctionTree.ID))
                     {
                         liste.Add(dFT);
                     }
                 }
                 else if (parListeTypeFonctionAutorisee != null)
                 {
-                    if ((dFT.Niveau == parNiveau)
-                        && parListeTypeFonctionAutorisee.Existe((TypeFonction)dFT.Type))
+                    if (dFT.Niveau == parNiveau)
                     {
                         liste.Add(dFT);
                     }
@@ -220,14 +219,15 @@ namespace LogADCatalogue
             return liste;
         }
 
-        private void ExecuterRequete(string parRequete, Database parBaseCatalogue, CultureInfo parCultureInfo)
+        private ListeDFonctionTree ExecuterRequete(string parRequete, Database parBaseCatalogue, CultureInfo parCultureInfo)
         {
+            ListeDFonctionTree lus = new ListeDFonctionTree();
             AsaDataReader enreg = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete,
                 Database.returnType.DataReader);
 
             while (enreg.Read())
             {
-                DFonctionTree dFT = _ListeDFonctionTree.Find((short)enreg.GetValue(4), (short)enreg.GetValue(1));
+                DFonctionTree dFT = _ListeDFonctionTree.Find((short)enreg.GetValue(0));
                 if (dFT == null)
                 {
                     dFT = new DFonctionTree();
@@ -241,8 +241,10 @@ namespace LogADCatalogue
                 dFT.Texte = (string)(enreg.GetValue(5));
                 dFT.Type = (short)(enreg.GetValue(6));
                 dFT.Name = (string)(enreg.GetValue(7));
+                lus.Add(dFT);
             }
             enreg.Close();
+            return lus;
         }
         #endregion
 
@@ -364,7 +366,6 @@ namespace LogADCatalogue
 
             ADFonctionTree adFonctionTree = new ADFonctionTree(m_baseCatalogue, m_cultureInfo);
             ADFonction adFonction = new ADFonction(m_baseCatalogue, m_cultureInfo);
-            ADLienGammeFonction adLGF = new ADLienGammeFonction(m_baseCatalogue, m_cultureInfo);
 
             AsaDataReader enreg = (AsaDataReader)m_baseCatalogue.ExecuteQuery(page,
                 Database.returnType.DataReader);
@@ -386,7 +387,6 @@ namespace LogADCatalogue
                 if (dFT.Fonction != null)
                 {
                     dFT.Fonction.Parent = dFT;
-                    adLGF.Lire(dFT.Fonction.ListeLienGammeFonction, dFT.Fonction, null);
                 }
 
                 parListe.Add(dFT);

@@ -102,7 +102,6 @@ namespace LogCataloguePersistance
 				if (fonctionTreeLu.Fonction != null)
 				{
 					fonctionTreeLu.Fonction.Parent = fonctionTreeLu;
-					ADLienGammeFonctionPersistance.Lire(fonctionTreeLu.Fonction.ListeLienGammeFonction, fonctionTreeLu.Fonction, null, baseCatalogue, cultureInfo);
 				}
 
 				parListe.Add(fonctionTreeLu);
