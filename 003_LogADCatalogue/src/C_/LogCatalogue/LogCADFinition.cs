@@ -294,8 +294,8 @@ namespace LogADCatalogue
 
 			//Construction de la requête
 			vRequete = "SELECT nIdFinition, szFinitionName, szFinitionLabel, nIdGamme, nIdMatiere, szPictureFinitionFileName, szDescFinitionFileName, nIdCouleurPlaque, nIdCouleurEnjoliveur, nIdCouleurInsert, nIdFinitionWellavioDefaut, nType, nOrder FROM FinitionUT " +
-				"WHERE nIdCouleurPlaque = " + parCouleur.DonneesCouleur.ID.ToString() + " OR nIdCouleurEnjoliveur = " + parCouleur.DonneesCouleur.ID.ToString() + " OR nIdCouleurInsert = " + parCouleur.DonneesCouleur.ID.ToString() +
-				" AND nIdGamme = " + parCouleur.DonneesCouleur.IDGamme.ToString() + " ORDER BY nOrder ";
+				"WHERE (nIdCouleurPlaque = " + parCouleur.DonneesCouleur.ID.ToString() + " OR nIdCouleurEnjoliveur = " + parCouleur.DonneesCouleur.ID.ToString() + " OR nIdCouleurInsert = " + parCouleur.DonneesCouleur.ID.ToString() +
+				") AND nIdGamme = " + parCouleur.DonneesCouleur.IDGamme.ToString() + " ORDER BY nOrder ";
 
 			//Exécution de la requête
 			Lire(parCouleur.ListeFinition, vRequete, parLectureEtendue);
