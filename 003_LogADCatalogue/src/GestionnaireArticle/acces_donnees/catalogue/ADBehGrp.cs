@@ -171,7 +171,7 @@ namespace LogADCatalogue
 					Modifier(parBehGrp, parEcritureEtendue);
 				}
 			}
-			else
+			else if (!parBehGrp.IsEtatASupprimer())
 			{
 				Creer(parBehGrp, parEcritureEtendue);
 			}
