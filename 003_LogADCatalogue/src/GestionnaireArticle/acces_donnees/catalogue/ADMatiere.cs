@@ -146,7 +146,7 @@ namespace LogADCatalogue
 			ldr = (AsaDataReader)parBaseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
 			while(ldr.Read())
 			{
-				DMatiere matiere = _ListeDMatiere.Find((string)ldr.GetValue(1));
+				DMatiere matiere = _ListeDMatiere.Find((System.Int16)ldr.GetValue(0));
 				if (matiere == null)
 				{
 					matiere = new DMatiere();
