@@ -187,6 +187,8 @@ namespace LogADCatalogue
 
 			requete.Append(" WHERE nIdBehFam = ");
 			requete.Append(parBehFamRule.DonneesBehFamRule.IDBehFam);
+			requete.Append(" AND nIdBehRule = ");
+			requete.Append(parBehFamRule.DonneesBehFamRule.IDBehFamRule);
 			
 			m_baseCatalogue.Update(requete.ToString());
 		}
