@@ -118,7 +118,7 @@ namespace LogADCatalogue
 			requete.Append(", ");
 			requete.Append(parBehTerm.DonneesBehTerm.Ordre);
 			requete.Append(", '");
-			requete.Append(parBehTerm.DonneesBehTerm.Terminal.Replace("'", "''"));
+			requete.Append((parBehTerm.DonneesBehTerm.Terminal ?? "").Replace("'", "''"));
 			requete.Append("', ");
 			requete.Append(parBehTerm.DonneesBehTerm.IDBehav);
 			requete.Append(", ");
@@ -137,6 +137,14 @@ namespace LogADCatalogue
 			if (parBehTerm.DonneesBehTerm.IDBehGrp == -1)
 				throw new IDNonDefiniException("parBehTerm.DonneesBehTerm.IDBehGrp == -1");
 
+			// Enregistrement dans la base des infos Behaviour
+			if(parEcritureEtendue && parBehTerm.Behav != null)
+			{
+				ADBehav adBehav = new ADBehav(m_baseCatalogue,m_cultureInfo);
+				adBehav.Ecrire(parBehTerm.Behav);
+				parBehTerm.DonneesBehTerm.IDBehav = parBehTerm.Behav.DonneesBehav.ID;
+			}
+
 			// Creation de StringBuilder
 			StringBuilder requete = new StringBuilder("UPDATE BehTerm" +
 													" SET szTerminal = '");
@@ -153,13 +161,6 @@ namespace LogADCatalogue
 			// Execution de la requete
 			this.m_baseCatalogue.Update(requete.ToString());
 
-			// Enregistrement dans la base des infos Behaviour
-			if(parEcritureEtendue && parBehTerm.Behav != null)
-			{
-				ADBehav adBehav = new ADBehav(m_baseCatalogue,m_cultureInfo);
-				adBehav.Ecrire(parBehTerm.Behav);
-			}
-
 			parBehTerm.EtatSauvegarde();
 		}
 
@@ -169,7 +170,8 @@ namespace LogADCatalogue
 				throw new IDNonDefiniException("parBehTerm.DonneesBehTerm.IDBehGrp == -1");
 
 			string requete = "DELETE FROM BehTerm" +
-				" WHERE nIdBehGrp = "+ parBehTerm.DonneesBehTerm.IDBehGrp;
+				" WHERE nIdBehGrp = "+ parBehTerm.DonneesBehTerm.IDBehGrp +
+				" AND nOrder = " + parBehTerm.DonneesBehTerm.Ordre;
 
 			// Execution 
 			this.m_baseCatalogue.Delete(requete);
