@@ -167,6 +167,7 @@ namespace LogADCatalogue
 					return;
 				}
 			}
+			asaReader.Close();
 			short idMax = -1;
 			requete = "SELECT MAX(nIdBehav) FROM Behav";
 			asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
