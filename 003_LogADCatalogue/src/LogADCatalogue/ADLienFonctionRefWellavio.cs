@@ -65,7 +65,7 @@ namespace LogADCatalogue
                 }
                 catch
                 {
-                    asaReader.Close();
+                    continue;
                 }
             }
             asaReader.Close();
