@@ -279,7 +279,11 @@ namespace LogADCatalogue
 			RequeteString.Append( " nValueL4C1 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C1 + "' AND" );
 			RequeteString.Append( " nValueL4C2 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C2 + "' AND" );
 			RequeteString.Append( " nValueL4C3 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C3 + "' AND" );
-			RequeteString.Append( " nValueL4C4 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C4 + "'" );
+			RequeteString.Append( " nValueL4C4 = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C4 + "' AND" );
+			RequeteString.Append( " nIdRef = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nIdRef + "' AND" );
+			RequeteString.Append( " nCodeCaracFixaLDT = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nCodeCaracFixaLDT + "' AND" );
+			RequeteString.Append( " nIdLienTypeAppMontageGamme = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nIdLienTypeAppMontageGamme + "' AND" );
+			RequeteString.Append( " nTypePlaque = '" + parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nTypePlaque + "'" );
 
 			AsaDataReader Reader = (AsaDataReader)m_baseCatalogue.ExecuteQuery( RequeteString.ToString(), Database.returnType.DataReader );
 
