@@ -68,9 +68,9 @@ namespace LogADCatalogue
                 }
                 unDSymbolNew.ID = (short)reader.GetValue(0);
                 unDSymbolNew.Nom = (string)reader.GetValue(1);
-                unDSymbolNew.Libelle = (string)reader.GetValue(2);
+                unDSymbolNew.Libelle = reader.GetValue(2) as string;
                 unDSymbolNew.Type = (short)reader.GetValue(3);
-                unDSymbolNew.FileName = (string)reader.GetValue(4);
+                unDSymbolNew.FileName = reader.GetValue(4) as string;
             }
             reader.Close();
         }
@@ -118,7 +118,7 @@ namespace LogADCatalogue
         protected void Lire(ListeSymbolNew parListe, string parRequete, bool parLectureEtendue)
         {
             AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(parRequete, Database.returnType.DataReader);
-            if (dataReader.Read())
+            while (dataReader.Read())
             {
                 SymbolNew unSymbolNew = new SymbolNew();
                 if (dataReader.GetValue(0) != System.DBNull.Value)
@@ -147,7 +147,8 @@ namespace LogADCatalogue
 			AsaDataReader dataReader = (AsaDataReader)m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
 			if (dataReader.Read())
 			{
-				unNouvelId = (short)dataReader.GetValue(0);
+				if (dataReader.GetValue(0) != System.DBNull.Value)
+					unNouvelId = (short)dataReader.GetValue(0);
 				unNouvelId++;
 				parSymbolNew.DonneesSymbolNew.ID = unNouvelId;
 			}
