@@ -412,6 +412,10 @@ namespace LogADCatalogue
 					txt = txt.Replace("'", "''");
 					txt = txt.Replace("*", "%");
 					txt = txt.Replace("?", "_");
+					if( SQLPartie2.EndsWith("(") )
+					{
+						txt = txt.Replace(" ", "");
+					}
 					SQL += "'" + echap + txt + echap + "'" + (SQLPartie2.EndsWith("(") ? ")" : ""); // chaque critère de référence ferme son upper(
 				}
 				if( parListeCritere.Count > 1 )
@@ -498,6 +502,10 @@ namespace LogADCatalogue
 					txt = txt.Replace("'", "''");
 					txt = txt.Replace("*", "%");
 					txt = txt.Replace("?", "_");
+					if( SQLPartie2.EndsWith("(") )
+					{
+						txt = txt.Replace(" ", "");
+					}
 					SQL += "'" + echap + txt + echap + "'" + (SQLPartie2.EndsWith("(") ? ")" : ""); // chaque critère de référence ferme son upper(
 				}
 				if( parListeCritere.Count > 1 )
