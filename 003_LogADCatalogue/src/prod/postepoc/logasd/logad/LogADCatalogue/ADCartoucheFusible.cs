@@ -37,14 +37,14 @@ namespace LogADCatalogue
 			{
 				stRequete = "SELECT fPvCartouche FROM CartoucheFusible " + 
 						" WHERE szTailleCartouche = '" + Echapper( TailleCartouche ) + "'" + 
-						" AND fCalibreCartouche = " + CalibreCartouche.ToString();
+						" AND fCalibreCartouche = " + CalibreCartouche.ToString( CultureInfo.InvariantCulture );
 			}
 			else
 			{
 				stRequete = "SELECT fPvCartouche FROM CartoucheFusible " + 
 							" WHERE szTailleCartouche = '" + Echapper( TailleCartouche ) + "'" + 
 							" AND szTypeCartouche = '" + Echapper( TypeCartouche ) + "'" + 
-							" AND fCalibreCartouche = " + CalibreCartouche.ToString();
+							" AND fCalibreCartouche = " + CalibreCartouche.ToString( CultureInfo.InvariantCulture );
 			}
 
 			dr = (AsaDataReader) m_baseCatalogue.ExecuteQuery ( stRequete , Database.returnType.DataReader );
@@ -208,9 +208,9 @@ namespace LogADCatalogue
 				+ "', '"
 				+ Echapper( parCartoucheFusible.DonneesCartoucheFusible.Type )
 				+ "', "
-				+ parCartoucheFusible.DonneesCartoucheFusible.Calibre
+				+ parCartoucheFusible.DonneesCartoucheFusible.Calibre.ToString( CultureInfo.InvariantCulture )
 				+ ", "
-				+ parCartoucheFusible.DonneesCartoucheFusible.PV
+				+ parCartoucheFusible.DonneesCartoucheFusible.PV.ToString( CultureInfo.InvariantCulture )
 				+ ")" );
 
 			m_baseCatalogue.Insert ( stRequete.ToString() );
@@ -234,9 +234,9 @@ namespace LogADCatalogue
 				+ "', szTypeCartouche = '"
 				+ Echapper( parCartoucheFusible.DonneesCartoucheFusible.Type )
 				+ "', fCalibreCartouche = "
-				+ parCartoucheFusible.DonneesCartoucheFusible.Calibre
+				+ parCartoucheFusible.DonneesCartoucheFusible.Calibre.ToString( CultureInfo.InvariantCulture )
 				+ ", fPVCartouche = "
-				+ parCartoucheFusible.DonneesCartoucheFusible.PV
+				+ parCartoucheFusible.DonneesCartoucheFusible.PV.ToString( CultureInfo.InvariantCulture )
 				+ " WHERE nIdCartouche = "
 				+ parCartoucheFusible.DonneesCartoucheFusible.ID);
 
