@@ -228,6 +228,7 @@ namespace LogADCatalogue
 			{
 				adBusbarIcc = new ADBusBarIcc( m_baseCatalogue, m_cultureInfo);
 				adBusbarIcc.Ecrire(parLienBusBar.BusbarIcc, false);
+				parLienBusBar.DonneesLienBusbar.IDbusBarIcc = parLienBusBar.BusbarIcc.DonneesBusBarIcc.IDBusBarIcc; 
 			}
 			//requête
 			StringBuilder sRequete = new StringBuilder("UPDATE BusBarLink SET idBusBarIcc = "   );
