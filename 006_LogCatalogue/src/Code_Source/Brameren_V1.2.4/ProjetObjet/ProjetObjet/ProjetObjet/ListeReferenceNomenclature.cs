@@ -47,6 +47,25 @@ namespace LogCatalogue
 								}
 							}
 						}
+						foreach(ReferenceGF uneReferenceGF in parMateriel.GroupeFonctionnel.LaListeReferencesGF)
+						{
+							if(uneReferenceGF.LaReference != null)
+							{
+								bool trouve = false;
+								foreach(ReferenceNomenclature uneReferenceNomenclature in liste)
+								{
+									if(uneReferenceNomenclature.Reference.Equals(uneReferenceGF.LaReference))
+										trouve = true;
+								}
+								if(!trouve)
+								{
+									ReferenceNomenclature laReferenceNomenclature = new ReferenceNomenclature();
+									laReferenceNomenclature.Reference = uneReferenceGF.LaReference;
+									laReferenceNomenclature.Quantite = parMateriel.DonneesMateriel.Quantite * uneReferenceGF.LesDReferenceGF.Quantite;
+									this.Add(laReferenceNomenclature);
+								}
+							}
+						}
 					}
 				} else
 				{
