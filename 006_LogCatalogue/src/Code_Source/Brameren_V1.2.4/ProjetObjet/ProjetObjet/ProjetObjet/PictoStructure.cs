@@ -29,7 +29,7 @@ namespace LogCatalogue
 
 			if(this.donneesPictoStructure.NomPicto == uneCom.LesDPictoStructure.NomPicto) {
 
-				if(this.donneesPictoStructure.Type == uneCom.LesDPictoStructure.Type)
+				if(this.donneesPictoStructure.Type != uneCom.LesDPictoStructure.Type)
 					return this.donneesPictoStructure.Type.CompareTo(uneCom.LesDPictoStructure.Type);
 				else
 					return 0;
