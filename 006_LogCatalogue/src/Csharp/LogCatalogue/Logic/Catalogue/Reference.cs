@@ -526,7 +526,11 @@ namespace LogCatalogue
         /// <returns></returns>
         public override int GetHashCode ()
         {
-            return donneesReference.Reference.GetHashCode() ^ donneesReference.IDCatalogue;
+            if(isAutreMateriel(donneesReference.Type))
+            {
+                return donneesReference.Libelle.GetHashCode();
+            }
+            return donneesReference.Reference.GetHashCode();
         }
 
         #region ICloneable
