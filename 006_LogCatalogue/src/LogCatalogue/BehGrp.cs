@@ -53,7 +53,7 @@ namespace LogCatalogue
 
 			if (listeBehTerm != null)
 			{
-				unClone.ListeBehTerm = this.listeBehTerm;
+				unClone.ListeBehTerm.AddRange(this.listeBehTerm);
 			}
 			return unClone;
 		}
