@@ -32,6 +32,7 @@ namespace LogCatalogue
 		public int CompareTo(object unObjet)
 		{
 			Catalogue unCatalogue = unObjet as Catalogue;
+			if (unCatalogue == null) return 1;
 			return this.donneesCatalogue.Nom.CompareTo(unCatalogue.DonneesCatalogue.Nom);
 		}
 
