@@ -151,32 +151,47 @@ namespace LogCatalogue
 
             retour = GetGamme().CompareTo(gammeFinition.GetGamme());
 
+            if(retour != 0)
+            {
+                return retour;
+            }
+
             if(CouleurPlaque != null && gammeFinition.CouleurPlaque == null || CouleurPlaque == null && gammeFinition.CouleurPlaque != null)
             {
-                return -1;
+                return CouleurPlaque != null ? 1 : -1;
             }
             //si l'une n'est pas null
             else if(CouleurPlaque != null)
             {
-                retour += CouleurPlaque.CompareTo(gammeFinition.CouleurPlaque);
+                retour = CouleurPlaque.CompareTo(gammeFinition.CouleurPlaque);
+            }
+
+            if(retour != 0)
+            {
+                return retour;
             }
 
             if(CouleurEnjoliveur != null && gammeFinition.CouleurEnjoliveur == null || CouleurEnjoliveur == null && gammeFinition.CouleurEnjoliveur != null)
             {
-                return -1;
+                return CouleurEnjoliveur != null ? 1 : -1;
             }
             else if(CouleurEnjoliveur != null)
             {
-                retour += CouleurEnjoliveur.CompareTo(gammeFinition.CouleurEnjoliveur);
+                retour = CouleurEnjoliveur.CompareTo(gammeFinition.CouleurEnjoliveur);
+            }
+
+            if(retour != 0)
+            {
+                return retour;
             }
 
             if(couleurInsert != null && gammeFinition.CouleurInsert == null || couleurInsert == null && gammeFinition.CouleurInsert != null)
             {
-                return -1;
+                return couleurInsert != null ? 1 : -1;
             }
             else if(couleurInsert != null)
             {
-                retour += couleurInsert.CompareTo(gammeFinition.CouleurInsert);
+                retour = couleurInsert.CompareTo(gammeFinition.CouleurInsert);
             }
 
             return retour;
@@ -184,6 +199,11 @@ namespace LogCatalogue
 
         public override bool Equals(object unObjet)
         {
+            GammeFinition gammeFinition = unObjet as GammeFinition;
+            if(gammeFinition == null || GetGamme() == null || gammeFinition.GetGamme() == null)
+            {
+                return ReferenceEquals(this, unObjet);
+            }
             return (CompareTo(unObjet) == 0);
         }
 
