@@ -124,18 +124,17 @@ namespace LogCatalogue
         {
             Materiel leMateriel = unObjet as Materiel;
 
+            if ( Object.ReferenceEquals( this, leMateriel ) )
+            {
+                return 0;
+            }
             if ( ( leMateriel.Reference != null ) && ( reference != null ) )
             {
-                return leMateriel.Reference.CompareTo(reference);
+                return reference.CompareTo(leMateriel.Reference);
             }
             if ( ( leMateriel.GroupeFonctionnel != null ) && ( groupeFonctionnel != null ) )
             {
-                if ( leMateriel.GroupeFonctionnel.CompareTo(groupeFonctionnel) == 0 )
-                {
-                    return 0;
-                }
-                
-                return 1;
+                return groupeFonctionnel.CompareTo(leMateriel.GroupeFonctionnel);
             }
 
             return -1;
