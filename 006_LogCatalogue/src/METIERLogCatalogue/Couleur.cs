@@ -90,7 +90,8 @@ namespace LogCatalogue
 				}
 				else
 				{
-					return -1;
+					int lCompare = string.Compare(couleurBase.DonneesCouleurBase.Nom, loCouleurTest.CouleurBase.DonneesCouleurBase.Nom);
+					return lCompare != 0 ? lCompare : ((int)Type).CompareTo((int)loCouleurTest.Type);
 				}
 			}
 			else
