@@ -87,7 +87,7 @@ namespace LogCataloguePersistance
 				}
 				catch
 				{
-					odbcReader.Close();
+					continue;
 				}
 			}
 			odbcReader.Close();
