@@ -265,7 +265,7 @@ namespace LogCataloguePersistance
 					Modifier(parTypeAppareilUT, parEcritureEtendue, baseCatalogue, cultureInfo);
 				}
 			}
-			else
+			else if (!parTypeAppareilUT.IsEtatASupprimer())
 			{
 				Creer(parTypeAppareilUT, parEcritureEtendue, baseCatalogue, cultureInfo);
 			}
