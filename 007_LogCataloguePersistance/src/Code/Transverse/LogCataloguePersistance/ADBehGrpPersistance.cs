@@ -191,7 +191,7 @@ namespace LogCataloguePersistance {
 					Modifier(parBehGrp, parEcritureEtendue, baseCatalogue, cultureInfo);
 				}
 			}
-			else {
+			else if (!parBehGrp.IsEtatASupprimer()) {
 				Creer(parBehGrp, parEcritureEtendue, baseCatalogue, cultureInfo);
 			}
 
@@ -238,6 +238,8 @@ namespace LogCataloguePersistance {
 					return;
 				}
 			}
+
+			readerID.Close();
 
 			short iBehGrpMaxID = -1;
 
