@@ -263,7 +263,7 @@ namespace LogCataloguePersistance
 				else
 					Modifier(parLienBusBar, baseCatalogue, cultureInfo);
 			}
-			else
+			else if (!parLienBusBar.IsEtatASupprimer())
 				Creer(parLienBusBar, baseCatalogue, cultureInfo);
 		}
 		#endregion
