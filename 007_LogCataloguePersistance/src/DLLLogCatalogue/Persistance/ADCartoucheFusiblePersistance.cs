@@ -40,14 +40,14 @@ namespace LogCataloguePersistance
 			{
 				req = "SELECT fPvCartouche FROM CartoucheFusible " 
 				    + " WHERE szTailleCartouche = '" + EchapperTexte(TailleCartouche) + "'" 
-				    + " AND fCalibreCartouche = " + CalibreCartouche.ToString();
+				    + " AND fCalibreCartouche = " + CalibreCartouche.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 			else
 			{
 				req = "SELECT fPvCartouche FROM CartoucheFusible " 
 				    + " WHERE szTailleCartouche = '" + EchapperTexte(TailleCartouche) + "'" 
 				    + " AND szTypeCartouche = '" + EchapperTexte(TypeCartouche) + "'"
-				    + " AND fCalibreCartouche = " + CalibreCartouche.ToString();
+				    + " AND fCalibreCartouche = " + CalibreCartouche.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 			iAnywhere.Data.AsaClient.AsaDataReader reader = (iAnywhere.Data.AsaClient.AsaDataReader)baseCatalogue.ExecuteQuery(req, LogASA.Database.returnType.DataReader);
 			
@@ -214,9 +214,9 @@ namespace LogCataloguePersistance
 			req.Append("', '");
 			req.Append(EchapperTexte(parCartoucheFusible.DonneesCartoucheFusible.Type));
 			req.Append("', ");
-			req.Append(parCartoucheFusible.DonneesCartoucheFusible.Calibre);
+			req.Append(parCartoucheFusible.DonneesCartoucheFusible.Calibre.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			req.Append(", ");
-			req.Append(parCartoucheFusible.DonneesCartoucheFusible.PV);
+			req.Append(parCartoucheFusible.DonneesCartoucheFusible.PV.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			req.Append(")");
 			
 			baseCatalogue.Insert(req.ToString());
@@ -239,9 +239,9 @@ namespace LogCataloguePersistance
 			req.Append("', szTypeCartouche = '");
 			req.Append(EchapperTexte(parCartoucheFusible.DonneesCartoucheFusible.Type));
 			req.Append("', fCalibreCartouche = ");
-			req.Append(parCartoucheFusible.DonneesCartoucheFusible.Calibre);
+			req.Append(parCartoucheFusible.DonneesCartoucheFusible.Calibre.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			req.Append(", fPVCartouche = ");
-			req.Append(parCartoucheFusible.DonneesCartoucheFusible.PV);
+			req.Append(parCartoucheFusible.DonneesCartoucheFusible.PV.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			req.Append(" WHERE nIdCartouche = ");
 			req.Append(parCartoucheFusible.DonneesCartoucheFusible.ID);
 			
@@ -286,7 +286,7 @@ namespace LogCataloguePersistance
 					Modifier(parCartoucheFusible, baseCatalogue);
 				}
 			}
-			else
+			else if(!parCartoucheFusible.IsEtatASupprimer())
 			{
 				Creer(parCartoucheFusible, baseCatalogue);
 			}
