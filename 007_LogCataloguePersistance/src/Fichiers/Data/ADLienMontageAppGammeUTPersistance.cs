@@ -61,7 +61,7 @@ namespace LogCataloguePersistance
 			string requete = "SELECT nIdLienMontageAppGamme, nIdMontageApp, nIdGamme, szPictureMontageFileName FROM LienMontageAppGammeUT" +
 				" WHERE nIdLienMontageAppGamme = " + parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme.ToString();
 
-			return Lire( requete, null, parLectureEtendue, baseCatalogue, cultureInfo );
+			return Lire( requete, parLienTypeAppMontageGammeUT, parLectureEtendue, baseCatalogue, cultureInfo );
 		}
 
 		public static void Lire( ListeLienMontageAppGammeUT parListe, MontageAppUT parMontageAppUT, bool parLectureEtendue, Database baseCatalogue, CultureInfo cultureInfo )
