@@ -100,7 +100,8 @@ namespace LogCataloguePersistance
 			AsaDataReader dataReader = (AsaDataReader) baseCatalogue.ExecuteQuery(query);
 			if(dataReader.Read())
 			{
-				lastID = (Int16) dataReader.GetValue(0);
+				if (dataReader.GetValue(0) != DBNull.Value)
+					lastID = (Int16) dataReader.GetValue(0);
 				lastID++;
 
 				parSymbolNew.DonneesSymbolNew.ID = lastID;
