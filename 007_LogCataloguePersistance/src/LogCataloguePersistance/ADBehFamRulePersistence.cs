@@ -71,7 +71,8 @@ namespace LogCataloguePersistance
 			// Préparation de la chaîne de requête pour la base de données
 			string query = "SELECT nRuleType, nIdBehav1, nIdBehav2, nIdBehav3, nIdBehav4, nIdBehav5, nQte "
 							+ "FROM BehFamRule "
-							+ "WHERE nIdBehRule = " + parBehFamRule.DonneesBehFamRule.IDBehFamRule.ToString();
+							+ "WHERE nIdBehRule = " + parBehFamRule.DonneesBehFamRule.IDBehFamRule.ToString()
+							+ (parBehFamRule.DonneesBehFamRule.IDBehFam != -1 ? " AND nIdBehFam = " + parBehFamRule.DonneesBehFamRule.IDBehFam.ToString() : "");
 			// Réalisation de la requete et récupération du résultat dans un DataReader
             AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(query, LogASA.Database.returnType.DataReader);
 			if (reader.Read())
@@ -249,6 +250,8 @@ namespace LogCataloguePersistance
 			query.Append(parBehFamRule.DonneesBehFamRule.Quantite);
 			query.Append(" WHERE nIdBehFam = ");
 			query.Append(parBehFamRule.DonneesBehFamRule.IDBehFam);
+			query.Append(" AND nIdBehRule = ");
+			query.Append(parBehFamRule.DonneesBehFamRule.IDBehFamRule);
 
 			//Execution de la commande
 			baseCatalogue.Update(query.ToString());
