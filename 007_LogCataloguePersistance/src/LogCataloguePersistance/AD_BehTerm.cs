@@ -147,7 +147,7 @@ namespace LogCataloguePersistance
 			myRequest.Append( ", " );
 			myRequest.Append( parBehTerm.DonneesBehTerm.Ordre );
 			myRequest.Append( ", '" );
-			myRequest.Append( parBehTerm.DonneesBehTerm.Terminal.Replace( "'", "''" ) );
+			myRequest.Append( ( parBehTerm.DonneesBehTerm.Terminal ?? string.Empty ).Replace( "'", "''" ) );
 			myRequest.Append( "', " );
 			myRequest.Append( parBehTerm.DonneesBehTerm.IDBehav );
 			myRequest.Append( ", " );
@@ -173,6 +173,13 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException( "parBehTerm.DonneesBehTerm.IDBehGrp == -1" );
 			}
 
+			// Formatage des behav & in Behav (s'il y en a un).
+			if( parEcritureEtendue == true && parBehTerm.Behav != null )
+			{
+				ADBehavPersistance.Ecrire( parBehTerm.Behav, baseCatalogue );
+				parBehTerm.DonneesBehTerm.IDBehav = parBehTerm.Behav.DonneesBehav.ID;
+			}
+
 			// formatage BehTerm.
 			System.Text.StringBuilder myRequest = new System.Text.StringBuilder( "UPDATE BehTerm SET szTerminal = '" );
 			myRequest.Append( ( parBehTerm.DonneesBehTerm.Terminal ?? string.Empty ).Replace( "'", "''" ) );
@@ -186,12 +193,6 @@ namespace LogCataloguePersistance
 			myRequest.Append( parBehTerm.DonneesBehTerm.Ordre );
 
 			baseCatalogue.Update( myRequest.ToString() );
-
-			// Formatage des behav & in Behav (s'il y en a un).
-			if( parEcritureEtendue == true && parBehTerm.Behav != null )
-			{
-				ADBehavPersistance.Ecrire( parBehTerm.Behav, baseCatalogue );
-			}
 
 			parBehTerm.EtatSauvegarde();
 		}
@@ -208,7 +209,8 @@ namespace LogCataloguePersistance
 				throw new IDNonDefiniException( "parBehTerm.DonneesBehTerm.IDBehGrp == -1" );
 			}
 
-			string szRequete = "DELETE FROM BehTerm WHERE nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp;
+			string szRequete = "DELETE FROM BehTerm WHERE nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp +
+							   " AND nOrder = " + parBehTerm.DonneesBehTerm.Ordre;
 
 			baseCatalogue.Delete( szRequete );
 
@@ -242,7 +244,7 @@ namespace LogCataloguePersistance
 					Modifier( parBehTerm, parEcritureEtendue, baseCatalogue, cultureInfo );
 				}
 			}
-			else
+			else if( !parBehTerm.IsEtatASupprimer() )
 			{
 				Creer( parBehTerm, parEcritureEtendue, baseCatalogue, cultureInfo );
 			}
@@ -290,13 +292,12 @@ namespace LogCataloguePersistance
 			ADBehGrpPersistance.CompleterID( parBehTerm.BehGrp, baseCatalogue );
 			parBehTerm.DonneesBehTerm.IDBehGrp = parBehTerm.BehGrp.DonneesBehGrp.ID;
 
-			// On verifie sa presence en base via l'ordre, le terminal et le groupe.
+			// On verifie sa presence en base via l'ordre et le groupe.
 			// Construction de la requete.
 			string szRequete = "SELECT Count(*) " +
 							   "FROM BehTerm " +
 							   "WHERE nOrder = " + parBehTerm.DonneesBehTerm.Ordre + 
-							   " AND szTerminal = '" + ( parBehTerm.DonneesBehTerm.Terminal ?? string.Empty ).Replace( "'", "''" ) + 
-							   "' AND nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp;
+							   " AND nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp;
 
 			AsaDataReader asaReader	= (AsaDataReader) baseCatalogue.ExecuteQuery( szRequete, Database.returnType.DataReader );
 
