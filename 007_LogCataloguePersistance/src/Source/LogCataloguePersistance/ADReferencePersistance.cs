@@ -14,6 +14,7 @@ namespace LogCataloguePersistance
 	public static class ADReferencePersistance
 	{
 		static Hashtable m_referencesTable = new Hashtable();
+		static Hashtable m_caracteristiquesLues = new Hashtable();
 
 		static string EchapperTexte(string texte)
 		{
@@ -38,7 +39,7 @@ namespace LogCataloguePersistance
 
 		public static bool Lire(LogCatalogue.Reference parReference, LogCatalogue.ListeModel parListeModel, bool parLectureEtendue, bool parLectureCaracteristiques, LogASA.Database baseCatalogue, CultureInfo cultureInfo)
 		{
-			if (parReference.IsEtatSauvegarde()&& (parReference.LectureEtendue || !parLectureEtendue))
+			if (parReference.IsEtatSauvegarde()&& (parReference.LectureEtendue || !parLectureEtendue) && (!parLectureCaracteristiques || m_caracteristiquesLues.ContainsKey(parReference.DonneesReference.IDReference)))
 			{
 				return true;
 			}
@@ -278,6 +279,10 @@ namespace LogCataloguePersistance
 						}
 					}
 					ADDatLstReal1Persistance.Lire(parReference.ListeDatLstReal1, parReference, listeSmall1, baseCatalogue, cultureInfo);
+					lock(m_caracteristiquesLues.SyncRoot)
+					{
+						m_caracteristiquesLues[parReference.DonneesReference.IDReference] = true;
+					}
 				}
 
 				if (parLectureEtendue)
