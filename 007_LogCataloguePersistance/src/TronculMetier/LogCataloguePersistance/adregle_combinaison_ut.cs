@@ -401,6 +401,14 @@ namespace LogCataloguePersistance
             requeteBuilder.Append(parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C3);
             requeteBuilder.Append("' AND nValueL4C4 = '");
             requeteBuilder.Append(parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nValueL4C4);
+            requeteBuilder.Append("' AND nIdRef = '");
+            requeteBuilder.Append(parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nIdRef);
+            requeteBuilder.Append("' AND nCodeCaracFixaLDT = '");
+            requeteBuilder.Append(parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nCodeCaracFixaLDT);
+            requeteBuilder.Append("' AND nIdLienTypeAppMontageGamme = '");
+            requeteBuilder.Append(parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nIdLienTypeAppMontageGamme);
+            requeteBuilder.Append("' AND nTypePlaque = '");
+            requeteBuilder.Append(parRegleCombinaisonUT.DonneesRegleCombinaisonUT.nTypePlaque);
             requeteBuilder.Append("'");
 
 			AsaDataReader asaDataReader = baseCatalogue.ExecuteQuery( requeteBuilder.ToString() ) as AsaDataReader;
