@@ -141,7 +141,10 @@ namespace LogCataloguePersistance
 					couleur.Gamme = ADGammePersistance.Lire(couleur.DonneesCouleur.IDGamme, baseCatalogue, cultureInfo);
 					couleur.Matiere = ADMatierePersistance.Lire(couleur.DonneesCouleur.IDMatiere, baseCatalogue, cultureInfo);
 					couleur.DesignP = ADDesignPPersistance.Lire(couleur.DonneesCouleur.IDDesignP, baseCatalogue, cultureInfo);
-					couleur.CouleurWellavioDefaut = Lire(couleur.DonneesCouleur.IDCouleurWellavioDefaut, baseCatalogue, cultureInfo);
+					if (couleur.DonneesCouleur.IDCouleurWellavioDefaut != couleur.DonneesCouleur.ID)
+						couleur.CouleurWellavioDefaut = Lire(couleur.DonneesCouleur.IDCouleurWellavioDefaut, baseCatalogue, cultureInfo);
+					else
+						couleur.CouleurWellavioDefaut = couleur;
 				}
 				else
 					ADFinitionPersistance.Lire(couleur, parLectureEtendue, baseCatalogue, cultureInfo);
@@ -175,7 +178,7 @@ namespace LogCataloguePersistance
 				parCouleur.DonneesCouleur.IDDesignP = parCouleur.DesignP.DonneesDesignP.ID;
 			}
 
-			if (parCouleur.CouleurWellavioDefaut != null)
+			if (parCouleur.CouleurWellavioDefaut != null && parCouleur.CouleurWellavioDefaut != parCouleur)
 			{
 				CompleterID(parCouleur.CouleurWellavioDefaut, baseCatalogue, cultureInfo);
 				parCouleur.DonneesCouleur.IDCouleurWellavioDefaut = parCouleur.CouleurWellavioDefaut.DonneesCouleur.ID;
@@ -245,9 +248,9 @@ namespace LogCataloguePersistance
 			string requete = "SELECT nIdFinition, szFinitionName, szFinitionLabel, nIdGamme, nIdMatiere, "
 				+ "szPictureFinitionFileName, szDescFinitionFileName, nIdCouleurPlaque, nIdCouleurEnjoliveur, "
 				+ "nIdCouleurInsert, nIdFinitionWellavioDefaut, nType, nOrder "
-				+ "FROM FinitionUT WHERE nIdCouleurPlaque = " + parCouleur.DonneesCouleur.ID.ToString()
+				+ "FROM FinitionUT WHERE (nIdCouleurPlaque = " + parCouleur.DonneesCouleur.ID.ToString()
 				+ " OR nIdCouleurEnjoliveur = " + parCouleur.DonneesCouleur.ID.ToString()
-				+ " OR nIdCouleurInsert = " + parCouleur.DonneesCouleur.ID.ToString()
+				+ " OR nIdCouleurInsert = " + parCouleur.DonneesCouleur.ID.ToString() + ")"
 				+ " AND nIdGamme = " +  parCouleur.DonneesCouleur.IDGamme.ToString()
 				+" ORDER BY nOrder ";
 
