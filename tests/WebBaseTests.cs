@@ -30,7 +30,7 @@ namespace BackEnd.Tests
 			Assert.StartsWith("<iframe", html);
 			Assert.Contains("src=\"page.aspx\"", html);
 			Assert.Contains("align=\"middle\"", html);
-			Assert.Contains("Scroll=\"no\"", html);
+			Assert.Contains("scrolling=\"no\"", html);
 			Assert.Contains("vspace=\"3\"", html);
 			Assert.Contains("hspace=\"4\"", html);
 		}
@@ -41,11 +41,11 @@ namespace BackEnd.Tests
 			string html = Rendre(new IFrame());
 			Assert.DoesNotContain("src=", html);
 			Assert.DoesNotContain("align=", html);
-			Assert.Contains("Scroll=\"auto\"", html);
+			Assert.Contains("scrolling=\"auto\"", html);
 			Assert.Contains("vspace=\"0\"", html);
 			IFrame cadre = new IFrame();
 			cadre.Scroll = IFrameScroll.NotSet;
-			Assert.DoesNotContain("Scroll=", Rendre(cadre));
+			Assert.DoesNotContain("scrolling=", Rendre(cadre));
 		}
 
 		[Fact]

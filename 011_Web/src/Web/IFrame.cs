@@ -133,7 +133,7 @@ namespace WebBase
 						scrollvar = "auto";
 						break;
 				}
-				writer.AddAttribute("Scroll",scrollvar);
+				writer.AddAttribute("scrolling",scrollvar);
 			}
 			writer.AddAttribute("vspace",VSpace.ToString());
 			writer.AddAttribute("hspace",HSpace.ToString());
