@@ -31,7 +31,8 @@ namespace LogADCatalogue
 
 			string requete = "SELECT nRuleType, nIdBehav1, nIdBehav2, nIdBehav3, nIdBehav4, nIdBehav5, nQte "
 				+ "FROM BehFamRule WHERE nIdBehRule = "
-				+ parBehFamRule.DonneesBehFamRule.IDBehFamRule.ToString();
+				+ parBehFamRule.DonneesBehFamRule.IDBehFamRule.ToString()
+				+ (parBehFamRule.DonneesBehFamRule.IDBehFam != -1 ? " AND nIdBehFam = " + parBehFamRule.DonneesBehFamRule.IDBehFam.ToString() : "");
 
 			iAnywhere.Data.AsaClient.AsaDataReader asaReader = (iAnywhere.Data.AsaClient.AsaDataReader)
 				m_baseCatalogue.ExecuteQuery(requete, Database.returnType.DataReader);
@@ -110,6 +111,7 @@ namespace LogADCatalogue
 			{
 				LogCatalogue.BehFamRule adBehFamRule = new BehFamRule();
 				adBehFamRule.DonneesBehFamRule.IDBehFamRule = (short)asaReader.GetValue(0);
+				adBehFamRule.DonneesBehFamRule.IDBehFam = parBehFam.DonneesBehFam.ID;
 				if (adBehFamRule.DonneesBehFamRule.IDBehFamRule != -1)
 				{
 					Lire(adBehFamRule);
