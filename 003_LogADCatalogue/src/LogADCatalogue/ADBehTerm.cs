@@ -198,7 +198,7 @@ namespace LogADCatalogue
 					Modifier(parBehTerm, parEcritureEtendue);
 				}
 			}
-			else
+			else if(!parBehTerm.IsEtatASupprimer())
 			{
 				/// création
 				Creer(parBehTerm, parEcritureEtendue);
@@ -242,7 +242,6 @@ namespace LogADCatalogue
 			// Recherche id de la cutback
 			string requete = "SELECT Count(*) FROM BehTerm"
 							 + " WHERE nOrder = " + parBehTerm.DonneesBehTerm.Ordre.ToString()
-							 + " AND szTerminal = '" + (parBehTerm.DonneesBehTerm.Terminal ?? "").Replace("'", "''") +"'"
 							 + " AND nIdBehGrp = " + parBehTerm.DonneesBehTerm.IDBehGrp.ToString();
 
 			// Execution de la procedure
