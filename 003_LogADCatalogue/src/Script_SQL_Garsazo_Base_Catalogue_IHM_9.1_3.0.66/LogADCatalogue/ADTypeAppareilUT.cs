@@ -642,7 +642,7 @@ namespace LogADCatalogue
 
 			}
 
-			else
+			else if (!parTypeAppareilUT.IsEtatASupprimer())
 
 			{
 

@@ -293,7 +293,7 @@ namespace LogADCatalogue
 					Modifier(parLienBusBar);
 				}
 			}
-			else
+			else if ( !parLienBusBar.IsEtatASupprimer() )
 			{
 				Creer(parLienBusBar);
 			}

@@ -280,7 +280,8 @@ namespace LogADCatalogue
 				return;
 			}
 
-			Creer( parCartoucheFusible );
+			if( !parCartoucheFusible.IsEtatASupprimer() )
+				Creer( parCartoucheFusible );
 		}
 	}
 }
