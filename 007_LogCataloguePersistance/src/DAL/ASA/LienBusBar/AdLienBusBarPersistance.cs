@@ -212,7 +212,10 @@ namespace LogCataloguePersistance
 		{
 			// Valable que pour les liens autres => composant
 			if (parLienBusBar.BusbarIcc != null)
+			{
 				ADBusBarIccPersistance.Ecrire(parLienBusBar.BusbarIcc, false, baseCatalogue);
+				parLienBusBar.DonneesLienBusbar.IDbusBarIcc = parLienBusBar.BusbarIcc.DonneesBusBarIcc.IDBusBarIcc;
+			}
 
 			StringBuilder requete = new StringBuilder("UPDATE BusBarLink SET idBusBarIcc = ");
 			requete.Append(parLienBusBar.DonneesLienBusbar.IDbusBarIcc);
