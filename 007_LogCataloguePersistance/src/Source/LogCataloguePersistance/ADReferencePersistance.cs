@@ -405,6 +405,10 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
+					if (partieCritere.EndsWith("("))
+					{
+						recherche = recherche.Replace(" ", "");
+					}
 					requete += ("'" + wildCard + recherche + wildCard + "'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
@@ -500,6 +504,10 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
+					if (partieCritere.EndsWith("("))
+					{
+						recherche = recherche.Replace(" ", "");
+					}
 					requete += ("'" + wildCard + recherche + wildCard + "'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
@@ -599,6 +607,10 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
+					if (partieCritere.EndsWith("("))
+					{
+						recherche = recherche.Replace(" ", "");
+					}
 					requete += ("'" + wildCard + recherche + wildCard +"'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
@@ -696,6 +708,10 @@ namespace LogCataloguePersistance
 					recherche = recherche.Replace("'", "''");
 					recherche = recherche.Replace("*", "%");
 					recherche = recherche.Replace("?", "_");
+					if (partieCritere.EndsWith("("))
+					{
+						recherche = recherche.Replace(" ", "");
+					}
 					requete += ("'" + wildCard + recherche + wildCard +"'" + (partieCritere.EndsWith("(") ? ")" : "")); // chaque critère de référence ferme son upper(
 				}
 
