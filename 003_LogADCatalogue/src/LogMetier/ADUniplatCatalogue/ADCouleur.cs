@@ -261,7 +261,10 @@ namespace LogADCatalogue
 					ADDesignP adDesignP = new ADDesignP(m_baseCatalogue, m_cultureInfo);
 					donneesCouleur.DesignP = adDesignP.Lire(donneesCouleur.DonneesCouleur.IDDesignP);
 					ADCouleur adCouleur = new ADCouleur(m_baseCatalogue, m_cultureInfo);
-					donneesCouleur.CouleurWellavioDefaut = adCouleur.Lire(donneesCouleur.DonneesCouleur.IDCouleurWellavioDefaut);
+					if (donneesCouleur.DonneesCouleur.IDCouleurWellavioDefaut != donneesCouleur.DonneesCouleur.ID)
+						donneesCouleur.CouleurWellavioDefaut = adCouleur.Lire(donneesCouleur.DonneesCouleur.IDCouleurWellavioDefaut);
+					else
+						donneesCouleur.CouleurWellavioDefaut = donneesCouleur;
 				}
 				else
 				{
@@ -296,7 +299,7 @@ namespace LogADCatalogue
 				adDesignP.CompleterID(parCouleur.DesignP);
 				parCouleur.DonneesCouleur.IDDesignP = parCouleur.DesignP.DonneesDesignP.ID;
 			}
-			if(parCouleur.CouleurWellavioDefaut!=null)
+			if(parCouleur.CouleurWellavioDefaut!=null && parCouleur.CouleurWellavioDefaut!=parCouleur)
 			{
 				ADCouleur adCouleurWellavioDefaut = new ADCouleur(m_baseCatalogue, m_cultureInfo);
 				adCouleurWellavioDefaut.CompleterID(parCouleur.CouleurWellavioDefaut);
