@@ -66,7 +66,7 @@ namespace LogADCatalogue
 
 			string requete = "SELECT nIdLienMontageAppGamme, nIdMontageApp, nIdGamme, szPictureMontageFileName FROM LienMontageAppGammeUT WHERE nIdLienMontageAppGamme = " + parLienTypeAppMontageGammeUT.DonneesLienTypeAppMontageGammeUT.nIdLienMontageAppGamme.ToString();
 
-			return Lire(requete, null, parLectureEtendue);
+			return Lire(requete, parLienTypeAppMontageGammeUT, parLectureEtendue);
 		}
 
 
