@@ -31,6 +31,7 @@ namespace BackEnd.Tests
 				"INSERT INTO BehFamRule VALUES (1, 10, 2, 1, 2, NULL, NULL, NULL, 3)",
 				"INSERT INTO BehFamRule VALUES (1, 11, 0, 2, NULL, NULL, NULL, NULL, 1)",
 				"INSERT INTO BehFamRule VALUES (2, 12, 4, 1, NULL, NULL, NULL, NULL, 2)",
+				"INSERT INTO BehFamRule VALUES (2, 10, 3, 2, 1, NULL, NULL, NULL, 5)",
 				"INSERT INTO BehFamAccess VALUES (1, 100)",
 				"INSERT INTO BehFamAccess VALUES (1, 101)",
 				"INSERT INTO BehFamAccess VALUES (2, 100)",
@@ -236,7 +237,7 @@ namespace BackEnd.Tests
 
 		private static string TexteRegle(BehFamRule parRegle)
 		{
-			return parRegle.DonneesBehFamRule.IDBehFamRule + ":" + parRegle.RuleType + ":" + parRegle.Behav1.DonneesBehav.Nom + ":"
+			return parRegle.DonneesBehFamRule.IDBehFamRule + ":" + parRegle.RuleType + ":" + (parRegle.Behav1 == null ? "-" : parRegle.Behav1.DonneesBehav.Nom) + ":"
 				+ parRegle.DonneesBehFamRule.IDBehav2 + ":" + parRegle.DonneesBehFamRule.Quantite;
 		}
 
@@ -283,6 +284,15 @@ namespace BackEnd.Tests
 			ListeBehTerm terminaux = new ListeBehTerm();
 			new ADBehTerm(b, c).Lire(terminaux, relu);
 			Assert.Empty(terminaux);
+			// Un terminal supprime laisse l'autre terminal de son groupe (groupe A : T0 et T1)
+			BehGrp grpA = new BehGrp();
+			grpA.DonneesBehGrp.ID = 1;
+			new ADBehTerm(b, c).Lire(terminaux, grpA);
+			((BehTerm)terminaux[0]).EtatASupprimer();
+			new ADBehTerm(b, c).Ecrire((BehTerm)terminaux[0], false);
+			terminaux = new ListeBehTerm();
+			new ADBehTerm(b, c).Lire(terminaux, grpA);
+			Assert.Equal("T1", Joindre(terminaux, o => ((BehTerm)o).DonneesBehTerm.Terminal));
 			grp.EtatASupprimer();
 			adGrp.Ecrire(grp, false);
 			terminal.Behav.EtatASupprimer();
@@ -313,6 +323,22 @@ namespace BackEnd.Tests
 			relue.DonneesBehFamRule.IDBehFamRule = 13;
 			adRegle.Lire(relue);
 			Assert.Equal((short)6, relue.DonneesBehFamRule.Quantite);
+
+			// La regle 10 de la famille A modifiee laisse sa regle 11 ; la famille B lit sa propre regle 10
+			BehFam famA = new BehFam();
+			famA.DonneesBehFam.ID = 1;
+			regles = new ListeBehFamRule();
+			adRegle.Lire(regles, famA);
+			((BehFamRule)regles[0]).DonneesBehFamRule.Quantite = 7;
+			adRegle.Modifier((BehFamRule)regles[0], false);
+			regles = new ListeBehFamRule();
+			adRegle.Lire(regles, famA);
+			Assert.Equal("10:Egal:Vis:2:7,11:InferieurOuEgal:Ecrou:-1:1", Joindre(regles, o => TexteRegle((BehFamRule)o)));
+			BehFam famB = new BehFam();
+			famB.DonneesBehFam.ID = 2;
+			regles = new ListeBehFamRule();
+			adRegle.Lire(regles, famB);
+			Assert.Equal("12:Superieur:Vis:-1:2,10:SuperieurOuEgal:Ecrou:1:5", Joindre(regles, o => TexteRegle((BehFamRule)o)));
 			acces.FermerConnexion();
 		}
 
@@ -357,6 +383,14 @@ namespace BackEnd.Tests
 			ListeBehTerm terminaux = new ListeBehTerm();
 			ADBehTermPersistance.Lire(terminaux, relu, b, c);
 			Assert.Empty(terminaux);
+			BehGrp grpA = new BehGrp();
+			grpA.DonneesBehGrp.ID = 1;
+			ADBehTermPersistance.Lire(terminaux, grpA, b, c);
+			((BehTerm)terminaux[0]).EtatASupprimer();
+			ADBehTermPersistance.Ecrire((BehTerm)terminaux[0], false, b, c);
+			terminaux = new ListeBehTerm();
+			ADBehTermPersistance.Lire(terminaux, grpA, b, c);
+			Assert.Equal("T1", Joindre(terminaux, o => ((BehTerm)o).DonneesBehTerm.Terminal));
 			grp.EtatASupprimer();
 			ADBehGrpPersistance.Ecrire(grp, false, b, c);
 			terminal.Behav.EtatASupprimer();
@@ -380,6 +414,22 @@ namespace BackEnd.Tests
 			relue.DonneesBehFamRule.IDBehFamRule = 13;
 			ADBehFamRulePersistance.Lire(relue, b, c);
 			Assert.Equal("13:Superieur:Vis:2:6", TexteRegle(relue));
+
+			// La regle 10 de la famille A modifiee laisse sa regle 11 ; la famille B lit sa propre regle 10
+			BehFamRule regle10 = ADBehFamRulePersistance.GetBehavFamRule(10, 1);
+			ADBehFamRulePersistance.Lire(regle10, b, c);
+			regle10.DonneesBehFamRule.Quantite = 7;
+			ADBehFamRulePersistance.Modifier(regle10, b);
+			relue = new BehFamRule();
+			relue.DonneesBehFamRule.IDBehFam = 1;
+			relue.DonneesBehFamRule.IDBehFamRule = 11;
+			ADBehFamRulePersistance.Lire(relue, b, c);
+			Assert.Equal("11:InferieurOuEgal:Ecrou:-1:1", TexteRegle(relue));
+			BehFam famB = new BehFam();
+			famB.DonneesBehFam.ID = 2;
+			regles = new ListeBehFamRule();
+			ADBehFamRulePersistance.Lire(regles, famB, b, c);
+			Assert.Equal("12:Superieur:Vis:-1:2,10:SuperieurOuEgal:Ecrou:1:5", Joindre(regles, o => TexteRegle((BehFamRule)o)));
 			acces.FermerConnexion();
 		}
 
