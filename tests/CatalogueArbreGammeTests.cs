@@ -248,6 +248,13 @@ namespace BackEnd.Tests
 			Assert.Null(adFinition.Lire((short)-1));
 			Assert.Equal("F2", adFinition.Lire(c41, c40, null).DonneesFinition.Nom);
 			Assert.Null(adFinition.Lire(c41, null, null));
+			// Dans Beta : F4 a 40 pour plaque sans être une finition de 40 (Alpha) ; 42 est sa propre couleur Wellavio
+			db.ExecuteQuery("INSERT INTO FinitionUT VALUES (53, 'F4', 'Finition 4', 8, 30, 'f4.png', NULL, 40, -1, -1, -1, 64, 4)", Database.returnType.NonQueryExecute);
+			db.ExecuteQuery("INSERT INTO CouleurUT VALUES (42, 1, 8, 30, 20, NULL, 42, 1, 3)", Database.returnType.NonQueryExecute);
+			adFinition.Lire(c40, false);
+			Assert.Equal("F2 F1 F3", Noms(c40.ListeFinition));
+			Couleur c42 = adCouleur.Lire((short)42);
+			Assert.Same(c42, c42.CouleurWellavioDefaut);
 			ListeLienGammeRef liens = new ListeLienGammeRef();
 			Reference reference = new Reference();
 			reference.DonneesReference.IDReference = 100;
@@ -360,6 +367,12 @@ namespace BackEnd.Tests
 			Assert.Equal("Noir", ADCouleurBase.getInstance().Lire((short)2, db, ci).Nom);
 			Assert.Equal((short)1, ADCouleurBase.getInstance().Lire("Blanc", db, ci).ID);
 			Assert.Equal(2, ADCouleurBase.getInstance().Lire(db, ci).Count);
+			// Une matière Metal dans Beta aussi : chaque gamme garde la sienne ; le constructeur vide ensuite la liste partagée
+			db.ExecuteQuery("INSERT INTO MatiereUT VALUES (32, 'Metal', 'Métal', 8, 'metal.png', NULL, 1, 3)", Database.returnType.NonQueryExecute);
+			DMatiere metalAlpha = ADMatiere.getInstance().Lire((short)30, db, ci);
+			Assert.Equal((short)32, ((DMatiere)ADMatiere.getInstance().Lire_Gamme(8, db, ci)[0]).ID);
+			Assert.Equal("30:7", metalAlpha.ID + ":" + metalAlpha.IDGamme);
+			new ADMatiere();
 			acces.FermerConnexion();
 		}
 
@@ -423,6 +436,13 @@ namespace BackEnd.Tests
 			Assert.Equal("F3", Noms(plastique.ListeFinition));
 			Assert.Same(f2, ADFinitionPersistance.Lire(51, db, ci));
 			Assert.Same(f2, ADFinitionPersistance.Lire(c41, (Couleur)couleurs[1], null, db, ci));
+			// Dans Beta : F4 a 40 pour plaque sans être une finition de 40 (Alpha) ; 42 est sa propre couleur Wellavio
+			db.ExecuteQuery("INSERT INTO FinitionUT VALUES (53, 'F4', 'Finition 4', 8, 30, 'f4.png', NULL, 40, -1, -1, -1, 64, 4)", Database.returnType.NonQueryExecute);
+			db.ExecuteQuery("INSERT INTO CouleurUT VALUES (42, 1, 8, 30, 20, NULL, 42, 1, 3)", Database.returnType.NonQueryExecute);
+			ADFinitionPersistance.Lire((Couleur)couleurs[1], false, db, ci);
+			Assert.Equal("F2 F1 F3", Noms(((Couleur)couleurs[1]).ListeFinition));
+			Couleur c42 = ADCouleurPersistance.Lire(42, db, ci);
+			Assert.Same(c42, c42.CouleurWellavioDefaut);
 			ListeLienGammeRef liens = new ListeLienGammeRef();
 			Reference reference = new Reference();
 			reference.DonneesReference.IDReference = 100;
