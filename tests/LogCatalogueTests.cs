@@ -195,6 +195,17 @@ namespace BackEnd.Tests
 			autre.RemoveAt(0);
 			Assert.Equal(1, liste.CompareTo(autre));
 			Assert.Equal(-1, autre.CompareTo(liste));
+
+			// Nomenclature : un groupe dont seule M1 est deja listee y ajoute aussi P1, a sa quantite
+			ListeReferenceNomenclature nomenclature = new ListeReferenceNomenclature();
+			nomenclature.Ajouter(new Materiel(((ReferenceGF)liste[0]).LaReference));
+			Materiel groupe = new Materiel();
+			groupe.GroupeFonctionnel = new GroupeFonctionnel();
+			groupe.GroupeFonctionnel.LaListeReferencesGF = liste;
+			groupe.DonneesMateriel.Quantite = 3;
+			nomenclature.Ajouter(groupe);
+			Assert.Equal("M1 P1", Codes(nomenclature));
+			Assert.Equal(new int[] { 4, 6 }, new int[] { ((ReferenceNomenclature)nomenclature[0]).Quantite, ((ReferenceNomenclature)nomenclature[1]).Quantite });
 		}
 	}
 }
