@@ -543,6 +543,22 @@ namespace BackEnd.Tests
 			neuve.EtatASupprimer();
 			ad.Ecrire(neuve);
 			Assert.Equal(3, ad.ObtenirNombreElementsCatalogue());
+			// Calibre et prix fractionnaires écrits puis relus sous une culture à virgule
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+			try
+			{
+				CartoucheFusible fractionnaire = new CartoucheFusible();
+				fractionnaire.DonneesCartoucheFusible.Taille = "5x20";
+				fractionnaire.DonneesCartoucheFusible.Calibre = 2.5f;
+				fractionnaire.DonneesCartoucheFusible.PV = 0.75f;
+				ad.Ecrire(fractionnaire);
+				Assert.Equal(0.75f, ad.GetPuissanceCartouche("5x20", "", 2.5f));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
 			ad.SupprimerTout();
 			Assert.Equal(0, ad.ObtenirNombreElementsCatalogue());
 		}
@@ -583,6 +599,22 @@ namespace BackEnd.Tests
 			copie.EtatASupprimer();
 			ADCartoucheFusiblePersistance.Ecrire(copie, db);
 			Assert.Equal(3, ADCartoucheFusiblePersistance.ObtenirNombreElementsCatalogue(db));
+			// Calibre et prix fractionnaires écrits puis relus sous une culture à virgule
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+			try
+			{
+				CartoucheFusible fractionnaire = new CartoucheFusible();
+				fractionnaire.DonneesCartoucheFusible.Taille = "5x20";
+				fractionnaire.DonneesCartoucheFusible.Calibre = 2.5f;
+				fractionnaire.DonneesCartoucheFusible.PV = 0.75f;
+				ADCartoucheFusiblePersistance.Ecrire(fractionnaire, db);
+				Assert.Equal(0.75f, ADCartoucheFusiblePersistance.GetPuissanceCartouche("5x20", "", 2.5f, db));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
 			ADCartoucheFusiblePersistance.SupprimerTout(db);
 			ADCartoucheFusiblePersistance.ObtenirNouvelID(copie, db);
 			Assert.Equal((short)1, copie.DonneesCartoucheFusible.ID);
