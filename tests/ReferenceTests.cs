@@ -200,6 +200,10 @@ namespace BackEnd.Tests
 			Assert.Equal(2, ad.Lire(Liste("ABC100", "xyz 300"), parRef));
 			Assert.Equal(2, ADReferencePersistance.Lire(Liste("abc100", "XYZ*"), parRef, db));
 			Assert.Equal(0, ad.Lire(Liste("ABC*", "XYZ*"), parRef | TypeRecherche.Tous));
+			// chaque critère perd ses blancs, pas seulement le dernier
+			Assert.Equal(2, ad.Lire(Liste("ABC 100", "XYZ 300"), parRef));
+			Assert.Equal(2, ADReferencePersistance.Lire(Liste("ABC 100", "XYZ 300"), parRef, db));
+			Assert.Equal(1, ADReferencePersistance.Lire(Liste("ABC 200", "XYZ 300"), parRef, "-PlaqueUT", db));
 			// référence locale : chaque critère porte sur szLocalRef
 			Assert.Equal(2, ad.Lire(Liste("loc1", "LOC 2"), TypeRecherche.ReferenceLocale));
 			Assert.Equal(2, ADReferencePersistance.Lire(Liste("LOC1", "LOC 2"), TypeRecherche.ReferenceLocale, db));
