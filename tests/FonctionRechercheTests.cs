@@ -469,6 +469,8 @@ namespace BackEnd.Tests
 			"INSERT INTO Ref (nIdRef, szRef, szRefLabel, nIdBehGrp, nIdBehFamPro, nIdCateg, nUnit, nRefType, nIdCat, nIdSisterRef) VALUES (20, 'R20', 'Prise blanche', -1, -1, -1, 1, 0, -1, -1)",
 			"INSERT INTO Ref (nIdRef, szRef, szRefLabel, nIdBehGrp, nIdBehFamPro, nIdCateg, nUnit, nRefType, nIdCat, nIdSisterRef) VALUES (21, 'R21', 'Griffes', -1, -1, -1, 1, 0, -1, -1)",
 			"INSERT INTO Ref (nIdRef, szRef, szRefLabel, nIdBehGrp, nIdBehFamPro, nIdCateg, nUnit, nRefType, nIdCat, nIdSisterRef) VALUES (22, 'R22', 'Vis', -1, -1, -1, 1, 0, -1, -1)",
+			// la réf. 23, sans code, ne se lit pas
+			"INSERT INTO Ref (nIdRef, szRef, szRefLabel, nIdBehGrp, nIdBehFamPro, nIdCateg, nUnit, nRefType, nIdCat, nIdSisterRef) VALUES (23, NULL, 'Sans code', -1, -1, -1, 1, 0, -1, -1)",
 			"INSERT INTO LienFonctionCouleurRefUT VALUES (30, 10, 7, 3, -1, 20, NULL, 2)",
 			"INSERT INTO LienFonctionCouleurRefUT VALUES (31, 10, 7, 5, -1, 21, -1, NULL)",
 			"INSERT INTO LienFonctionCouleurRefUT VALUES (32, 10, 7, 3, 9, 22, NULL, NULL)",
@@ -476,6 +478,8 @@ namespace BackEnd.Tests
 			"INSERT INTO LienFonctionCouleurAccessoireUT VALUES (30, 22)",
 			"INSERT INTO LienFonctionRefWellavio VALUES (40, 10, 20, 3, 1)",
 			"INSERT INTO LienFonctionRefWellavio VALUES (41, 10, 21, 5, 2)",
+			"INSERT INTO LienFonctionRefWellavio VALUES (42, 11, 23, 1, 1)",
+			"INSERT INTO LienFonctionRefWellavio VALUES (43, 11, 22, 4, 1)",
 			"INSERT INTO LienFonctionRefAccessoireWellavio VALUES (40, 22)",
 			"INSERT INTO LienFonctionRefAccessoireWellavio VALUES (40, 21)"
 		};
@@ -534,6 +538,10 @@ namespace BackEnd.Tests
 			Assert.Equal((short)2, ((LienFonctionRefWellavio)wellavio[1]).DonneesLienFonctionRefWellavio.Type);
 			Assert.Equal(3, adWellavio.getnbMaxFc(20, 10));
 			Assert.Equal(0, adWellavio.getnbMaxFc(22, 10));
+			// le lien dont la référence ne se lit pas est sauté, le suivant est lu
+			wellavio = new ListeLienFonctionRefWellavio();
+			adWellavio.Lire(wellavio, adFonction.Lire((short)11));
+			Assert.Equal("R22", ((LienFonctionRefWellavio)Assert.Single(wellavio)).ReferencePrincipale.DonneesReference.Reference);
 			ListeLienFonctionRefAccessoireWellavio accessoiresWellavio = new ListeLienFonctionRefAccessoireWellavio();
 			new ADLienFonctionRefAccessoireWellavio(Base, Culture).Lire(accessoiresWellavio, 40);
 			Assert.Equal("R22 R21", Refs(accessoiresWellavio));
@@ -567,6 +575,9 @@ namespace BackEnd.Tests
 			Assert.Equal("R20 R21", Refs(wellavio));
 			Assert.Same(ADLienFonctionRefWellavioPersistance.GetLienFonctionRefWellavio(41), wellavio[1]);
 			Assert.Equal(5, ADLienFonctionRefWellavioPersistance.getnbMaxFc(21, 10, Base));
+			wellavio = new ListeLienFonctionRefWellavio();
+			ADLienFonctionRefWellavioPersistance.Lire(wellavio, ADFonctionPersistance.Lire((short)11, Base, Culture), Base, Culture);
+			Assert.Equal("R22", ((LienFonctionRefWellavio)Assert.Single(wellavio)).ReferencePrincipale.DonneesReference.Reference);
 			ListeLienFonctionRefAccessoireWellavio accessoiresWellavio = new ListeLienFonctionRefAccessoireWellavio();
 			ADLienFonctionRefAccessoireWellavioPersistance.Lire(accessoiresWellavio, 40, Base, Culture);
 			Assert.Equal("R22 R21", Refs(accessoiresWellavio));
