@@ -56,7 +56,7 @@ namespace BackEnd.Tests
 					}
 				}
 			}
-			string fichier = Creer("003_LogADCatalogue/Catalogue.sql");
+			string fichier = Creer("LogADCatalogue/Catalogue.sql");
 			Executer(fichier, parRequetes);
 			return fichier;
 		}

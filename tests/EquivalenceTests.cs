@@ -12,7 +12,7 @@ namespace BackEnd.Tests
 		/// <summary>Ouvre une base d'equivalences neuve (Equivalence.sql) avec deux constructeurs, en culture fr-FR.</summary>
 		private static ADEquivalence Ouvrir(out AccesBaseEquivalence parAcces)
 		{
-			string fichier = BaseTest.Creer("004_LogADEquivalence/Equivalence.sql");
+			string fichier = BaseTest.Creer("LogADEquivalence/Equivalence.sql");
 			BaseTest.Executer(fichier,
 				"INSERT INTO Correspondence VALUES ('Legrand', 1, 'Celiane', 'C001', 'Prise 2P+T', 12.75)",
 				"INSERT INTO Correspondence VALUES ('Legrand', 2, 'Celiane', 'C002', 'Interrupteur', 8.5)",
