@@ -11,7 +11,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
 	/// <summary>
-	/// J10 : jeux de barres (BusBar, BusBarIcc, BusBarMec, BusBarLink), câbles et cartouches fusibles,
+	/// Jeux de barres (BusBar, BusBarIcc, BusBarMec, BusBarLink), câbles et cartouches fusibles,
 	/// par LogADCatalogue (003) et par LogCataloguePersistance (007).
 	/// </summary>
 	public class BusBarCableFusibleTests

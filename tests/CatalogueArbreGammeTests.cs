@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-	/// <summary>J3 (arbre du catalogue) et J4 (gammes et finitions) par les deux couches d'accès.</summary>
+	/// <summary>L'arbre du catalogue, les gammes et les finitions par les deux couches d'accès.</summary>
 	public class CatalogueArbreGammeTests
 	{
 		private static AccesBaseCatalogue Ouvrir(params string[] parLignes)

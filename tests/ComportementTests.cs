@@ -10,7 +10,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
 	/// <summary>
-	/// J9 : comportements, familles, groupes, terminaux, regles, accessoires et composants de famille,
+	/// Comportements, familles, groupes, terminaux, regles, accessoires et composants de famille,
 	/// par les deux couches d'acces (003 et 007).
 	/// </summary>
 	public class ComportementTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
 	/// <summary>
-	/// J6 (fonctions, arbre des fonctions et leurs liens) et J7 (arbres de recherche et leurs modeles),
+	/// Les fonctions, l'arbre des fonctions et leurs liens, les arbres de recherche et leurs modeles,
 	/// par les deux couches d'acces : LogADCatalogue (003) et LogCataloguePersistance (007).
 	/// </summary>
 	public class FonctionRechercheTests

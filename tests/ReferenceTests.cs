@@ -10,7 +10,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-	/// <summary>J5 : les références et ce qui s'y rattache, par les deux couches (003 et 007).</summary>
+	/// <summary>Les références et ce qui s'y rattache, par les deux couches (003 et 007).</summary>
 	public class ReferenceTests
 	{
 		/// <summary>
