@@ -207,7 +207,7 @@ namespace LogADCatalogue
 			}
 			else
 			{
-				parBehav.DonneesBehav.ID = (short)-1;
+				parBehav.DonneesBehav.ID = -1;
 			}
 			asaReader.Close();
 		}

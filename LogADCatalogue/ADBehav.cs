@@ -146,7 +146,7 @@ namespace LogADCatalogue
 			}
 			else
 			{
-				parBehav.DonneesBehav.ID = (short)-1;
+				parBehav.DonneesBehav.ID = -1;
 			}
 			asaReader.Close();
 		}

@@ -157,7 +157,7 @@ namespace LogADCatalogue
 				matiere.Libelle = (String)ldr.GetValue(2);
 				matiere.IDGamme = (System.Int16)ldr.GetValue(3);
 				matiere.FichierImage = (String)ldr.GetValue(4);
-				if((System.Object)ldr.GetValue(5)!= (object)System.DBNull.Value)
+				if(ldr.GetValue(5)!= System.DBNull.Value)
 				{
 					matiere.FichierDescriptif = (String)ldr.GetValue(5);
 				}
@@ -235,7 +235,7 @@ namespace LogADCatalogue
 				matiere.DonneesMatiere.Libelle = (String)ldr.GetValue(2);
 				matiere.DonneesMatiere.IDGamme = (System.Int16)ldr.GetValue(3);
 				matiere.DonneesMatiere.FichierImage = (String)ldr.GetValue(4);
-				if((System.Object)ldr.GetValue(5)!= (object)System.DBNull.Value)
+				if(ldr.GetValue(5)!= System.DBNull.Value)
 				{
 					matiere.DonneesMatiere.FichierDescriptif = (String)ldr.GetValue(5);
 				}
@@ -287,7 +287,7 @@ namespace LogADCatalogue
 				matiere.DonneesMatiere.Libelle = (String)ldr.GetValue(2);
 				matiere.DonneesMatiere.IDGamme = (System.Int16)ldr.GetValue(3);
 				matiere.DonneesMatiere.FichierImage = (String)ldr.GetValue(4);
-				if((System.Object)ldr.GetValue(5)!= (object)System.DBNull.Value)
+				if(ldr.GetValue(5)!= System.DBNull.Value)
 				{
 					matiere.DonneesMatiere.FichierDescriptif = (String)ldr.GetValue(5);
 				}

@@ -253,7 +253,7 @@ namespace LogCataloguePersistance
 				result = (int)reader.GetValue(0) ;
 				if (result == 0)
 				{
-					parBehav.DonneesBehav.ID = (short) 0;
+					parBehav.DonneesBehav.ID = 0;
 					reader.Close();
 					return;
 				}//if (result == 0)

@@ -76,7 +76,7 @@ namespace LogCataloguePersistance {
                 throw new IDNonDefiniException( "parbusBarIcc.DonneesBusBarIcc.IDBusBarIcc = -1" );
             }
 
-            if ( ((ObjetEnregistrable) parBusBarIcc).IsEtatSauvegarde()) {
+            if ( parBusBarIcc.IsEtatSauvegarde()) {
                 return;
             }
 
@@ -109,7 +109,7 @@ namespace LogCataloguePersistance {
 
                 parBusBarIcc.DonneesBusBarIcc.BusBarIccLabel = (string) reader.GetValue( 19 );
 
-                ((ObjetEnregistrable) parBusBarIcc).EtatSauvegarde();
+                parBusBarIcc.EtatSauvegarde();
             }
 
             reader.Close();
@@ -172,7 +172,7 @@ namespace LogCataloguePersistance {
                 parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc = (short) reader.GetValue( 0 );
             }
             else {
-                parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc = (short)-1;
+                parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc = -1;
             }
 
             reader.Close();
@@ -276,7 +276,7 @@ namespace LogCataloguePersistance {
             strRequete.Append( "')");
             baseCatalogue.Insert(strRequete.ToString());
 
-            ((ObjetEnregistrable) parBusBarIcc).EtatSauvegarde();
+            parBusBarIcc.EtatSauvegarde();
 
         }
 
@@ -345,7 +345,7 @@ namespace LogCataloguePersistance {
             strRequete.Append( parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc );
 
             baseCatalogue.Update(strRequete.ToString());
-            ((ObjetEnregistrable) parBusBarIcc).EtatSauvegarde();
+            parBusBarIcc.EtatSauvegarde();
         }
 
 
@@ -373,7 +373,7 @@ namespace LogCataloguePersistance {
                     parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc;
             
             baseCatalogue.Delete(strRequete);
-            ((ObjetEnregistrable) parBusBarIcc).EtatSupprime();
+            parBusBarIcc.EtatSupprime();
         }
 
 
@@ -417,7 +417,7 @@ namespace LogCataloguePersistance {
 
             if ( parBusBarIcc.DonneesBusBarIcc.IDBusBarIcc != -1  ) {
 
-                if ( ((ObjetEnregistrable) parBusBarIcc).IsEtatASupprimer() ) {
+                if ( parBusBarIcc.IsEtatASupprimer() ) {
                     Supprimer( parBusBarIcc, parEcritureEtendue, baseCatalogue);
                 }
                 else {
