@@ -109,15 +109,15 @@ namespace LogADCatalogue
 
 			while (asaReader.Read())
 			{
-				LogCatalogue.BehFamRule adBehFamRule = new BehFamRule();
-				adBehFamRule.DonneesBehFamRule.IDBehFamRule = (short)asaReader.GetValue(0);
-				adBehFamRule.DonneesBehFamRule.IDBehFam = parBehFam.DonneesBehFam.ID;
-				if (adBehFamRule.DonneesBehFamRule.IDBehFamRule != -1)
+				LogCatalogue.BehFamRule regle = new BehFamRule();
+				regle.DonneesBehFamRule.IDBehFamRule = (short)asaReader.GetValue(0);
+				regle.DonneesBehFamRule.IDBehFam = parBehFam.DonneesBehFam.ID;
+				if (regle.DonneesBehFamRule.IDBehFamRule != -1)
 				{
-					Lire(adBehFamRule);
+					Lire(regle);
 				}
-				adBehFamRule.BehFam = parBehFam;
-				parListeBehFamRule.Add(adBehFamRule);
+				regle.BehFam = parBehFam;
+				parListeBehFamRule.Add(regle);
 			}
 			asaReader.Close();
 		}

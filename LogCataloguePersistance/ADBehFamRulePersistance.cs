@@ -144,13 +144,13 @@ namespace LogCataloguePersistance
             AsaDataReader reader = (AsaDataReader)baseCatalogue.ExecuteQuery(query, LogASA.Database.returnType.DataReader);
 			while (reader.Read())
 			{
-                LogCatalogue.BehFamRule behav = GetBehavFamRule((short)reader.GetValue(0), parBehFam.DonneesBehFam.ID);
-				if (behav.DonneesBehFamRule.IDBehFamRule != -1)
+                LogCatalogue.BehFamRule regle = GetBehavFamRule((short)reader.GetValue(0), parBehFam.DonneesBehFam.ID);
+				if (regle.DonneesBehFamRule.IDBehFamRule != -1)
 				{
-					Lire(behav, baseCatalogue, cultureInfo);
-				}//if (behav.DonneesBehFamRule.IDBehFamRule != -1)
-				behav.BehFam = parBehFam;
-				parListeBehFamRule.Add(behav);
+					Lire(regle, baseCatalogue, cultureInfo);
+				}//if (regle.DonneesBehFamRule.IDBehFamRule != -1)
+				regle.BehFam = parBehFam;
+				parListeBehFamRule.Add(regle);
 			}// End of while(reader.Read())
 			reader.Close();
 		}//Fin de la méthode Lire
