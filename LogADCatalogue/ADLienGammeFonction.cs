@@ -544,9 +544,9 @@ namespace LogADCatalogue
 
 				"FROM LienGammeFonctionUT " +
 
-				"WHERE nIdGamme = " + parLienGammeFonction.Gamme.DonneesGamme.ID.ToString() +
+				"WHERE nIdGamme = " + parLienGammeFonction.DonneesLienGammeFonction.IDGamme.ToString() +
 
-				" AND nIdFonction = " + parLienGammeFonction.Fonction.DonneesFonction.ID.ToString();
+				" AND nIdFonction = " + parLienGammeFonction.DonneesLienGammeFonction.IDFonction.ToString();
 
 
 
@@ -562,9 +562,9 @@ namespace LogADCatalogue
 
 				{
 
-					parLienGammeFonction.DonneesLienGammeFonction.IDFonction = parLienGammeFonction.Fonction.DonneesFonction.ID;
+					parLienGammeFonction.DonneesLienGammeFonction.IDFonction = parLienGammeFonction.DonneesLienGammeFonction.IDFonction;
 
-					parLienGammeFonction.DonneesLienGammeFonction.IDGamme = parLienGammeFonction.Gamme.DonneesGamme.ID;
+					parLienGammeFonction.DonneesLienGammeFonction.IDGamme = parLienGammeFonction.DonneesLienGammeFonction.IDGamme;
 
 				}
 

@@ -145,8 +145,8 @@ namespace LogCataloguePersistance
 
 			String requete = "SELECT count(*) " +
 				"FROM LienGammeFonctionUT " +
-				"WHERE nIdGamme = " + parLienGammeFonction.Gamme.DonneesGamme.ID.ToString() +
-				" AND nIdFonction = " + parLienGammeFonction.Fonction.DonneesFonction.ID.ToString();
+				"WHERE nIdGamme = " + parLienGammeFonction.DonneesLienGammeFonction.IDGamme.ToString() +
+				" AND nIdFonction = " + parLienGammeFonction.DonneesLienGammeFonction.IDFonction.ToString();
 
 			AsaDataReader dataReader = (AsaDataReader)baseCatalogue.ExecuteQuery(requete, LogASA.Database.returnType.DataReader);
 
@@ -155,9 +155,9 @@ namespace LogCataloguePersistance
 				if ((int)dataReader.GetValue(0) > 0)
 				{
 					parLienGammeFonction.DonneesLienGammeFonction.IDFonction = 
-						parLienGammeFonction.Fonction.DonneesFonction.ID;
+						parLienGammeFonction.DonneesLienGammeFonction.IDFonction;
 					parLienGammeFonction.DonneesLienGammeFonction.IDGamme = 
-						parLienGammeFonction.Gamme.DonneesGamme.ID;
+						parLienGammeFonction.DonneesLienGammeFonction.IDGamme;
 				}
 				else
 				{

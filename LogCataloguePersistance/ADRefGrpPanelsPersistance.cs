@@ -33,11 +33,11 @@ namespace LogCataloguePersistance
 		{
 			RefGrpPanels myRefGrpPanels = null;
 
-			unic =  idRefGrpPanels.ToString() + "_" + nOrder.ToString();
-
 			// Evite une exception lors d'un accès concurrent sur la réservation
 			lock( m_refGrpsPanelsTable.SyncRoot )
 			{
+				unic =  idRefGrpPanels.ToString() + "_" + nOrder.ToString();
+
 				myRefGrpPanels = ( m_refGrpsPanelsTable[ unic ] as RefGrpPanels );
 
 				// Si la branche n'existe pas, on la crée

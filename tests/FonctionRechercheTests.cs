@@ -264,6 +264,12 @@ namespace BackEnd.Tests
 			ADLienGammeFonctionPersistance.CompleterID(aCompleter, Base, Culture);
 			Assert.Equal((short)7, aCompleter.DonneesLienGammeFonction.IDGamme);
 			Assert.Equal((short)11, aCompleter.DonneesLienGammeFonction.IDFonction);
+			// un lien sans gamme garde l'identifiant de gamme qu'il porte
+			aCompleter.Gamme = null;
+			adLien.CompleterID(aCompleter);
+			Assert.Equal((short)7, aCompleter.DonneesLienGammeFonction.IDGamme);
+			ADLienGammeFonctionPersistance.CompleterID(aCompleter, Base, Culture);
+			Assert.Equal((short)11, aCompleter.DonneesLienGammeFonction.IDFonction);
 		}
 
 		[Fact]
